@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class BBLogEventAction : MonoBehaviour {
+	public string eventKey = "button_metric";
+	public string param;
+	
+	void doTouchUp () {
+		// Without a param, only the event key is logged.
+		if (param == null) {
+			BBMetricsController.logEvent(eventKey);
+		
+		} else {
+			BBMetricsController.logEvent(eventKey, "action", param);
+		}
+		
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BBSaveGameAction : MonoBehaviour {
+
+	void doTouchUp () {
+		// Saving uses the controller's autosave path.
+		BBGameController.instance.autoSave();
+	}
+}
