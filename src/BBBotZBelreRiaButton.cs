@@ -45,8 +45,8 @@ public class BBBotZBelreRiaButton : MonoBehaviour {
         // With a big texture set and the achievement gained, that texture is shown and imageName
         // is not needed.
         if ((forceBigTexture != null) && didAchieve) {
-            GameObject bigImageGameObject = GameObject.Find("bigImage");
-            BBBigImage theBigImage = bigImageGameObject.GetComponent<BBBigImage>();
+            GameObject bigImageGo = GameObject.Find("bigImage");
+            BBBigImage theBigImage = bigImageGo.GetComponent<BBBigImage>();
 
             theBigImage.showTexture(forceBigTexture, forceWidth, forceHeight);
 

@@ -26,7 +26,6 @@ public class BBDebugConsole : MonoBehaviour {
 	private static BBDebugConsole sharedInstance = null;
 	public static BBDebugConsole instance {
 		get {
-			checkedForSharedInstance = true;
 			if ( sharedInstance == null )
 			{
 				if ( checkedForSharedInstance ) return null;
@@ -34,6 +33,7 @@ public class BBDebugConsole : MonoBehaviour {
 				sharedInstance = FindObjectOfType( typeof( BBDebugConsole) ) as BBDebugConsole;
 				if (sharedInstance == null)
 				{
+					checkedForSharedInstance = true;
 					Debug.Log ( "Could not locate a BBDebugConsole object. You have to have exactly one BBDebugConsole in the scene." );
 				}
 				else
@@ -89,6 +89,7 @@ public class BBDebugConsole : MonoBehaviour {
 	
 	public static void addMessage( string message )
 	{
+		if ( instance != null ) instance.addLogMessage( message );
 	}
 	
 	/// <summary>

@@ -3,8 +3,7 @@ using UnityEngine;
 public class BBExtrasButtonAction : MonoBehaviour
 {
 	/// <summary>
-	/// Opens a four-button extras popup; each button calls the named method on this object, so
-	/// loadRules, loadGallery, loadAchieves and loadLore must exist on it to act.
+	/// Opens a four-button extras popup; each button calls the named method on this object.
 	/// </summary>
 	private void didPressButton() {
 		BBUIPopupPanel.sharedPopupPanel.setPopupContents(BBConfigManager.instance.stringForKey("main menu extras"));
@@ -18,6 +17,18 @@ public class BBExtrasButtonAction : MonoBehaviour
 		BBUIPopupPanel.sharedPopupPanel.setButtonLabel(3, BBConfigManager.instance.stringForKey("main menu lore"));
 		BBUIPopupPanel.sharedPopupPanel.setButtonAction(3, "loadLore", gameObject);
 		BBUIPopupPanel.sharedPopupPanel.showPopup();
+	}
+	
+	private void loadRules() { openBook("rules"); }
+	private void loadLore() { openBook("lore"); }
+	private void loadGallery() { ((BBSceneLoadController) FindObjectOfType(typeof(BBSceneLoadController))).loadLevelInBackground("Gallery"); }
+	private void loadAchieves() { ((BBSceneLoadController) FindObjectOfType(typeof(BBSceneLoadController))).loadLevelInBackground("Achievements"); }
+	
+	// Rules and lore open as non-game books, as BBLoadNonGameBookAction does.
+	private void openBook(string bookKey) {
+		BBLoadNonGameBookAction action = new GameObject(bookKey).AddComponent<BBLoadNonGameBookAction>();
+		action.bookKey = bookKey;
+		action.SendMessage("doTouchUp");
 	}
 	
 }

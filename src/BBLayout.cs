@@ -94,6 +94,7 @@ public class BBLayoutImageManager : MonoBehaviour {
         image.resourceDirectory = resourceDirectory;
 
         image.loadTexture();
+        BBAchievementController.instance.gainAchievementWithImage(image.imageName);
         imageMap[imageName] = image;
 
         if (BBGameController.instance.nonGameBook) 

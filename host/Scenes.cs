@@ -1,0 +1,349 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// The scenes as Unity would load them: each builder makes the scene's objects with the real
+/// components, wired the way the scripts look them up (the engine wakes them once the builder is
+/// done, as a loaded scene). Prefabs are made with Simulation.Prefab.
+/// </summary>
+public static class Scenes {
+
+	static UIFont uiFont;
+	static GameObject configPrefab, controllerPrefab;
+
+	public static void register() {
+		Simulation.RegisterScene("mainMenu", mainMenu);
+		Simulation.RegisterScene("BookCover", bookCover);
+		Simulation.RegisterScene("GamePage", gamePage);
+		Simulation.RegisterScene("Achievements", achievements);
+		Simulation.RegisterScene("Gallery", gallery);
+	}
+
+	/// <summary>
+	/// The repo's Resources folder, found above the program or the current folder.
+	/// </summary>
+	public static string resources() {
+		foreach (string start in new string[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+			for (string dir = start; dir != null; dir = Path.GetDirectoryName(dir))
+				if (Directory.Exists(Path.Combine(dir, "Resources"))) return Path.Combine(dir, "Resources");
+		return "Resources";
+	}
+
+	static GameObject make(string name, GameObject parent, params Type[] components) {
+		GameObject go = new GameObject(name, components);
+		if (parent != null) go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static GameObject prefab(string name, params Type[] components) {
+		GameObject go = Simulation.Prefab(name);
+		foreach (Type t in components) go.AddComponent(t);
+		return go;
+	}
+
+	static T add<T>(string name, GameObject parent) where T : Component {
+		return (T) make(name, parent, typeof(T)).GetComponent(typeof(T));
+	}
+
+	static UILabel label(string name, GameObject parent, string key) {
+		UILabel l = add<UILabel>(name, parent);
+		l.font = uiFont;
+		if (key != null) l.gameObject.AddComponent<BBUILabelContent>().stringKey = key;
+		return l;
+	}
+
+	// An NGUI button: a click reaches its UIButtonMessage, which sends doTouchUp to its actions.
+	static GameObject button(string name, GameObject parent, string key, params Type[] actions) {
+		GameObject b = make(name, parent, actions);
+		b.AddComponent<BoxCollider>();
+		UIButtonMessage m = b.AddComponent<UIButtonMessage>();
+		m.target = b;
+		m.functionName = "doTouchUp";
+		if (key != null) label(name + "Label", b, key);
+		return b;
+	}
+
+	static GameObject animated(string name, GameObject parent, params string[] clips) {
+		GameObject go = make(name, parent, typeof(Animation));
+		foreach (string clip in clips) go.animation.AddClip(new AnimationClip(0.5f), clip);
+		go.animation.clip = go.animation.GetClip(clips[0]);
+		return go;
+	}
+
+	// A panel that a button pops with BBPopupPanelAction.
+	static GameObject panel(string name, GameObject parent, string buttonName, string key) {
+		GameObject p = animated(name, parent, "boingPop", "boingUnPop");
+		button(buttonName, parent, key, typeof(BBPopupPanelAction)).GetComponent<BBPopupPanelAction>().panelToPop = p;
+		button("Close" + name, p, null, typeof(BBCloseSettingsWindowAction));
+		return p;
+	}
+
+	static Camera camera(string name, GameObject parent, string tag) {
+		Camera c = add<Camera>(name, parent);
+		c.orthographic = true;
+		c.orthographicSize = 384;
+		c.transform.localPosition = new Vector3(0, 0, -10);
+		if (tag != null) c.gameObject.tag = tag;
+		return c;
+	}
+
+	static Font font() {
+		Font f = new Font();
+		f.material = new Material(Shader.Find("Diffuse"));
+		return f;
+	}
+
+	/// <summary>
+	/// The config, notification server and debug console, and the game controller with the
+	/// achievements: kept across scenes, made once (the reading scene makes them from its prefabs).
+	/// </summary>
+	static void controllers() {
+		if (configPrefab == null) {
+			configPrefab = prefab("ConfigController", typeof(BBConfigManager), typeof(BBNotificationServer), typeof(BBDebugConsole));
+			controllerPrefab = prefab("GameController", typeof(BBGameController), typeof(BBAchievementController));
+			uiFont = prefab("Font", typeof(UIFont)).GetComponent<UIFont>();
+		}
+	}
+
+	static void persist() {
+		if (UnityEngine.Object.FindObjectOfType(typeof(BBConfigManager)) == null) UnityEngine.Object.Instantiate(configPrefab);
+		if (UnityEngine.Object.FindObjectOfType(typeof(BBGameController)) == null)
+			UnityEngine.Object.Instantiate(controllerPrefab).name = "GameController";
+	}
+
+	/// <summary>
+	/// What every scene holds (the controllers too, but the reading scene's own): cameras, touch input, the scene loader, the popup panel and its
+	/// popper, the achievement popup and the sound player's name.
+	/// </summary>
+	static Camera common(bool withControllers) {
+		controllers();
+		if (withControllers) persist();
+		Camera main = camera("Main Camera", null, "MainCamera");
+		camera("UI Camera", null, "UICamera").gameObject.AddComponent<UICamera>();
+		make("Input", null, typeof(BBTouchController), typeof(BBSceneLoadController));
+		make("PopupPopper", null, typeof(BBPopupper));
+		make("SoundFX", null);
+
+		BBUIPopupPanel popup = add<BBUIPopupPanel>("PopupPanel", null);
+		popup.panelToPop = animated("Panel", popup.gameObject, "pop").AddComponent<UIPanel>();
+		popup.widgetsToSize = new UIWidget[] { add<UISprite>("Background", popup.panelToPop.gameObject) };
+		popup.contentsLabel = label("Contents", popup.panelToPop.gameObject, null);
+		popup.buttons = new UIImageButton[4];
+		for (int i = 0; i < 4; i++) {
+			popup.buttons[i] = button("Button" + i, popup.panelToPop.gameObject, null, typeof(UIImageButton)).GetComponent<UIImageButton>();
+			popup.buttons[i].target = add<UISprite>("Sprite", popup.buttons[i].gameObject);
+			label("Label", popup.buttons[i].gameObject, null);
+		}
+
+		BBAchievementPopup achievement = add<BBAchievementPopup>("BBAchievementPopup", null);
+		achievement.achievementLabel = label("AchievementLabel", achievement.gameObject, null);
+		achievement.transform.localScale = new Vector3(0.001f, 0.001f, 0.001f);
+		return main;
+	}
+
+	static GameObject settings(GameObject parent) {
+		GameObject p = panel("SettingsPanel", parent, "Settings", "main menu settings");
+		label("FontSize", p, "settings font size");
+		UILabel size = label("FontSizeValue", p, null);
+		button("FontBigger", p, null, typeof(BBFontSizeAdjustmentAction)).GetComponent<BBFontSizeAdjustmentAction>().fontSizeLabel = size;
+		BBFontSizeAdjustmentAction smaller = button("FontSmaller", p, null, typeof(BBFontSizeAdjustmentAction)).GetComponent<BBFontSizeAdjustmentAction>();
+		smaller.fontSizeLabel = size;
+		smaller.fontAdjustmentStep = -1;
+		checkbox("QuickDice", p, "settings quick dice", "BBQuickdiceOn", "BBQuickdiceToggled");
+		checkbox("Sound", p, "settings sound", "BBSoundOn", "BBToggleMute");
+		return p;
+	}
+
+	static void checkbox(string name, GameObject parent, string key, string pref, string notification) {
+		GameObject c = make(name, parent, typeof(BoxCollider), typeof(UICheckbox), typeof(BBUICheckboxToggle));
+		c.GetComponent<BBUICheckboxToggle>().preferenceKey = pref;
+		c.GetComponent<BBUICheckboxToggle>().notification = notification;
+		label(name + "Label", c, key);
+	}
+
+	public static void mainMenu() {
+		common(true);
+		label("Title", null, "book title");
+		button("Continue", null, "main menu continue", typeof(BBCheckPlayerStateAction));
+		button("NewGame", null, "main menu new game", typeof(BBSimpleSceneLoadAction)).GetComponent<BBSimpleSceneLoadAction>().sceneToLoad = "BookCover";
+		settings(null);
+		button("Extras", null, "main menu extras", typeof(BBExtrasButtonAction)).GetComponent<UIButtonMessage>().functionName = "didPressButton";
+		button("Credits", null, null, typeof(BBShowCreditsAction));
+	}
+
+	static void menuButton() {
+		button("MainMenu", null, null, typeof(BBSimpleSceneLoadAction)).GetComponent<BBSimpleSceneLoadAction>().sceneToLoad = "mainMenu";
+	}
+
+	public static void bookCover() {
+		common(true);
+		add<BBBookCoverAchievement>("Cover", null).bookCoverImage = add<UISprite>("CoverImage", null);
+		label("Title", null, "book title");
+		BBLoadBookAction begin = button("Begin", null, null, typeof(BBLoadBookAction)).GetComponent<BBLoadBookAction>();
+		begin.sceneToLoad = "GamePage";
+		begin.bookPrefixKey = "gamebookPrefix";
+		begin.isGameBook = true;
+		begin.resetCharacter = true;
+		menuButton();
+	}
+
+	static GameObject imagePrefab() {
+		GameObject image = prefab("InlineImage", typeof(BBInlineImage), typeof(BoxCollider), typeof(BBTouchable), typeof(BBImageBigifier));
+		GameObject picture = make("Picture", image, typeof(MeshRenderer));
+		image.GetComponent<BBInlineImage>().imageRenderer = picture.renderer;
+		image.GetComponent<BBImageBigifier>().imageToBigify = picture;
+		return image;
+	}
+
+	static void bigImage() {
+		BBBigImage big = add<BBBigImage>("bigImage", null);
+		big.imageCanvas = make("ImageCanvas", big.gameObject, typeof(MeshRenderer));
+		big.blackFlag = button("CloseImage", big.gameObject, null, typeof(BBDelegateAction));
+		big.blackFlag.GetComponent<BBDelegateAction>().delegateObject = big.gameObject;
+		big.blackFlag.GetComponent<BBDelegateAction>().delegateAction = "doCloseImage";
+	}
+
+	// Without the controllers (opened directly) the master layout makes them from its prefabs.
+	public static void gamePage() {
+		Camera main = common(false);
+
+		GameObject layout = make("MasterLayout", null, typeof(BBMasterLayout), typeof(BBLayoutLinkManager), typeof(BBLayoutImageManager));
+		layout.tag = "masterLayout";
+		BBMasterLayout master = layout.GetComponent<BBMasterLayout>();
+		master.gameControllerPrefab = controllerPrefab;
+		master.configControllerPrefab = configPrefab;
+		master.regularFont = font();
+		master.boldFont = font();
+		master.italicFont = font();
+		master.fontColor = Color.black;
+		master.pagePrefab = prefab("Page", typeof(BBLayoutPage));
+		master.placeholderPagePrefab = prefab("Placeholder", typeof(BBLayoutPage));
+		master.pageHolder = make("Pages", null);
+		master.referenceWordMesh = make("ReferenceWord", null, typeof(MeshRenderer), typeof(TextMesh)).GetComponent<TextMesh>();
+		master.referenceWordMesh.font = master.regularFont;
+		master.referenceWordMesh.text = "Wg";
+		master.pageLayoutDistance = 512;
+		master.columnLayoutDistance = 384;
+		master.linkManager = layout.GetComponent<BBLayoutLinkManager>();
+		master.imageManager = layout.GetComponent<BBLayoutImageManager>();
+		master.imageManager.maskedImagePrefab = imagePrefab();
+		master.imageManager.nonMaskedImagePrefab = master.imageManager.maskedImagePrefab;
+
+		BBPageFlipper flipper = add<BBPageFlipper>("PageFlipper", null);
+		master.pageFlipper = flipper;
+		flipper.masterLayout = master;
+		flipper.pageCamera = main;
+		flipper.renderCamera = camera("RenderCamera", null, null);
+		flipper.overlayCamera = camera("OverlayCamera", null, null);
+		flipper.flipAnimator = flipper.overlayCamera.gameObject.AddComponent<BBCameraPageFlipper>();
+		flipper.flipAnimator.pageFlipCam = flipper.overlayCamera;
+		flipper.flipAnimator.pageCell = make("PageCell", flipper.overlayCamera.gameObject);
+
+		GameObject nav = make("PageNav", null, typeof(BoxCollider), typeof(BBCenterNavButton));
+		nav.transform.localPosition = new Vector3(0, 0, 5);
+		nav.transform.localScale = new Vector3(1, 768, 1);
+
+		make("DiceThrower", null, typeof(BBDiceThrower)).GetComponent<BBDiceThrower>().diceCamera = camera("DiceCamera", null, null);
+		combat();
+		bigImage();
+		make("SimpleFader", null, typeof(Camera), typeof(MeshRenderer), typeof(BBSimpleFader));
+		BBBookmarkAnimator bookmark = animated("BookmarkAnimator", null, "slideIn", "slideOut").AddComponent<BBBookmarkAnimator>();
+		bookmark.bookmark = add<UISprite>("BookmarkSprite", bookmark.gameObject);
+
+		BBButtonSlider slider = add<BBButtonSlider>("PageButtons", null);
+		BBButtonPlacement placement = slider.gameObject.AddComponent<BBButtonPlacement>();
+		slider.topButtons = make("TopButtons", null);
+		slider.cheatButtons = make("CheatButtons", null);
+		slider.bottomButtons = make("BottomButtons", null);
+		slider.bottomButtonsNonGame = make("BottomButtonsNonGame", null);
+		slider.pageMarker = make("PageMarker", null, typeof(BBPageMarkerController));
+		flipper.markerController = slider.pageMarker.GetComponent<BBPageMarkerController>();
+		slider.pageMarker.AddComponent<UILabel>().font = uiFont;
+		make("SectionNumber", slider.topButtons, typeof(UILabel), typeof(BBPageNumberDisplay));
+
+		button("MainMenu", slider.topButtons, null, typeof(BBSimpleSceneLoadAction)).GetComponent<BBSimpleSceneLoadAction>().sceneToLoad = "mainMenu";
+		settings(slider.topButtons);
+		GameObject[] gameOnly = {
+			button("Bookmark", slider.topButtons, null, typeof(BBAddBookmarkAction)),
+			button("Restart", slider.topButtons, null, typeof(BBRestartBookAction)),
+			inventory(slider.topButtons),
+			placement.freeChoiceButton = button("FreeChoice", slider.cheatButtons, null, typeof(BBFreeChoiceButtonAction)),
+			placement.healMeButton = button("HealMe", slider.cheatButtons, null, typeof(BBHealMeButtonAction)),
+			placement.backButton = button("GoBack", slider.cheatButtons, null, typeof(BBGoBackButton)) };
+		foreach (GameObject go in gameOnly) go.AddComponent<BBNonGamebookDetector>();
+	}
+
+	static GameObject inventory(GameObject parent) {
+		GameObject p = panel("InventoryPanel", parent, "Inventory", null);
+		category("Stats", p, "lifeStat", "talentStat", "stat", "attackStat", "defendStat");
+		category("Items", p, "melee", "ranged", "misc", "armour", "shield", "healing", "currency", "extra", "award", "knowledge", "perk", "buff", "debuff", "ailment");
+		category("Bookmarks", p, "bookmark", "placedBookmark");
+		make("Weapon", p, typeof(UILabel), typeof(BBInventoryItemDamage));
+		make("WeaponDice", p, typeof(UILabel), typeof(BBInventoryItemDamageDice));
+		p.AddComponent<BBNonGamebookDetector>();
+		return parent.transform.Find("Inventory").gameObject;
+	}
+
+	static void category(string name, GameObject parent, params string[] types) {
+		BBInventoryCategory c = add<BBInventoryCategory>(name, parent);
+		c.categories = types;
+		c.listLabel = label(name + "List", c.gameObject, null);
+	}
+
+	static void combat() {
+		GameObject sheet = make("CombatSheet", null, typeof(BBZombatZombiesController), typeof(BBZombatSheetSlider), typeof(BBZombatController));
+		sheet.tag = "combatController";
+		sheet.transform.localScale = new Vector3(0.001f, 0.001f, 0.001f);
+		BBZombatController c = sheet.GetComponent<BBZombatController>();
+		c.zombiesController = sheet.GetComponent<BBZombatZombiesController>();
+		c.zombiesController.zombieParent = make("Zombies", sheet);
+		for (int i = 1; i <= 10; i++) add<UISprite>("Zombie" + i, c.zombiesController.zombieParent);
+		c.zombiesController.kongZombieParent = make("Kong", sheet);
+		c.zombiesController.yurrZombieParent = make("Yurr", sheet);
+		c.weaponImage = add<BBZombatWeaponImage>("WeaponImage", sheet);
+		c.weaponImage.weaponSprite = add<UISprite>("WeaponSprite", c.weaponImage.gameObject);
+		c.diceView = add<BBZombatDiceView>("Dice", sheet);
+		c.diceView.dice = new UISprite[] { add<UISprite>("Die1", c.diceView.gameObject), add<UISprite>("Die2", c.diceView.gameObject), add<UISprite>("Die3", c.diceView.gameObject) };
+		c.diceView.baseLabel = label("DiceBase", c.diceView.gameObject, null).gameObject.AddComponent<BBUILabelContent>();
+		c.concussedSprite = make("Concussed", sheet);
+		label("StaminaTitle", sheet, "default life");
+		c.staminaValueLabel = label("Stamina", sheet, null);
+		c.characterDamageLabel = label("DamageTaken", sheet, null);
+		c.weaponDamageDiceLabel = label("WeaponDamage", sheet, null).gameObject.AddComponent<BBUILabelContent>();
+		c.baseDamageLabel = make("BaseDamage", sheet);
+		c.bloodSpatter = make("BloodSpatter", sheet);
+		c.yurrSlashes = new GameObject[0];
+	}
+
+	public static void achievements() {
+		common(true);
+		GameObject view = make("AchievementView", null, typeof(BBAchievementViewController));
+		for (int i = 1; i <= 6; i++) {
+			BBAchievementButton b = add<BBAchievementButton>("Achievement" + i, view);
+			b.label = label("Achievement" + i + "Label", b.gameObject, null);
+			b.mySprite = add<UISprite>("Achievement" + i + "Sprite", b.gameObject);
+		}
+		menuButton();
+	}
+
+	public static void gallery() {
+		common(true);
+		bigImage();
+		GameObject view = make("GalleryView", null, typeof(BBArtGalleryViewController));
+		for (int i = 1; i <= 6; i++) {
+			BBArtGalleryItem item = add<BBArtGalleryItem>("Picture" + i, view);
+			item.colorButton = galleryButton("Color" + i, item.gameObject, true);
+			item.BWButton = galleryButton("BW" + i, item.gameObject, false);
+		}
+		menuButton();
+	}
+
+	static BBBotZArtGalleryButton galleryButton(string name, GameObject parent, bool color) {
+		BBBotZArtGalleryButton b = button(name, parent, null, typeof(BBBotZArtGalleryButton)).GetComponent<BBBotZArtGalleryButton>();
+		b.isColor = color;
+		b.mySprite = add<UISprite>(name + "Sprite", b.gameObject);
+		b.label = label(name + "Label", b.gameObject, null);
+		return b;
+	}
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Named notifications between objects: an observer registers a name, and posting that name sends
+/// the message of the same name to every observer still alive. Observers that were destroyed are
+/// dropped when a post reaches them. One server lives for the whole run.
+/// </summary>
+public class BBNotificationServer : MonoBehaviour {
+
+	// notification name -> ArrayList of observer GameObjects
+	private Hashtable observers = new Hashtable();
+
+	/// <summary>
+	/// Found in the scene; when there is none, an object holding one is made.
+	/// </summary>
+	private static BBNotificationServer sharedInstance = null;
+	public static BBNotificationServer instance {
+		get {
+			if (sharedInstance == null) {
+				sharedInstance = FindObjectOfType(typeof(BBNotificationServer)) as BBNotificationServer;
+				if (sharedInstance == null) {
+					GameObject holder = new GameObject("NotificationServer");
+					sharedInstance = (BBNotificationServer) holder.AddComponent(typeof(BBNotificationServer));
+				}
+			}
+			return sharedInstance;
+		}
+	}
+
+	/// <summary>
+	/// Kept across scenes, so observers that live across scenes stay registered; a later copy
+	/// removes itself.
+	/// </summary>
+	void Awake () {
+		if (sharedInstance != null && sharedInstance != this) {
+			Destroy(this);
+			return;
+		}
+		sharedInstance = this;
+		DontDestroyOnLoad(gameObject);
+	}
+
+	/// <summary>
+	/// Adding the same observer for the same name again changes nothing.
+	/// </summary>
+	public void addObserver(GameObject observer, string notificationName) {
+		ArrayList list = observers[notificationName] as ArrayList;
+		if (list == null) {
+			list = new ArrayList();
+			observers[notificationName] = list;
+		}
+		if (!list.Contains(observer)) list.Add(observer);
+	}
+
+	/// <summary>
+	/// Sends notificationName to each live observer, in the order they were added. Observers added
+	/// while the post runs get the next post.
+	/// </summary>
+	public void postNotification(string notificationName) {
+		ArrayList list = observers[notificationName] as ArrayList;
+		if (list == null) return;
+
+		foreach (GameObject observer in new ArrayList(list)) {
+			if (observer == null) {
+				list.Remove(observer);
+				continue;
+			}
+			observer.SendMessage(notificationName, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}

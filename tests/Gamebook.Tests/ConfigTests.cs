@@ -1,0 +1,188 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Net;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// Settings, free choice, scene changes, metrics and the cross-promo tab through the host's scenes;
+// then the config, JSON and notification rules.
+public class ConfigTests {
+
+	// Takes notifications as an observer.
+	public class Recorder : MonoBehaviour {
+		public List<string> got = new List<string>();
+		void BBToggleMute() { got.Add("BBToggleMute"); }
+		void BBQuickdiceToggled() { got.Add("BBQuickdiceToggled"); }
+		void BBConfigDidUpdate() { got.Add("BBConfigDidUpdate"); }
+	}
+
+	static Recorder recorder(params string[] names) {
+		Recorder r = new GameObject("Recorder", typeof(Recorder)).GetComponent<Recorder>();
+		foreach (string name in names) BBNotificationServer.instance.addObserver(r.gameObject, name);
+		return r;
+	}
+
+	static void gamePage() {
+		TestWorld.start("BookCover");
+		TestWorld.run("tap Begin");
+	}
+
+	[Fact]
+	public void fontBiggerButtonStoresTheSizeAndReflowsThePage() {
+		gamePage();
+		TestWorld.run("tap Settings");
+		TestWorld.run("tap FontBigger");
+		BBMasterLayout master = (BBMasterLayout) Object.FindObjectOfType(typeof(BBMasterLayout));
+		Assert.Equal(11f, PlayerPrefs.GetFloat("BBFontSize"));
+		Assert.Equal(11f, master.referenceWordMesh.transform.localScale.y);
+		Assert.Equal(11f, master.layoutSection.pageAtIndex(0).fontSize);
+		Assert.Contains("FontSizeValue: 11", TestWorld.run("look"));
+	}
+
+	[Theory]
+	[InlineData("Sound", "BBSoundOn", "BBToggleMute")]
+	[InlineData("QuickDice", "BBQuickdiceOn", "BBQuickdiceToggled")]
+	public void settingsCheckboxStoresItsPreferenceAndPostsItsNotification(string box, string pref, string notification) {
+		TestWorld.start("mainMenu");
+		Recorder r = recorder(notification);
+		TestWorld.run("tap Settings");
+		TestWorld.run("tap " + box);
+		Assert.Equal(1, PlayerPrefs.GetInt(pref, 0));
+		Assert.Equal(new[] { notification }, r.got);
+	}
+
+	[Fact]
+	public void freeChoiceEntryOpensTheLinksReachesConfigTextMeshAndLastsForTheRun() {
+		gamePage();
+		((BBMasterLayout) Object.FindObjectOfType(typeof(BBMasterLayout))).jumpToSection(2);
+		GameObject mark = new GameObject("FreeMark", typeof(MeshRenderer), typeof(TextMesh), typeof(BBConfigTextMesh));
+		mark.GetComponent<TextMesh>().font = new Font();
+		mark.GetComponent<TextMesh>().font.material = new Material(Shader.Find("Diffuse"));
+		mark.GetComponent<BBConfigTextMesh>().configKey = "freeReadModeActive";
+		mark.GetComponent<BBConfigTextMesh>().maxWidth = 100000;
+		Simulation.Frame();
+		Assert.Equal("NO", mark.GetComponent<TextMesh>().text);
+
+		BBGameController.instance.character.pickupItemWithID("FreeChoice", 1);
+		BBNotificationServer.instance.postNotification("BBTogglePageButtons");
+		Assert.DoesNotContain("<2>", TestWorld.run("look"));
+		Assert.Contains("Popup: Free choice", TestWorld.run("tap FreeChoice"));
+		TestWorld.run("button 1");
+		Assert.Contains("<3>", TestWorld.run("look"));
+		Assert.Equal("YES", mark.GetComponent<TextMesh>().text);
+
+		TestWorld.run("tap MainMenu");
+		Assert.Equal("mainMenu", Application.loadedLevelName);
+		Assert.True(BBConfigManager.instance.boolForKey("freeReadModeActive"));
+	}
+
+	[Theory]
+	[InlineData(-1, "mainMenu")]
+	[InlineData(3, "Achievements")]
+	public void sceneLoaderLoadsByNameOrIndex(int index, string scene) {
+		gamePage();
+		GameObject.Find("MainMenu").GetComponent<BBSimpleSceneLoadAction>().sceneToLoadNumber = index;
+		TestWorld.run("tap MainMenu");
+		Assert.Equal(scene, Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void endOfBookGoesBackToTheMainMenu() {
+		gamePage();
+		((BBMasterLayout) Object.FindObjectOfType(typeof(BBMasterLayout))).turnto(-1);
+		Simulation.Run(1f);
+		Assert.Equal("mainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void logEventActionLogsItsMetric() {
+		TestWorld.start("mainMenu");
+		BBLogEventAction action = new GameObject("Metric", typeof(BBLogEventAction)).GetComponent<BBLogEventAction>();
+		action.param = "font";
+		action.SendMessage("doTouchUp");
+		action.param = null;
+		action.SendMessage("doTouchUp");
+		Assert.Contains("Metric event: button_metric action=font", Simulation.Log);
+		Assert.Contains("Metric event: button_metric", Simulation.Log);
+	}
+
+	[Fact]
+	public void crossPromoTabReadsItsWebConfigFromTheConfiguredAddress() {
+		TestWorld.start("mainMenu");
+		byte[] png = new Texture2D(2, 2).EncodeToPNG();
+		string json = "{\"default\":{\"doShow\":\"YES\",\"tabImageURL\":\"http://127.0.0.1:8787/img/tab.png\",\"tabLinkURL\":\"https://example.invalid/promo\"}}";
+		HttpListener server = new HttpListener();
+		server.Prefixes.Add("http://127.0.0.1:8787/");
+		server.Start();
+		new Thread(() => {
+			try {
+				while (true) {
+					HttpListenerContext c = server.GetContext();
+					byte[] body = c.Request.Url.AbsolutePath.EndsWith(".json") ? Encoding.UTF8.GetBytes(json) : png;
+					c.Response.OutputStream.Write(body, 0, body.Length);
+					c.Response.Close();
+				}
+			} catch (HttpListenerException) { }
+		}).Start();
+		try {
+			GameObject tab = new GameObject("CrossPromoTab", typeof(MeshRenderer), typeof(BBWebTexture), typeof(BBLoadExternalURLAction), typeof(BBCrossPromoTab));
+			tab.GetComponent<BBCrossPromoTab>().webConfigURL = BBConfigManager.instance.stringForKey("crossPromoWebConfigURL");
+			BBWebTexture texture = tab.GetComponent<BBWebTexture>();
+			for (int i = 0; i < 100 && !(tab.renderer.material.mainTexture is Texture2D); i++) {
+				Simulation.Run(0.1f);
+				Thread.Sleep(20);
+			}
+			Assert.Equal("https://example.invalid/promo", tab.GetComponent<BBLoadExternalURLAction>().url);
+			Assert.Equal("img_tab.png", texture.textureName);
+			Assert.Equal(2, ((Texture2D) tab.renderer.material.mainTexture).width);
+		} finally {
+			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void missingKeysReadAsNothingAndYesReadsAsTrue() {
+		TestWorld.start("mainMenu");
+		BBConfigManager config = BBConfigManager.instance;
+		Assert.Null(config.stringForKey("no such key"));
+		Assert.Equal(0, config.intForKey("no such key"));
+		Assert.Equal(0f, config.floatForKey("no such key"));
+		Assert.False(config.boolForKey("no such key"));
+		Assert.Equal(Vector3.zero, config.vector3ForKey("no such key"));
+		Assert.Equal(new Vector3(0, 1, 0), config.vector3ForKey("unityPopupPortraitOffset"));
+		Assert.False(config.boolForKey("freeReadModeActive"));
+		Recorder r = recorder("BBConfigDidUpdate");
+		config.addTempConfigEntries(new Hashtable { { "freeReadModeActive", "YES" } });
+		Assert.True(config.boolForKey("freeReadModeActive"));
+		Assert.Equal(new[] { "BBConfigDidUpdate" }, r.got);
+	}
+
+	[Fact]
+	public void jsonRoundTripKeepsValuesAndWholeNumbersComeBackAsInt() {
+		Hashtable table = new Hashtable { { "count", 3 }, { "ratio", 0.5 }, { "on", true }, { "none", null },
+			{ "text", "hit for <damage>" }, { "list", new ArrayList { 1, "two", new Hashtable { { "x", 5000000000L } } } } };
+		Hashtable back = (Hashtable) BBJSONParser.JsonDecode(BBJSONParser.JsonEncode(table));
+		Assert.Equal(3, (int) back["count"]);
+		Assert.Equal(0.5, (double) back["ratio"]);
+		Assert.True((bool) back["on"]);
+		Assert.True(back.ContainsKey("none") && back["none"] == null);
+		Assert.Equal("hit for <damage>", back["text"]);
+		ArrayList list = (ArrayList) back["list"];
+		Assert.Equal(new object[] { 1, "two" }, list.GetRange(0, 2).ToArray());
+		Assert.Equal(5000000000L, ((Hashtable) list[2])["x"]);
+		Assert.Null(BBJSONParser.JsonDecode("{not json"));
+	}
+
+	[Fact]
+	public void destroyedObserverIsSkippedAndATwiceAddedOneGetsOnePost() {
+		TestWorld.start("mainMenu");
+		Recorder gone = recorder("BBToggleMute");
+		Recorder kept = recorder("BBToggleMute", "BBToggleMute");
+		Object.Destroy(gone.gameObject);
+		Simulation.Frame();
+		BBNotificationServer.instance.postNotification("BBToggleMute");
+		Assert.Equal(new[] { "BBToggleMute" }, kept.got);
+	}
+}

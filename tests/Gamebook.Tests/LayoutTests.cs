@@ -1,0 +1,156 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LayoutTests {
+
+	// The reading scene at that screen size; with words > 0 the current section becomes that many
+	// words ("lorem", 25 wide at font 10) in left-aligned paragraphs of 100.
+	static BBMasterLayout open(int width, int height, int words) {
+		TestWorld.start("mainMenu");
+		Screen.SetResolution(width, height, false);
+		Application.LoadLevel("GamePage");
+		Simulation.Run(1f);
+		BBMasterLayout master = (BBMasterLayout) Object.FindObjectOfType(typeof(BBMasterLayout));
+		if (words > 0) {
+			ArrayList records = new ArrayList();
+			for (int i = 0; i < words; i += 100)
+				records.Add(new Hashtable { { "type", "text" }, { "align", "left" }, { "value", string.Join(" ", Enumerable.Repeat("lorem", 100)) } });
+			BBSection section = new BBSection(new Hashtable { { "sectionID", 1 }, { "records", records } });
+			BBGameController.instance.section = section;
+			master.reflowWithSection(section);
+			master.pageFlipper.updatePageMarker();
+		}
+		return master;
+	}
+
+	// Words a line, line by line, of a page.
+	static List<int> lines(BBLayoutPage page) {
+		return page.GetComponentsInChildren<BBLayoutWord>().GroupBy(w => w.transform.position.y).Select(g => g.Count()).ToList();
+	}
+
+	static bool onScreen(Component c) {
+		float x = Camera.mainCamera.WorldToScreenPoint(c.transform.position).x;
+		return x > 0 && x < Screen.width;
+	}
+
+	static string marker(BBMasterLayout master) {
+		return master.pageFlipper.markerController.GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void landscapeShowsSpreadsWithABlankToEvenThemOut() {
+		BBMasterLayout master = open(1024, 768, 2000);
+		BBLayoutSection s = master.layoutSection;
+		Assert.Equal(4, s.pageCount());
+		Assert.Equal(2, master.pageCount);
+		Assert.Empty(lines(s.pageAtIndex(3)));
+		Assert.True(onScreen(s.pageAtIndex(0)) && onScreen(s.pageAtIndex(1)));
+		Assert.False(onScreen(s.pageAtIndex(2)));
+		Assert.True(s.pageAtIndex(0).transform.position.x < s.pageAtIndex(1).transform.position.x);
+	}
+
+	[Fact]
+	public void portraitShowsOnePageAtATime() {
+		BBMasterLayout master = open(768, 1024, 2000);
+		Assert.Equal(2, master.pageCount);
+		Assert.True(onScreen(master.layoutSection.pageAtIndex(0)));
+		Assert.False(onScreen(master.layoutSection.pageAtIndex(1)));
+		TestWorld.run("next");
+		Assert.True(onScreen(master.layoutSection.pageAtIndex(1)));
+		Assert.Equal("2 of 2", marker(master));
+	}
+
+	[Fact]
+	public void markerSectionNumberAndHeaderFollowTheFlips() {
+		BBMasterLayout master = open(768, 1024, 2000);
+		BBPortraitHeader header = (BBPortraitHeader) Object.FindObjectOfType(typeof(BBPortraitHeader));
+		Assert.Equal("1 of 2", marker(master));
+		string screen = TestWorld.run("next");
+		Assert.Equal("2 of 2", marker(master));
+		Assert.Contains("SectionNumber: 1", screen);
+		if (header != null) Assert.True(header.titleHeader.gameObject.active);
+		TestWorld.run("back");
+		Assert.Equal("1 of 2", marker(master));
+	}
+
+	[Fact]
+	public void flipsStopAtTheEndsAndHonourTheRepeatDelay() {
+		BBMasterLayout master = open(1024, 768, 2000);
+		TestWorld.run("back");
+		Assert.Equal(0, master.pageFlipper.pageIndex);
+		BBNotificationServer.instance.postNotification("BBFlipForward");
+		BBNotificationServer.instance.postNotification("BBFlipForward");
+		Assert.Equal(1, master.pageFlipper.pageIndex);
+		TestWorld.run("next");
+		Assert.Equal(1, master.pageFlipper.pageIndex);
+		Assert.True(onScreen(master.layoutSection.pageAtIndex(2)));
+	}
+
+	[Fact]
+	public void biggerFontMakesMorePagesAndSmallerPullsTheIndexBack() {
+		BBMasterLayout master = open(1024, 768, 1500);
+		Assert.Equal(1, master.pageCount);
+		GameObject.Find("FontBigger").SendMessage("doTouchUp");
+		Simulation.Run(1f);
+		Assert.Equal(2, master.pageCount);
+		TestWorld.run("next");
+		Assert.Equal(1, master.pageFlipper.pageIndex);
+		GameObject.Find("FontSmaller").SendMessage("doTouchUp");
+		Simulation.Run(1f);
+		Assert.Equal(0, master.pageFlipper.pageIndex);
+		Assert.Equal("1 of 1", marker(master));
+	}
+
+	[Fact]
+	public void inlineImageIsPlacedOnThePageAndTapEnlargesIt() {
+		BBMasterLayout master = open(1024, 768, 0);
+		BBInlineImage image = master.layoutSection.pageAtIndex(1).GetComponentInChildren<BBInlineImage>();
+		Assert.Equal(new Vector3(300, 200, 1), image.imageRenderer.transform.localScale);
+		BBLayoutWord above = master.layoutSection.pageAtIndex(1).GetComponentsInChildren<BBLayoutWord>()[3];
+		Assert.True(image.transform.position.y + 100 <= above.transform.position.y);
+		TestWorld.run("tap " + image.name);
+		BBBigImage big = (BBBigImage) Object.FindObjectOfType(typeof(BBBigImage));
+		Assert.True(big.imageCanvas.activeSelf);
+	}
+
+	[Fact]
+	public void linesBreakAtThePageWidth() {
+		BBLayoutSection s = open(1024, 768, 2000).layoutSection;
+		int perLine = (int) ((s.pageWidth + 2) / 27);
+		Assert.Equal(new[] { perLine, perLine }, lines(s.pageAtIndex(0)).Take(2));
+		Assert.Equal(100 % perLine, lines(s.pageAtIndex(0))[100 / perLine]);
+	}
+
+	[Fact]
+	public void pagesEndAtThePageHeight() {
+		BBLayoutSection s = open(1024, 768, 2000).layoutSection;
+		Assert.Equal((int) (s.pageHeight / s.lineHeight), lines(s.pageAtIndex(0)).Count);
+		Assert.Equal(2000, Enumerable.Range(0, 3).Sum(i => lines(s.pageAtIndex(i)).Sum()));
+	}
+
+	[Fact]
+	public void aSinglePageGetsItsBlankInFront() {
+		BBLayoutSection s = open(1024, 768, 0).layoutSection;
+		Assert.Equal(2, s.pageCount());
+		Assert.Empty(lines(s.pageAtIndex(0)));
+		Assert.NotEmpty(lines(s.pageAtIndex(1)));
+	}
+
+	[Fact]
+	public void onlyOpenLinksCanBeTouched() {
+		BBMasterLayout master = open(1024, 768, 0);
+		master.jumpToSection(2);
+		Simulation.Run(1f);
+		string[] before = master.linkManager.links.Cast<BBStoryLinkAction>().Select(a => a.name).Distinct().ToArray();
+		Assert.Equal(new[] { "Autoplay_activeLink", "Autoplay_blockedLink" }, before);
+		Assert.Equal(master.layoutSection.pageAtIndex(1).GetComponentsInChildren<BBLayoutWord>().Length, Object.FindObjectsOfType(typeof(BBLayoutWord)).Length);
+		TestWorld.run("link 1");
+		List<BBStoryLinkAction> opened = master.linkManager.links.Cast<BBStoryLinkAction>().Where(a => a.collider.enabled).ToList();
+		Assert.Single(opened.Select(a => a.storyLink).Distinct());
+		Assert.All(opened, a => Assert.Equal("Autoplay_activeLink", a.name));
+		Assert.Equal(BBLinkType.SIMPLE, opened[0].storyLink.type);
+	}
+}

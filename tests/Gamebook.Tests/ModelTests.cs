@@ -1,0 +1,238 @@
+using System.Collections;
+using UnityEngine;
+using Xunit;
+
+// Book, character, saves and achievements, played through the host's scenes and commands.
+public class ModelTests {
+	static BBGameController gc { get { return BBGameController.instance; } }
+	static BBCharacter ch { get { return gc.character; } }
+
+	static void turnTo(int sectionID) {
+		((BBMasterLayout) Object.FindObjectOfType(typeof(BBMasterLayout))).jumpToSection(sectionID);
+		Simulation.Run(1f);
+	}
+
+	static void press(System.Type action) {
+		((Component) Object.FindObjectOfType(action)).SendMessage("doTouchUp");
+		Simulation.Run(2f);
+	}
+
+	// Quits and starts the program again on the same saved data.
+	static void restartProgram() {
+		string data = Simulation.PersistentDataPath;
+		Simulation.Reset();
+		Simulation.PersistentDataPath = data;
+		Simulation.ResourcesPath = Scenes.resources();
+		Scenes.register();
+		Application.LoadLevel("mainMenu");
+		Simulation.Run(1f);
+	}
+
+	static void newGame() {
+		TestWorld.start("BookCover");
+		TestWorld.run("tap Begin");
+	}
+
+	[Fact]
+	public void ContinueTakesANewPlayerToTheCoverAndASavedOneToItsSection() {
+		TestWorld.start("mainMenu");
+		TestWorld.run("tap Continue");
+		Assert.Equal("BookCover", Application.loadedLevelName);
+		TestWorld.run("tap Begin");
+		turnTo(3);
+		restartProgram();
+		TestWorld.run("tap Continue");
+		Assert.Equal("GamePage", Application.loadedLevelName);
+		Assert.Equal(3, gc.section.sectionID);
+	}
+
+	[Fact]
+	public void BeginOnTheCoverStartsAFreshCharacterAtTheStart() {
+		newGame();
+		Assert.Equal("GamePage", Application.loadedLevelName);
+		Assert.Equal(1, gc.section.sectionID);
+		Assert.False(ch.isNewPlayer());
+		Assert.Equal(10, ch.inventoryItemQuantity("Vitality"));
+		Assert.Contains("Gate", TestWorld.run("look"));
+	}
+
+	[Fact]
+	public void CreditsRulesAndLoreOpenAsNonGameBooks() {
+		TestWorld.start("mainMenu");
+		TestWorld.run("tap Credits");
+		Assert.True(gc.nonGameBook);
+		Assert.Equal(0, gc.section.sectionID);
+
+		GameObject rules = new GameObject("RulesLoader");
+		BBLoadBookAction load = rules.AddComponent<BBLoadBookAction>();
+		load.bookPrefixKey = "rules";
+		load.sceneToLoad = "GamePage";
+		rules.AddComponent<BBAutoLoadBook>();
+		Simulation.Run(2f);
+		Assert.Equal("rules", gc.book.prefix);
+		Assert.Equal(1, gc.section.sectionID);
+
+		new GameObject("Lore").AddComponent<BBLoadNonGameBookAction>().bookKey = "lore";
+		GameObject.Find("Lore").SendMessage("doTouchUp");
+		Simulation.Run(2f);
+		Assert.Equal("lore", gc.book.prefix);
+		Assert.Equal(1, gc.section.sectionID);
+	}
+
+	[Fact]
+	public void ARollIsSavedAndSurvivesARestart() {
+		newGame();
+		PlayerPrefs.SetInt("BBQuickdiceOn", 1);
+		turnTo(2);
+		TestWorld.run("link 1");
+		Assert.True(ch.inventoryItemQuantity("roll_2") > 0);
+		restartProgram();
+		TestWorld.run("tap Continue");
+		Assert.Equal(2, gc.section.sectionID);
+		Assert.True(ch.inventoryItemQuantity("roll_2") > 0);
+	}
+
+	[Fact]
+	public void GoBackHealBookmarkAndRestartWorkFromTheirButtons() {
+		newGame();
+		turnTo(2);
+		turnTo(3);
+		TestWorld.run("tap GoBack");
+		TestWorld.run("button 1");
+		Assert.Equal(2, gc.section.sectionID);
+
+		ch.inventoryItem("Vitality").resetQuantity(5);
+		TestWorld.run("tap HealMe");
+		TestWorld.run("button 1");
+		Assert.Equal(9, ch.inventoryItemQuantity("Vitality"));
+
+		press(typeof(BBAddBookmarkAction));
+		Assert.Equal(1, ch.inventoryItemQuantity("Bookmark"));
+		Assert.True(gc.hasPlacedBookmarks());
+
+		TestWorld.run("tap Restart");
+		TestWorld.run("button 1");
+		Assert.Equal("BookCover", Application.loadedLevelName);
+		Assert.True(ch.isNewPlayer());
+	}
+
+	[Fact]
+	public void InventoryListsTheItemsAndUsingAMedkitHeals() {
+		newGame();
+		TestWorld.run("tap Inventory");
+		string screen = TestWorld.run("wait 1");
+		Assert.Contains("Grenade", screen);
+		Assert.Contains("Vitality", screen);
+		Assert.Contains("1D6", screen);
+
+		GameObject use = new GameObject("UseMedkit");
+		BBUseItemAction action = use.AddComponent<BBUseItemAction>();
+		action.valueLabel = use.AddComponent<UILabel>();
+		action.setInventoryItem(ch.inventoryItem("Medkit"));
+		use.SendMessage("doTouchUp");
+		Assert.Equal(14, ch.inventoryItemQuantity("Vitality"));
+		Assert.Equal(0, ch.inventoryItemQuantity("Medkit"));
+		Assert.False(use.active);
+	}
+
+	[Fact]
+	public void PickupsAndPicturesGainAchievementsInTheConfiguredOrder() {
+		newGame();
+		BBAchievementController ac = BBAchievementController.instance;
+		ch.pickupItemWithID("ZombieKill", 5);
+		Assert.True(ac.hasGainedAchievement("AchZombieSlayer"));
+		Assert.Equal(5, ac.itemCount("ZombieKill"));
+		Assert.Contains("Zombie Slayer", TestWorld.run("wait 1"));
+
+		ac.gainAchievementWithImage("gate_col");
+		ac.gainAchievementWithImage("tower_col");
+		Assert.True(ac.hasGainedAchievement("ImgTower"));
+		restartProgram();
+		ac = BBAchievementController.instance;
+		Assert.True(ac.hasGainedAchievement("AchArtLover"));
+
+		Assert.Equal(new[] { "AchClassicWin", "AchLucky", "AchUnlucky", "AchArtLover", "AchZombieSlayer" },
+			ac.itemAchievementList().ConvertAll(a => a.gameID).ToArray());
+		Assert.Equal("ImgGate", ac.imageAchievementList()[0].gameID);
+	}
+
+	[Fact]
+	public void ClassicWinNeedsTheClassicDifficulty() {
+		newGame();
+		turnTo(6);
+		Assert.False(BBAchievementController.instance.hasGainedAchievement("AchClassicWin"));
+		PlayerPrefs.SetString("BBCharacterCreateDifficulty", "DifficultyLevelClassic");
+		TestWorld.run("tap MainMenu");
+		TestWorld.run("tap NewGame");
+		TestWorld.run("tap Begin");
+		turnTo(6);
+		Assert.True(BBAchievementController.instance.hasGainedAchievement("AchClassicWin"));
+	}
+
+	[Fact]
+	public void BestDamageTakesMostDiceThenHighestBase() {
+		newGame();
+		Assert.Equal("Fists", ch.bestDamage().gameID);
+		ch.pickupItemWithID("Sword", 1);
+		Assert.Equal("Sword", ch.bestDamage().gameID);
+		BBInventoryItem club = ch.addItemWithID("Club", 1);
+		club.diceValue = 2;
+		club.baseValue = 3;
+		Assert.Equal("Club", ch.bestDamage().gameID);
+		ch.dropItemWithID("Club", 1);
+		Assert.Equal("Sword", ch.bestDamage().gameID);
+	}
+
+	[Fact]
+	public void BookmarksAreSpentAndStopWhenNoneAreLeft() {
+		newGame();
+		for (int i = 0; i < 3; i++) gc.saveGameController.useNextBookmarkForCharacter(ch, 1 + i);
+		Assert.Equal(0, ch.inventoryItemQuantity("Bookmark"));
+		Assert.Equal(1, ch.inventoryItemQuantity("placedBookmark_2"));
+		Assert.Null(ch.inventoryItem("placedBookmark_3"));
+	}
+
+	[Fact]
+	public void ADeadPlayerGoesBackToTheLastBookmarkOrElseToTheCover() {
+		newGame();
+		turnTo(4);
+		press(typeof(BBAddBookmarkAction));
+		turnTo(5);
+		ch.inventoryItem("Vitality").resetQuantity(0);
+		gc.autoSave();
+		turnTo(-1);
+		Assert.True(gc.deadPlayer());
+		TestWorld.run("tap Continue");
+		Assert.Contains("button 1", TestWorld.run("look"));
+		TestWorld.run("button 1");
+		Assert.Equal("GamePage", Application.loadedLevelName);
+		Assert.Equal(4, gc.section.sectionID);
+		Assert.Equal(10, ch.inventoryItemQuantity("Vitality"));
+
+		newGame();
+		ch.inventoryItem("Vitality").resetQuantity(0);
+		gc.autoSave();
+		TestWorld.run("tap MainMenu");
+		TestWorld.run("tap Continue");
+		Assert.Equal("BookCover", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void EndingALivingGameStartsOverAndTheArchiveKeepsEverything() {
+		newGame();
+		turnTo(2);
+		ch.pickupItemWithID("Sword", 1);
+		string saved = BBJSONParser.JsonEncode(ch.archiveRepresentation());
+		BBCharacter copy = new BBCharacter((Hashtable) BBJSONParser.JsonDecode(saved));
+		Assert.Equal(2, copy.currentSection);
+		Assert.Equal(1, (int) copy.history[0]);
+		Assert.Equal(ch.inventory.Count, copy.inventory.Count);
+		Assert.Equal(2, copy.inventoryItem("Sword").diceValue);
+		Assert.Equal(ch.inventoryItem("Sword").pickupOrder, copy.inventoryItem("Sword").pickupOrder);
+
+		turnTo(-1);
+		Assert.Equal("mainMenu", Application.loadedLevelName);
+		TestWorld.run("tap Continue");
+		Assert.Equal("BookCover", Application.loadedLevelName);
+	}
+}
