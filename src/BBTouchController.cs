@@ -3,9 +3,9 @@ using System.Collections;
 
 /// <summary>
 /// Turns Input touches and left mouse clicks into singleTouch messages on the object that the main
-/// camera's ray hits when the touch begins; moves and the release go to that same object. A release
-/// away from it arrives as Canceled. Also tracks whether a popup is open and posts
-/// BBBackquoteButtonPressed for the backquote key.
+/// camera's ray hits (on the layers it draws) when the touch begins; moves and the release go to
+/// that same object, and a release away from it arrives as Canceled. Also tracks whether a popup
+/// is open and posts BBBackquoteButtonPressed for the backquote key.
 /// </summary>
 public class BBTouchController : MonoBehaviour {
 	
@@ -55,7 +55,8 @@ public class BBTouchController : MonoBehaviour {
 	
 	GameObject objectAt( Vector2 screenPosition ) {
 		RaycastHit hit;
-		if ( Physics.Raycast( Camera.main.ScreenPointToRay( screenPosition ), out hit ) ) return hit.collider.gameObject;
+		Camera cam = Camera.main;
+		if ( Physics.Raycast( cam.ScreenPointToRay( screenPosition ), out hit, Mathf.Infinity, cam.cullingMask ) ) return hit.collider.gameObject;
 		return null;
 	}
 	
