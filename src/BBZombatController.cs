@@ -444,7 +444,7 @@ public class BBZombatController : MonoBehaviour
 		{
 			return false;
 		}
-		BBUIPopupPanel.sharedPopupPanel.setPopupContents(BBConfigManager.instance.stringForKey("zombie combat win"));
+		BBUIPopupPanel.sharedPopupPanel.setPopupContents(BBConfigManager.instance.stringForKey("zombie combat win").Replace("<total>", string.Empty + this.diceResultsTotal));
 		BBUIPopupPanel.sharedPopupPanel.buttonCount = 1;
 		BBUIPopupPanel.sharedPopupPanel.setButtonLabel(0, BBConfigManager.instance.stringForKey("zombie combat win ok"));
 		BBUIPopupPanel.sharedPopupPanel.setButtonAction(0, "finalTap", base.gameObject);
