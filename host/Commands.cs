@@ -28,8 +28,9 @@ public class Commands {
 			case "next": turn(Screen.width - 10); return look(none);
 			case "back": turn(10); return look(none);
 			case "wait": Simulation.Run(float.Parse(arg, CultureInfo.InvariantCulture)); return look(none);
+			case "autoplay": new GameObject("AutoPlayer").AddComponent<BBAutoPlayer>(); Simulation.Run(settleTime); return look(none);
 			case "quit": done = true; return "bye";
-			default: return "commands: look, link N, tap NAME, button N, next, back, wait SECONDS, quit";
+			default: return "commands: look, link N, tap NAME, button N, next, back, wait SECONDS, autoplay, quit";
 		}
 		if (target == null) return "nothing to touch: " + line;
 		touch(target);
@@ -50,9 +51,15 @@ public class Commands {
 		return buttons;
 	}
 
-	// Page words and links take touches (as BBAutoPlayer gives them); widgets take NGUI clicks.
+	// Page words and links take touches (as BBAutoPlayer gives them); standalone buttons a mouse
+	// click at their place; widgets take NGUI clicks.
 	void touch(GameObject target) {
-		if (target.GetComponent<BBTouchable>() != null && target.GetComponent<UIButtonMessage>() == null) {
+		if (target.GetComponent<BBStandaloneButton>() != null) {
+			Vector2 at = Camera.main.WorldToScreenPoint(target.transform.position);
+			Simulation.MouseButton(0, true, at);
+			Simulation.Frame();
+			Simulation.MouseButton(0, false, at);
+		} else if (target.GetComponent<BBTouchable>() != null && target.GetComponent<UIButtonMessage>() == null) {
 			BBFakeTouchEvent touch = new BBFakeTouchEvent(target);
 			touch.doFakeTouch(target);
 			Simulation.Run(0.15f);
@@ -103,6 +110,9 @@ public class Commands {
 		foreach (UILabel label in Object.FindObjectsOfType(typeof(UILabel)))
 			if (label.text.Length > 0 && !hidden(label.transform, closed) && (label.transform.parent == null || label.transform.parent.GetComponent<UIButtonMessage>() == null))
 				s.Append(label.name + ": " + label.text.Replace("\n", "; ") + "\n");
+		foreach (TextMesh mesh in Object.FindObjectsOfType(typeof(TextMesh)))
+			if (mesh.text.Length > 0 && mesh.GetComponent<BBLayoutWord>() == null && (master == null || mesh != master.referenceWordMesh) && !hidden(mesh.transform, closed))
+				s.Append(mesh.name + ": " + mesh.text.Replace("\n", "; ") + "\n");
 		s.Append("Buttons:");
 		foreach (Collider button in Object.FindObjectsOfType(typeof(Collider)))
 			if ((button.GetComponent<UIButtonMessage>() != null || button.GetComponent<UICheckbox>() != null) && !hidden(button.transform, closed)) {

@@ -18,7 +18,7 @@ public static partial class Scenes {
 	public static void gamePage() {
 		Camera main = common(false);
 
-		GameObject layout = make("MasterLayout", null, typeof(BBMasterLayout), typeof(BBLayoutLinkManager), typeof(BBLayoutImageManager));
+		GameObject layout = make("MasterLayout", null, typeof(BBLayoutImageManager), typeof(BBMasterLayout), typeof(BBLayoutLinkManager));
 		layout.tag = "masterLayout";
 		BBMasterLayout master = layout.GetComponent<BBMasterLayout>();
 		master.gameControllerPrefab = controllerPrefab;
@@ -50,9 +50,10 @@ public static partial class Scenes {
 		flipper.flipAnimator.pageFlipCam = flipper.overlayCamera;
 		flipper.flipAnimator.pageCell = make("PageCell", flipper.overlayCamera.gameObject);
 
-		GameObject nav = make("PageNav", null, typeof(BoxCollider), typeof(BBCenterNavButton));
-		nav.transform.localPosition = new Vector3(0, 0, 5);
+		GameObject nav = make("PageNav", main.gameObject, typeof(BoxCollider), typeof(BBCenterNavButton));
+		nav.transform.localPosition = new Vector3(0, 0, 15);
 		nav.transform.localScale = new Vector3(1, 768, 1);
+		swipeNavigation(main);
 
 		make("DiceThrower", null, typeof(BBDiceThrower)).GetComponent<BBDiceThrower>().diceCamera = camera("DiceCamera", null, null);
 		combat();
@@ -60,6 +61,7 @@ public static partial class Scenes {
 		make("SimpleFader", null, typeof(Camera), typeof(MeshRenderer), typeof(BBSimpleFader));
 		BBBookmarkAnimator bookmark = animated("BookmarkAnimator", null, "slideIn", "slideOut").AddComponent<BBBookmarkAnimator>();
 		bookmark.bookmark = add<UISprite>("BookmarkSprite", bookmark.gameObject);
+		autoplayButton();
 
 		BBButtonSlider slider = add<BBButtonSlider>("PageButtons", null);
 		BBButtonPlacement placement = slider.gameObject.AddComponent<BBButtonPlacement>();
@@ -70,18 +72,26 @@ public static partial class Scenes {
 		slider.pageMarker = make("PageMarker", null, typeof(BBPageMarkerController));
 		flipper.markerController = slider.pageMarker.GetComponent<BBPageMarkerController>();
 		slider.pageMarker.AddComponent<UILabel>().font = uiFont;
+		clickable(slider.pageMarker, "doTouchUp").AddComponent<BBNotificationAction>().notification = "BBShowPageButtons";
 		make("SectionNumber", slider.topButtons, typeof(UILabel), typeof(BBPageNumberDisplay));
+		make("Status", slider.topButtons, typeof(TextMesh), typeof(BBWidgetStatus));
+		button("HideButtons", slider.topButtons, null, typeof(BBHidePageButtonsAction), typeof(BBPlaySoundAction));
+		portraitHeader(main);
 
 		button("MainMenu", slider.topButtons, null, typeof(BBSimpleSceneLoadAction)).GetComponent<BBSimpleSceneLoadAction>().sceneToLoad = "mainMenu";
 		settings(slider.topButtons);
 		GameObject[] gameOnly = {
-			button("Bookmark", slider.topButtons, null, typeof(BBAddBookmarkAction)),
+			clickable(button("Bookmark", slider.topButtons, null, typeof(BBAddBookmarkAction), typeof(BBNotificationAction)), "doTouchDown"),
 			button("Restart", slider.topButtons, null, typeof(BBRestartBookAction)),
+			button("Save", slider.topButtons, null, typeof(BBSaveGameAction)),
 			inventory(slider.topButtons),
 			placement.freeChoiceButton = button("FreeChoice", slider.cheatButtons, null, typeof(BBFreeChoiceButtonAction)),
 			placement.healMeButton = button("HealMe", slider.cheatButtons, null, typeof(BBHealMeButtonAction)),
 			placement.backButton = button("GoBack", slider.cheatButtons, null, typeof(BBGoBackButton)) };
 		foreach (GameObject go in gameOnly) go.AddComponent<BBNonGamebookDetector>();
+		gameOnly[0].GetComponent<BBNotificationAction>().notification = "BBSlideOutBookmark";
+		gameOnly[0].GetComponent<BBNotificationAction>().notifyOnDown = true;
+		freeChoiceIndicator(slider.cheatButtons);
 	}
 
 	static GameObject inventory(GameObject parent) {
@@ -91,6 +101,14 @@ public static partial class Scenes {
 		category("Bookmarks", p, "bookmark", "placedBookmark");
 		make("Weapon", p, typeof(UILabel), typeof(BBInventoryItemDamage));
 		make("WeaponDice", p, typeof(UILabel), typeof(BBInventoryItemDamageDice));
+		make("VitalityValue", p, typeof(UILabel), typeof(BBInventoryItemQuantity)).GetComponent<BBInventoryItemQuantity>().itemID = "Vitality";
+		GameObject use = button("UseItem", p, null, typeof(BBUseItemAction), typeof(BBInventoryUpdateAction), typeof(BBUIRemoteColliderParasite), typeof(UseItemButton));
+		use.GetComponent<BBUseItemAction>().valueLabel = label("UseItemLabel", use, null);
+		use.GetComponent<BBInventoryUpdateAction>().inventoryContainer = p;
+		use.GetComponent<BBInventoryUpdateAction>().inventoryTable = p;
+		BBTallyMarkController tally = add<BBTallyMarkController>("BodyCount", p);
+		for (int i = 1; i <= 12; i++) add<UISprite>("Mark" + i, tally.gameObject);
+		p.AddComponent<BBUIDragReset>();
 		p.AddComponent<BBNonGamebookDetector>();
 		return parent.transform.Find("Inventory").gameObject;
 	}
@@ -123,7 +141,92 @@ public static partial class Scenes {
 		c.weaponDamageDiceLabel = label("WeaponDamage", sheet, null).gameObject.AddComponent<BBUILabelContent>();
 		c.baseDamageLabel = make("BaseDamage", sheet);
 		c.bloodSpatter = make("BloodSpatter", sheet);
-		c.yurrSlashes = new GameObject[0];
+		c.yurrStamina = label("YurrStamina", sheet, null);
+		c.yurrTitle = make("YurrTitle", sheet);
+		c.yurrSlashes = new GameObject[7];
+		for (int i = 0; i < 7; i++) c.yurrSlashes[i] = make("Slash" + (i + 1), sheet);
 	}
 
+	// A second UIButtonMessage on the object: its press (not its click) sends functionName.
+	static GameObject clickable(GameObject go, string functionName) {
+		if (go.collider == null) go.AddComponent<BoxCollider>();
+		UIButtonMessage m = go.AddComponent<UIButtonMessage>();
+		m.target = go;
+		m.functionName = functionName;
+		if (functionName == "doTouchDown") m.trigger = UIButtonMessage.Trigger.OnPress;
+		return go;
+	}
+
+	static TextMesh textMesh(string name, GameObject parent, System.Type type) {
+		TextMesh mesh = add<TextMesh>(name, parent);
+		if (type != null) mesh.gameObject.AddComponent(type);
+		mesh.font = font();
+		return mesh;
+	}
+
+	// Portrait only (it removes itself in landscape): the book title and the section header swap on each flip.
+	static void portraitHeader(Camera main) {
+		BBPortraitHeader header = add<BBPortraitHeader>("PortraitHeader", main.gameObject);
+		header.transform.localPosition = new Vector3(-300, 480, 10);
+		header.titleHeader = textMesh("TitleHeader", header.gameObject, typeof(BBConfigTextMesh)).GetComponent<BBConfigTextMesh>();
+		header.titleHeader.configKey = "book title";
+		header.titleHeader.maxWidth = 600;
+		header.sectionHeader = textMesh("SectionHeader", header.gameObject, null);
+	}
+
+	// Shows "YES" while free choice is on (a temporary config entry, BBConfigDidUpdate).
+	static void freeChoiceIndicator(GameObject parent) {
+		BBConfigTextMesh mesh = textMesh("FreeChoiceMode", parent, typeof(BBConfigTextMesh)).GetComponent<BBConfigTextMesh>();
+		mesh.configKey = "freeReadModeActive";
+		mesh.maxWidth = 600;
+	}
+
+	// NGUI gestures over the whole screen, seen by the UI camera only (the main camera's touches go to PageNav and the links).
+	static void swipeNavigation(Camera main) {
+		GameObject swipe = make("SwipeNavigation", null, typeof(BoxCollider), typeof(BBSwipeNavigation));
+		swipe.layer = 8;
+		main.cullingMask = ~(1 << 8);
+		swipe.transform.localPosition = new Vector3(0, 0, -1);
+		swipe.transform.localScale = new Vector3(4000, 4000, 1);
+		foreach (SwipeDirection d in new SwipeDirection[] { SwipeDirection.SwipeLeft, SwipeDirection.SwipeRight, SwipeDirection.SwipeUp, SwipeDirection.SwipeDown }) {
+			BBSwipeRecognizer r = swipe.AddComponent<BBSwipeRecognizer>();
+			r.detectionDirection = d;
+			r.message = "s" + d.ToString().Substring(1);
+		}
+		tap(swipe, "tapLeft", 0, 0.25f);
+		tap(swipe, "tapCenter", 0.25f, 0.75f);
+		tap(swipe, "tapRight", 0.75f, 1);
+	}
+
+	static void tap(GameObject go, string message, float from, float to) {
+		BBTapRecognizer r = go.AddComponent<BBTapRecognizer>();
+		r.message = message;
+		r.normalizedMinimum = new Vector2(from, 0);
+		r.normalizedMaximum = new Vector2(to, 1);
+	}
+
+	// What BBAutoPlayer presses on a popup: a touchable under the first button that clicks it, there while the popup is up.
+	static void autoplayButton() {
+		BBUIPopupPanel popup = (BBUIPopupPanel) Object.FindObjectOfType(typeof(BBUIPopupPanel));
+		GameObject ok = make("Autoplay_OneButtonOK", popup.buttons[0].gameObject, typeof(BBTouchable), typeof(BBDelegateAction));
+		ok.tag = "touchable";
+		ok.GetComponent<BBDelegateAction>().delegateObject = popup.buttons[0].gameObject;
+		ok.GetComponent<BBDelegateAction>().delegateAction = "OnClick";
+		popup.gameObject.AddComponent<AutoplayButton>().button = ok;
+	}
+}
+
+/// <summary>Plays the scene's part for the auto player: its OK touchable is active only while the popup is up.</summary>
+public class AutoplayButton : MonoBehaviour {
+	public GameObject button;
+	void Update() { button.active = GetComponent<BBUIPopupPanel>().isPopped; }
+}
+
+/// <summary>Plays the inventory list's part: hands the use button the character's first healing item.</summary>
+public class UseItemButton : MonoBehaviour {
+	void Start() { Invoke("setItem", 0.2f); }
+	void setItem() {
+		BBInventoryItem item = BBGameController.instance.character.firstItemOfType("healing");
+		if (item != null) GetComponent<BBUseItemAction>().setInventoryItem(item);
+	}
 }

@@ -165,11 +165,90 @@ public static partial class Scenes {
 	public static void mainMenu() {
 		common(true);
 		label("Title", null, "book title");
-		button("Continue", null, "main menu continue", typeof(BBCheckPlayerStateAction));
-		button("NewGame", null, "main menu new game", typeof(BBSimpleSceneLoadAction)).GetComponent<BBSimpleSceneLoadAction>().sceneToLoad = "BookCover";
-		settings(null);
-		button("Extras", null, "main menu extras", typeof(BBExtrasButtonAction)).GetComponent<UIButtonMessage>().functionName = "didPressButton";
-		button("Credits", null, null, typeof(BBShowCreditsAction));
+		logged(button("Continue", null, "main menu continue", typeof(BBCheckPlayerStateAction)));
+		logged(button("NewGame", null, "main menu new game", typeof(BBSimpleSceneLoadAction))).GetComponent<BBSimpleSceneLoadAction>().sceneToLoad = "BookCover";
+		GameObject panel = settings(null);
+		language(panel);
+		make("DiceIcon", panel, typeof(MeshRenderer), typeof(BBDynamicTexture));
+		extras(button("Extras", null, "main menu extras", typeof(BBExtrasButtonAction)));
+		logged(button("Credits", null, null, typeof(BBShowCreditsAction)));
+		spriteMenu();
+		crossPromo();
+	}
+
+	// A menu button whose presses are logged as metrics and tint its label (NGUI's UIButton).
+	static GameObject logged(GameObject b) {
+		b.AddComponent<BBLogEventAction>().param = b.name;
+		b.AddComponent<UIButtonMessageLogger>().note = b.name;
+		UILabel text = b.GetComponentInChildren<UILabel>();
+		if (text != null) b.AddComponent<UIButton>().tweenTarget = text.gameObject;
+		return b;
+	}
+
+	// The extras popup's choices: the actions named after them under the Extras button.
+	static void extras(GameObject b) {
+		b.GetComponent<UIButtonMessage>().functionName = "didPressButton";
+		make("Rules", b, typeof(BBLoadNonGameBookAction));
+		BBSceneLoadAction lore = add<BBSceneLoadAction>("Lore", b);
+		lore.sceneToLoad = "GamePage";
+		lore.bookPrefixKey = "lore";
+		add<BBSimpleSceneLoadAction>("Gallery", b).sceneToLoad = "Gallery";
+		add<BBSimpleSceneLoadAction>("Achievements", b).sceneToLoad = "Achievements";
+	}
+
+	// The languages shipped in Resources, chosen with a popup list in the settings.
+	static void language(GameObject parent) {
+		add<Localization>("Localization", null).languages = new TextAsset[] { (TextAsset) Resources.Load("English"), (TextAsset) Resources.Load("Deutsch") };
+		GameObject list = make("Language", parent, typeof(BoxCollider), typeof(UIPopupList), typeof(LanguageSelection));
+		list.GetComponent<UIPopupList>().textLabel = label("LanguageLabel", list, null);
+	}
+
+	// A sprite that takes touches (BBTouchable): its actions answer doTouchDown and doTouchUp.
+	static GameObject sprite(string name, GameObject parent, string atlasKey, params Type[] actions) {
+		GameObject s = make(name, parent, typeof(MeshRenderer), typeof(BBSpriteController), typeof(BoxCollider), typeof(BBTouchable));
+		foreach (Type t in actions) s.AddComponent(t);
+		s.GetComponent<BBSpriteController>().atlasKey = atlasKey;
+		s.transform.localScale = new Vector3(64, 64, 1);
+		return s;
+	}
+
+	// The sprite menu: a sound toggle and the logo, spaced over the screen's width, sized for wide
+	// screens, shown again when a popup closes; its desktop part goes away on this (mobile) build.
+	static void spriteMenu() {
+		GameObject menu = make("SpriteMenu", null, typeof(BBBotzMenuSizer));
+		menu.GetComponent<BBBotzMenuSizer>().adjustmentPosition = new Vector3(0, -300, 0);
+		menu.GetComponent<BBBotzMenuSizer>().scaleFactor = 1.25f;
+		make("MenuCamera", menu, typeof(Camera), typeof(BBDesktopMenuHide));
+		BBToggleButton sound = sprite("SoundToggle", menu, null, typeof(BBToggleButton), typeof(BBMakeDarkOnPress), typeof(BBUISpacer)).GetComponent<BBToggleButton>();
+		sound.upStateKeyOn = "soundOn";
+		sound.downStateKeyOn = "soundOnDown";
+		sound.upStateKeyOff = "soundOff";
+		sound.downStateKeyOff = "soundOffDown";
+		sound.GetComponent<BBUISpacer>().normalizedXPosition = 0.25f;
+
+		GameObject logo = sprite("Logo", menu, "logo", typeof(BBPressDownState), typeof(BBMoveOnPress), typeof(BBAnimatedMenuButton), typeof(BBSpriteHiderAction), typeof(BBTestAction), typeof(BBUISpacer));
+		logo.GetComponent<BBPressDownState>().downStateKey = "logoDown";
+		logo.GetComponent<BBMoveOnPress>().movementVector = new Vector3(0, -8, 0);
+		BBAnimatedMenuButton animated = logo.GetComponent<BBAnimatedMenuButton>();
+		animated.spriteToHide = logo.GetComponent<BBSpriteController>();
+		animated.animationPrefab = prefab("LogoSparkle", typeof(MeshRenderer), typeof(BBAnimatedSpriteController));
+		BBAnimatedSpriteController frames = animated.animationPrefab.GetComponent<BBAnimatedSpriteController>();
+		frames.atlasKey = "logoSparkle";
+		frames.frames = 4;
+		frames.frameTime = 0.1f;
+		frames.backAndForth = true;
+		logo.GetComponent<BBSpriteHiderAction>().spritesToHide = new BBSpriteController[] { sound.GetComponent<BBSpriteController>() };
+		logo.GetComponent<BBSpriteHiderAction>().timeToHide = 0.8f;
+
+		sprite("DesktopHint", make("DesktopOnly", menu, typeof(BBDestroyIfNotDesktop)), "desktopHint");
+	}
+
+	// The cross-promo tab: its web config (from the config's address) names its picture and link.
+	static void crossPromo() {
+		GameObject tab = sprite("CrossPromoTab", null, null, typeof(BBMakeDarkOnPress), typeof(BBWebTexture), typeof(BBLoadExternalURLAction), typeof(BBCrossPromoTab), typeof(BBDestroyIfDesktop));
+		tab.GetComponent<BBCrossPromoTab>().webConfigURL = BBConfigManager.instance.stringForKey("crossPromoWebConfigURL");
+		tab.GetComponent<BBLoadExternalURLAction>().urlKey = "appStoreLinkCompany";
+		tab.GetComponent<BBWebTexture>().spinner = make("Spinner", tab, typeof(BBCrossPromoSpinner));
 	}
 
 	static void menuButton() {
@@ -177,7 +256,7 @@ public static partial class Scenes {
 	}
 
 	public static void bookCover() {
-		common(true);
+		Camera main = common(true);
 		add<BBBookCoverAchievement>("Cover", null).bookCoverImage = add<UISprite>("CoverImage", null);
 		label("Title", null, "book title");
 		BBLoadBookAction begin = button("Begin", null, null, typeof(BBLoadBookAction)).GetComponent<BBLoadBookAction>();
@@ -185,7 +264,32 @@ public static partial class Scenes {
 		begin.bookPrefixKey = "gamebookPrefix";
 		begin.isGameBook = true;
 		begin.resetCharacter = true;
+		make("Cursor", begin.gameObject, typeof(MeshRenderer), typeof(BBBlinkingCursor));
 		menuButton();
+		fullScreenImage(main);
+	}
+
+	static BBFader fader(string name, GameObject parent) {
+		return make(name, parent, typeof(MeshRenderer), typeof(BBFader)).GetComponent<BBFader>();
+	}
+
+	// The cover's picture over the whole screen: it fades in, and a click fades it out and removes it.
+	static void fullScreenImage(Camera main) {
+		BBFullScreenImage full = make("FullScreenImage", null, typeof(BBFullScreenImage), typeof(BoxCollider), typeof(BBStandaloneButton)).GetComponent<BBFullScreenImage>();
+		full.transform.localPosition = new Vector3(0, 0, -1);
+		full.GetComponent<BoxCollider>().size = new Vector3(2048, 2048, 1);
+		full.GetComponent<BBStandaloneButton>().raycastCamera = main;
+		full.GetComponent<BBStandaloneButton>().cullingMask = -1;
+		full.blackBackdrop = fader("Backdrop", full.gameObject);
+		full.blackBackdrop.transform.localScale = new Vector3(2048, 2048, 1);
+		full.image = add<BBInlineImage>("Image", full.gameObject);
+		full.imageFader = fader("Picture", full.image.gameObject);
+		full.image.imageRenderer = full.imageFader.renderer;
+		full.image.imageWidth = 300;
+		full.image.imageHeight = 200;
+		full.resourceDirectory = "GAML/" + BBConfigManager.instance.stringForKey("gamebookPrefix") + "/";
+		full.imageName = "gate_col";
+		full.showOnStart = true;
 	}
 
 	static void bigImage() {
@@ -216,7 +320,18 @@ public static partial class Scenes {
 			item.colorButton = galleryButton("Color" + i, item.gameObject, true);
 			item.BWButton = galleryButton("BW" + i, item.gameObject, false);
 		}
+		masterpiece();
 		menuButton();
+	}
+
+	// The picture that the Art Lover achievement unlocks: locked, a tap shows what it takes.
+	static void masterpiece() {
+		BBBotZBelreRiaButton b = button("Masterpiece", null, null, typeof(BBBotZBelreRiaButton)).GetComponent<BBBotZBelreRiaButton>();
+		b.mySprite = add<UISprite>("MasterpieceSprite", b.gameObject);
+		b.mySprite.gameObject.active = false;
+		b.achievementID = BBConfigManager.instance.stringForKey("artLoverAchievementGameID");
+		b.imageName = b.thumbImageName = "tower_col";
+		b.forceBigTexture = (Texture) Resources.Load("GAML/" + BBConfigManager.instance.stringForKey("gamebookPrefix") + "/tower_col");
 	}
 
 	static BBBotZArtGalleryButton galleryButton(string name, GameObject parent, bool color) {

@@ -19,16 +19,12 @@ public class BBExtrasButtonAction : MonoBehaviour
 		BBUIPopupPanel.sharedPopupPanel.showPopup();
 	}
 	
-	private void loadRules() { openBook("rules"); }
-	private void loadLore() { openBook("lore"); }
-	private void loadGallery() { ((BBSceneLoadController) FindObjectOfType(typeof(BBSceneLoadController))).loadLevelInBackground("Gallery"); }
-	private void loadAchieves() { ((BBSceneLoadController) FindObjectOfType(typeof(BBSceneLoadController))).loadLevelInBackground("Achievements"); }
+	private void loadRules() { choose("Rules"); }
+	private void loadGallery() { choose("Gallery"); }
+	private void loadAchieves() { choose("Achievements"); }
+	private void loadLore() { choose("Lore"); }
 	
-	// Rules and lore open as non-game books, as BBLoadNonGameBookAction does.
-	private void openBook(string bookKey) {
-		BBLoadNonGameBookAction action = new GameObject(bookKey).AddComponent<BBLoadNonGameBookAction>();
-		action.bookKey = bookKey;
-		action.SendMessage("doTouchUp");
-	}
+	// Each choice is the scene's action of that name under this button.
+	private void choose(string name) { transform.Find(name).SendMessage("doTouchUp"); }
 	
 }

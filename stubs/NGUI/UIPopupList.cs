@@ -7,6 +7,7 @@ public class UIPopupList : MonoBehaviour
 	public List<string> items = new List<string>();
 	public GameObject eventReceiver;
 	public string functionName = "OnSelectionChange";
+	public UILabel textLabel;
 
 	string mSelection;
 
@@ -17,8 +18,15 @@ public class UIPopupList : MonoBehaviour
 		{
 			if (mSelection == value) return;
 			mSelection = value;
+			if (textLabel != null) textLabel.text = value;
 			if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
 				eventReceiver.SendMessage(functionName, mSelection, SendMessageOptions.DontRequireReceiver);
 		}
+	}
+
+	// A click opens the list; here it picks the item after the selected one.
+	void OnClick ()
+	{
+		if (items.Count > 0) selection = items[(items.IndexOf(mSelection) + 1) % items.Count];
 	}
 }

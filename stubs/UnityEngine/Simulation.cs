@@ -30,7 +30,7 @@ namespace UnityEngine
 		internal static string loadedLevelName = "";
 		internal static bool loading, inFrame;
 		internal static AsyncOperation asyncLoad;
-		static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
+		static Dictionary<(Type, string, bool, Type), MethodInfo> methods = new Dictionary<(Type, string, bool, Type), MethodInfo>();
 
 		internal class Invocation { public MonoBehaviour owner; public string method; public double due; public float repeat; }
 
@@ -108,14 +108,16 @@ namespace UnityEngine
 		internal static void Sync(GameObject go) { foreach (Component c in go.components.ToArray()) if (c is Behaviour b) Sync(b); }
 		internal static void SyncTree(GameObject go) { foreach (GameObject g in go.transform.Subtree()) Sync(g); }
 
-		internal static MethodInfo FindMethod(Type type, string name, bool withArgument)
+		// Of overloads, the one whose parameter takes the argument's type wins.
+		internal static MethodInfo FindMethod(Type type, string name, bool withArgument, Type argument = null)
 		{
-			var key = (type, name, withArgument);
+			var key = (type, name, withArgument, argument);
 			if (methods.TryGetValue(key, out MethodInfo found)) return found;
 			for (Type t = type; t != null && found == null; t = t.BaseType)
 			{
 				var candidates = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.Where(m => m.Name == name && m.GetParameters().Length <= 1).OrderBy(m => m.GetParameters().Length == (withArgument ? 1 : 0) ? 0 : 1);
+					.Where(m => m.Name == name && m.GetParameters().Length <= 1).OrderBy(m => m.GetParameters().Length == (withArgument ? 1 : 0) ? 0 : 1)
+					.ThenBy(m => argument == null || m.GetParameters().Length == 0 || m.GetParameters()[0].ParameterType.IsAssignableFrom(argument) ? 0 : 1);
 				found = candidates.FirstOrDefault();
 			}
 			return methods[key] = found;
@@ -150,7 +152,7 @@ namespace UnityEngine
 				foreach (Component c in go.components.ToArray())
 				{
 					if (!(c is MonoBehaviour b) || c.destroyed) continue;
-					MethodInfo m = FindMethod(c.GetType(), name, value != null);
+					MethodInfo m = FindMethod(c.GetType(), name, value != null, value?.GetType());
 					if (m == null) continue;
 					received = true;
 					object result;

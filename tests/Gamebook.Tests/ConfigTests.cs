@@ -97,20 +97,14 @@ public class ConfigTests {
 	}
 
 	[Fact]
-	public void logEventActionLogsItsMetric() {
+	public void menuButtonLogsItsMetric() {
 		TestWorld.start("mainMenu");
-		BBLogEventAction action = new GameObject("Metric", typeof(BBLogEventAction)).GetComponent<BBLogEventAction>();
-		action.param = "font";
-		action.SendMessage("doTouchUp");
-		action.param = null;
-		action.SendMessage("doTouchUp");
-		Assert.Contains("Metric event: button_metric action=font", Simulation.Log);
-		Assert.Contains("Metric event: button_metric", Simulation.Log);
+		TestWorld.run("tap NewGame");
+		Assert.Contains("Metric event: button_metric action=NewGame", Simulation.Log);
 	}
 
 	[Fact]
-	public void crossPromoTabReadsItsWebConfigFromTheConfiguredAddress() {
-		TestWorld.start("mainMenu");
+	public void crossPromoTabReadsItsWebConfigFromTheConfiguredAddressAndOpensItsLink() {
 		byte[] png = new Texture2D(2, 2).EncodeToPNG();
 		string json = "{\"default\":{\"doShow\":\"YES\",\"tabImageURL\":\"http://127.0.0.1:8787/img/tab.png\",\"tabLinkURL\":\"https://example.invalid/promo\"}}";
 		HttpListener server = new HttpListener();
@@ -127,16 +121,17 @@ public class ConfigTests {
 			} catch (HttpListenerException) { }
 		}).Start();
 		try {
-			GameObject tab = new GameObject("CrossPromoTab", typeof(MeshRenderer), typeof(BBWebTexture), typeof(BBLoadExternalURLAction), typeof(BBCrossPromoTab));
-			tab.GetComponent<BBCrossPromoTab>().webConfigURL = BBConfigManager.instance.stringForKey("crossPromoWebConfigURL");
-			BBWebTexture texture = tab.GetComponent<BBWebTexture>();
+			TestWorld.start("mainMenu");
+			GameObject tab = GameObject.Find("CrossPromoTab");
 			for (int i = 0; i < 100 && !(tab.renderer.material.mainTexture is Texture2D); i++) {
 				Simulation.Run(0.1f);
 				Thread.Sleep(20);
 			}
-			Assert.Equal("https://example.invalid/promo", tab.GetComponent<BBLoadExternalURLAction>().url);
-			Assert.Equal("img_tab.png", texture.textureName);
+			Assert.Equal("img_tab.png", tab.GetComponent<BBWebTexture>().textureName);
 			Assert.Equal(2, ((Texture2D) tab.renderer.material.mainTexture).width);
+			Assert.Null(GameObject.Find("Spinner"));
+			TestWorld.run("tap CrossPromoTab");
+			Assert.Contains("https://example.invalid/promo", Simulation.OpenedURLs);
 		} finally {
 			server.Stop();
 		}

@@ -48,4 +48,70 @@ public class HostTests {
 		Assert.Contains("The Gate", TestWorld.run("tap Begin"));
 		Assert.Contains("The Wall", TestWorld.run("link 2"));
 	}
+
+	[Fact]
+	public void coverPictureFadesInAndAClickFadesItOutAndRemovesIt() {
+		TestWorld.start("BookCover");
+		BBFader picture = GameObject.Find("Picture").GetComponent<BBFader>();
+		Assert.Equal(1f, picture.alpha);
+		Assert.Equal(1f, GameObject.Find("Backdrop").GetComponent<BBFader>().alpha);
+		TestWorld.run("tap FullScreenImage");
+		Assert.Equal(0f, picture.alpha);
+		Assert.Null(GameObject.Find("FullScreenImage"));
+	}
+
+	[Fact]
+	public void soundToggleDarkensWhilePressedAndFlipsOnRelease() {
+		TestWorld.start("mainMenu");
+		GameObject sound = GameObject.Find("SoundToggle");
+		BBSpriteController sprite = sound.GetComponent<BBSpriteController>();
+		Assert.Equal("soundOn", sprite.atlasKey);
+		BBFakeTouchEvent touch = new BBFakeTouchEvent(sound);
+		touch.doFakeTouch(sound);
+		Assert.Equal("soundOnDown", sprite.atlasKey);
+		Assert.Equal(0.65f, sprite.spriteColor.r, 3);
+		touch.touchOff();
+		Assert.Equal("soundOff", sprite.atlasKey);
+		Assert.Equal(Color.white, sprite.spriteColor);
+		Assert.Equal(0, PlayerPrefs.GetInt("BBSoundOn"));
+	}
+
+	[Fact]
+	public void desktopOnlyPartDropsItsSpriteAndGoes() {
+		Simulation.Reset();
+		Scenes.register();
+		Application.LoadLevel("mainMenu");
+		BBSpriteController hint = GameObject.Find("DesktopHint").GetComponent<BBSpriteController>();
+		Simulation.Frame();
+		Assert.True(hint.isHidden);
+		Assert.Null(GameObject.Find("DesktopOnly"));
+	}
+
+	[Fact]
+	public void galleryOpensAGainedPictureInBlackAndWhiteAndIgnoresALockedFrame() {
+		TestWorld.start("GamePage");   // the gate picture on the first page unlocks ImgGate
+		Application.LoadLevel("Gallery");
+		Simulation.Run(1f);
+		GameObject canvas = GameObject.Find("bigImage").GetComponent<BBBigImage>().imageCanvas;
+		TestWorld.run("tap Color2");
+		Assert.Null(canvas.renderer.material.mainTexture);
+		TestWorld.run("tap BW1");
+		Assert.Equal("gate", canvas.renderer.material.mainTexture.name);
+	}
+
+	[Fact]
+	public void masterpieceHintsAtItsAchievementUntilGainedThenOpensItsPicture() {
+		TestWorld.start("mainMenu");
+		Application.LoadLevel("Gallery");
+		Simulation.Run(1f);
+		Assert.Contains("Art Lover", TestWorld.run("tap Masterpiece"));
+		BBAchievementController.instance.gainAchievementWithID("AchArtLover", false);
+		Application.LoadLevel("Gallery");
+		Simulation.Run(1f);
+		BBBotZBelreRiaButton masterpiece = GameObject.Find("Masterpiece").GetComponent<BBBotZBelreRiaButton>();
+		Assert.True(masterpiece.mySprite.gameObject.active);
+		Assert.Equal("tower_col", masterpiece.mySprite.spriteName);
+		TestWorld.run("tap Masterpiece");
+		Assert.Same(masterpiece.forceBigTexture, GameObject.Find("bigImage").GetComponent<BBBigImage>().imageCanvas.renderer.material.mainTexture);
+	}
 }

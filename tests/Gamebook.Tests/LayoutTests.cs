@@ -71,9 +71,10 @@ public class LayoutTests {
 		string screen = TestWorld.run("next");
 		Assert.Equal("2 of 2", marker(master));
 		Assert.Contains("SectionNumber: 1", screen);
-		if (header != null) Assert.True(header.titleHeader.gameObject.active);
+		Assert.True(header.titleHeader.gameObject.active);
 		TestWorld.run("back");
 		Assert.Equal("1 of 2", marker(master));
+		Assert.False(header.titleHeader.gameObject.active);
 	}
 
 	[Fact]
@@ -87,6 +88,30 @@ public class LayoutTests {
 		TestWorld.run("next");
 		Assert.Equal(1, master.pageFlipper.pageIndex);
 		Assert.True(onScreen(master.layoutSection.pageAtIndex(2)));
+	}
+
+	static void swipe(float fromX, float toX) {
+		Simulation.Touch(new Vector2(fromX, 300), TouchPhase.Began);
+		Simulation.Frame();
+		Simulation.Touch(new Vector2(toX, 300), TouchPhase.Moved);
+		Simulation.Frame();
+		Simulation.Touch(new Vector2(toX, 300), TouchPhase.Ended);
+		Simulation.Frame();
+	}
+
+	[Fact]
+	public void swipesAndTapsOfTheSwipeNavigationTurnPagesOnceADelay() {
+		BBMasterLayout master = open(768, 1024, 3000);
+		GameObject.Find("PageNav").collider.enabled = false;
+		swipe(500, 300);
+		swipe(500, 300);
+		Assert.Equal(1, master.pageFlipper.pageIndex);
+		Simulation.Run(1f);
+		swipe(500, 300);
+		Assert.Equal(2, master.pageFlipper.pageIndex);
+		Simulation.Run(1f);
+		swipe(50, 50);
+		Assert.Equal(1, master.pageFlipper.pageIndex);
 	}
 
 	[Fact]

@@ -48,6 +48,14 @@ public class LinkTests {
 	}
 
 	[Fact]
+	public void autoPlayerPlaysTheBookOnToAnotherSection() {
+		read(1);
+		TestWorld.run("autoplay");
+		for (int i = 0; i < 30 && BBGameController.instance.section.sectionID == 1; i++) TestWorld.run("wait 2");
+		Assert.NotEqual(1, BBGameController.instance.section.sectionID);
+	}
+
+	[Fact]
 	public void endLinkReturnsToTheMainMenu() {
 		read(6);
 		Assert.StartsWith("== mainMenu", TestWorld.run("link 1"));

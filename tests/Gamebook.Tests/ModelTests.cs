@@ -12,11 +12,6 @@ public class ModelTests {
 		Simulation.Run(1f);
 	}
 
-	static void press(System.Type action) {
-		((Component) Object.FindObjectOfType(action)).SendMessage("doTouchUp");
-		Simulation.Run(2f);
-	}
-
 	// Quits and starts the program again on the same saved data.
 	static void restartProgram() {
 		string data = Simulation.PersistentDataPath;
@@ -57,26 +52,21 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void CreditsRulesAndLoreOpenAsNonGameBooks() {
+	public void CreditsOpenAtSectionZeroAsANonGameBook() {
 		TestWorld.start("mainMenu");
 		TestWorld.run("tap Credits");
 		Assert.True(gc.nonGameBook);
 		Assert.Equal(0, gc.section.sectionID);
+	}
 
-		GameObject rules = new GameObject("RulesLoader");
-		BBLoadBookAction load = rules.AddComponent<BBLoadBookAction>();
-		load.bookPrefixKey = "rules";
-		load.sceneToLoad = "GamePage";
-		rules.AddComponent<BBAutoLoadBook>();
-		Simulation.Run(2f);
-		Assert.Equal("rules", gc.book.prefix);
-		Assert.Equal(1, gc.section.sectionID);
-
-		new GameObject("Lore").AddComponent<BBLoadNonGameBookAction>().bookKey = "lore";
-		GameObject.Find("Lore").SendMessage("doTouchUp");
-		Simulation.Run(2f);
-		Assert.Equal("lore", gc.book.prefix);
-		Assert.Equal(1, gc.section.sectionID);
+	[Fact]
+	public void SaveKeepsTheCharacterAsItStandsOverARestart() {
+		newGame();
+		ch.pickupItemWithID("Sword", 1);
+		TestWorld.run("tap Save");
+		restartProgram();
+		TestWorld.run("tap Continue");
+		Assert.Equal(1, ch.inventoryItemQuantity("Sword"));
 	}
 
 	[Fact]
@@ -106,7 +96,8 @@ public class ModelTests {
 		TestWorld.run("button 1");
 		Assert.Equal(9, ch.inventoryItemQuantity("Vitality"));
 
-		press(typeof(BBAddBookmarkAction));
+		TestWorld.run("tap Bookmark");
+		TestWorld.run("button 1");
 		Assert.Equal(1, ch.inventoryItemQuantity("Bookmark"));
 		Assert.True(gc.hasPlacedBookmarks());
 
@@ -125,14 +116,11 @@ public class ModelTests {
 		Assert.Contains("Vitality", screen);
 		Assert.Contains("1D6", screen);
 
-		GameObject use = new GameObject("UseMedkit");
-		BBUseItemAction action = use.AddComponent<BBUseItemAction>();
-		action.valueLabel = use.AddComponent<UILabel>();
-		action.setInventoryItem(ch.inventoryItem("Medkit"));
-		use.SendMessage("doTouchUp");
+		screen = TestWorld.run("tap UseItem");
 		Assert.Equal(14, ch.inventoryItemQuantity("Vitality"));
 		Assert.Equal(0, ch.inventoryItemQuantity("Medkit"));
-		Assert.False(use.active);
+		Assert.Contains("VitalityValue: 14", screen);
+		Assert.DoesNotContain("UseItem", screen);
 	}
 
 	[Fact]
@@ -154,6 +142,17 @@ public class ModelTests {
 		Assert.Equal(new[] { "AchClassicWin", "AchLucky", "AchUnlucky", "AchArtLover", "AchZombieSlayer" },
 			ac.itemAchievementList().ConvertAll(a => a.gameID).ToArray());
 		Assert.Equal("ImgGate", ac.imageAchievementList()[0].gameID);
+	}
+
+	[Fact]
+	public void TheBodyCountShowsAsTallyMarksOfFive() {
+		newGame();
+		ch.pickupItemWithID("ZombieKill", 7);
+		Application.LoadLevel("GamePage");
+		Simulation.Run(1f);
+		int marks = 0;
+		foreach (Transform mark in GameObject.Find("BodyCount").transform) if (mark.gameObject.active) marks++;
+		Assert.Equal(2, marks);
 	}
 
 	[Fact]
@@ -196,7 +195,8 @@ public class ModelTests {
 	public void ADeadPlayerGoesBackToTheLastBookmarkOrElseToTheCover() {
 		newGame();
 		turnTo(4);
-		press(typeof(BBAddBookmarkAction));
+		TestWorld.run("tap Bookmark");
+		TestWorld.run("button 1");
 		turnTo(5);
 		ch.inventoryItem("Vitality").resetQuantity(0);
 		gc.autoSave();

@@ -57,29 +57,21 @@ public class ViewTests {
 	}
 
 	[Fact]
-	public void animatedMenuButtonHidesItsSpriteUntilTheAnimationHasPlayed() {
+	public void logoShowsItsPressedStateThenHidesUntilItsAnimationHasPlayed() {
 		TestWorld.start("mainMenu");
-		GameObject animation = Simulation.Prefab("Sparkle");
-		BBAnimatedSpriteController frames = animation.AddComponent<BBAnimatedSpriteController>();
-		frames.atlasKey = "sparkle";
-		frames.frames = 3;
-		frames.frameTime = 0.2f;
-		frames.backAndForth = true;
-		GameObject go = new GameObject("Menu", typeof(BBSpriteController), typeof(BBAnimatedMenuButton));
-		BBAnimatedMenuButton menu = go.GetComponent<BBAnimatedMenuButton>();
-		menu.spriteToHide = go.GetComponent<BBSpriteController>();
-		menu.animationPrefab = animation;
-		Simulation.Run(0.1f);
-		go.SendMessage("doTouchUp");
+		GameObject logo = GameObject.Find("Logo");
+		BBSpriteController sprite = logo.GetComponent<BBSpriteController>();
+		BBFakeTouchEvent touch = new BBFakeTouchEvent(logo);
+		touch.doFakeTouch(logo);
+		Assert.Equal("logoDown", sprite.atlasKey);
+		touch.touchOff();
+		Assert.Equal("logo", sprite.atlasKey);
+		Simulation.Run(0.35f);   // 4 frames of 0.1 s, there and back
+		BBAnimatedSpriteController playing = (BBAnimatedSpriteController) Object.FindObjectOfType(typeof(BBAnimatedSpriteController));
+		Assert.True(sprite.isHidden);
+		Assert.Equal("logoSparkle3", playing.atlasKey);
 		Simulation.Run(0.5f);
-		BBAnimatedSpriteController playing = (BBAnimatedSpriteController)Object.FindObjectOfType(typeof(BBAnimatedSpriteController));
-		Assert.True(menu.spriteToHide.isHidden);
-		Assert.Equal("sparkle2", playing.atlasKey);
-		Simulation.Run(0.6f);
-		Assert.Equal("sparkle0", playing.atlasKey);
-		Assert.True(menu.spriteToHide.isHidden);
-		Simulation.Run(0.3f);
-		Assert.False(menu.spriteToHide.isHidden);
+		Assert.False(sprite.isHidden);
 		Assert.Null(Object.FindObjectOfType(typeof(BBAnimatedSpriteController)));
 	}
 
