@@ -208,11 +208,7 @@ public static partial class Scenes {
 	// What BBAutoPlayer presses on a popup: a touchable under the first button that clicks it, there while the popup is up.
 	static void autoplayButton() {
 		BBUIPopupPanel popup = (BBUIPopupPanel) Object.FindObjectOfType(typeof(BBUIPopupPanel));
-		GameObject ok = make("Autoplay_OneButtonOK", popup.buttons[0].gameObject, typeof(BBTouchable), typeof(BBDelegateAction));
-		ok.tag = "touchable";
-		ok.GetComponent<BBDelegateAction>().delegateObject = popup.buttons[0].gameObject;
-		ok.GetComponent<BBDelegateAction>().delegateAction = "OnClick";
-		popup.gameObject.AddComponent<AutoplayButton>().button = ok;
+		popup.gameObject.AddComponent<AutoplayButton>().button = autoplayTouch("Autoplay_OneButtonOK", popup.buttons[0].gameObject);
 	}
 }
 

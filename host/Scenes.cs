@@ -64,6 +64,15 @@ public static partial class Scenes {
 		return b;
 	}
 
+	// A touchable that BBAutoPlayer presses by its name; it clicks the button it sits under.
+	static GameObject autoplayTouch(string name, GameObject button) {
+		GameObject go = make(name, button, typeof(BBTouchable), typeof(BBDelegateAction));
+		go.tag = "touchable";
+		go.GetComponent<BBDelegateAction>().delegateObject = button;
+		go.GetComponent<BBDelegateAction>().delegateAction = "OnClick";
+		return go;
+	}
+
 	static GameObject animated(string name, GameObject parent, params string[] clips) {
 		GameObject go = make(name, parent, typeof(Animation));
 		foreach (string clip in clips) go.animation.AddClip(new AnimationClip(0.5f), clip);
@@ -166,7 +175,9 @@ public static partial class Scenes {
 		common(true);
 		label("Title", null, "book title");
 		logged(button("Continue", null, "main menu continue", typeof(BBCheckPlayerStateAction)));
-		logged(button("NewGame", null, "main menu new game", typeof(BBSimpleSceneLoadAction))).GetComponent<BBSimpleSceneLoadAction>().sceneToLoad = "BookCover";
+		GameObject newGame = logged(button("NewGame", null, "main menu new game", typeof(BBSimpleSceneLoadAction)));
+		newGame.GetComponent<BBSimpleSceneLoadAction>().sceneToLoad = "BookCover";
+		autoplayTouch("AutoPlay_Restart", newGame);
 		GameObject panel = settings(null);
 		language(panel);
 		make("DiceIcon", panel, typeof(MeshRenderer), typeof(BBDynamicTexture));
@@ -243,8 +254,9 @@ public static partial class Scenes {
 		sprite("DesktopHint", make("DesktopOnly", menu, typeof(BBDestroyIfNotDesktop)), "desktopHint");
 	}
 
-	// The cross-promo tab: its web config (from the config's address) names its picture and link.
+	// The cross-promo tab, where the config names its web config's address: that names its picture and link.
 	static void crossPromo() {
+		if (string.IsNullOrEmpty(BBConfigManager.instance.stringForKey("crossPromoWebConfigURL"))) return;
 		GameObject tab = sprite("CrossPromoTab", null, null, typeof(BBMakeDarkOnPress), typeof(BBWebTexture), typeof(BBLoadExternalURLAction), typeof(BBCrossPromoTab), typeof(BBDestroyIfDesktop));
 		tab.GetComponent<BBCrossPromoTab>().webConfigURL = BBConfigManager.instance.stringForKey("crossPromoWebConfigURL");
 		tab.GetComponent<BBLoadExternalURLAction>().urlKey = "appStoreLinkCompany";
@@ -265,6 +277,7 @@ public static partial class Scenes {
 		begin.isGameBook = true;
 		begin.resetCharacter = true;
 		make("Cursor", begin.gameObject, typeof(MeshRenderer), typeof(BBBlinkingCursor));
+		autoplayTouch("Autoplay_bookCover", begin.gameObject);
 		menuButton();
 		fullScreenImage(main);
 	}

@@ -1,15 +1,14 @@
-// Stand-in for the Unity engine's WWW: reads file:// addresses at once and downloads http(s) addresses on a background task.
+// Stand-in for the Unity engine's WWW: reads file:// addresses and downloads http(s) addresses at once, so simulated time never outruns a download.
 using System;
 using System.Net.Http;
 using System.Text;
-using System.Threading.Tasks;
 
 namespace UnityEngine
 {
 	public class WWW : IDisposable
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-		volatile bool done;
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		bool done;
 		byte[] data;
 		string failure;
 		public string url { get; private set; }
@@ -17,25 +16,18 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+			try
 			{
-				try { data = System.IO.File.ReadAllBytes(Uri.UnescapeDataString(url.Substring(7))); }
-				catch (Exception e) { failure = e.Message; }
-				done = true;
-			}
-			else Task.Run(async () =>
-			{
-				try
+				if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+					data = System.IO.File.ReadAllBytes(Uri.UnescapeDataString(url.Substring(7)));
+				else using (HttpResponseMessage response = client.GetAsync(url).GetAwaiter().GetResult())
 				{
-					using (HttpResponseMessage response = await client.GetAsync(url))
-					{
-						data = await response.Content.ReadAsByteArrayAsync();
-						if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
-					}
+					data = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+					if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}
-				catch (Exception e) { failure = e.Message; }
-				done = true;
-			});
+			}
+			catch (Exception e) { failure = e.Message; }
+			done = true;
 		}
 
 		public bool isDone { get { return done; } }

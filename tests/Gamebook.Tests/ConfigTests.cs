@@ -122,6 +122,9 @@ public class ConfigTests {
 		}).Start();
 		try {
 			TestWorld.start("mainMenu");
+			BBConfigManager.instance.addTempConfigEntries(new Hashtable { { "crossPromoWebConfigURL", "http://127.0.0.1:8787/crosspromo.json" } });
+			Application.LoadLevel("mainMenu");
+			Simulation.Run(1f);
 			GameObject tab = GameObject.Find("CrossPromoTab");
 			for (int i = 0; i < 100 && !(tab.renderer.material.mainTexture is Texture2D); i++) {
 				Simulation.Run(0.1f);
