@@ -108,13 +108,13 @@ public class LinkTests {
 		Assert.Contains("Popup: In the guardhouse", TestWorld.run("link 1"));
 		TestWorld.run("button 2");
 		Assert.Equal(8, held("Coins"));
-		Assert.Equal("xooo", blocked());
+		Assert.Equal("xoooo", blocked());
 
 		TestWorld.run("link 1");
 		TestWorld.run("button 1");
 		Assert.Equal(3, held("Coins"));
 		Assert.Equal(2, held("Medkit"));
-		Assert.Equal("xxoo", blocked());
+		Assert.Equal("xxooo", blocked());
 	}
 
 	[Fact]
@@ -154,7 +154,7 @@ public class LinkTests {
 	public void tradeWithoutTheItemStaysBlockedAndDoesNothing() {
 		read(1);
 		freeChoice();
-		Assert.Equal("oxoo", blocked());
+		Assert.Equal("oxooo", blocked());
 		BBPopupLink trade = (BBPopupLink) links()[1];
 		trade.popupDelegate = action(1).gameObject;
 		trade.performPopupButtonAction(0);
