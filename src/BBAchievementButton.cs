@@ -9,8 +9,6 @@ public class BBAchievementButton : MonoBehaviour {
 	public string achievementID = string.Empty;
 	public UILabel label;
 	public UISprite mySprite;
-	public string gainedSpriteKey = "achievementGained";
-	public string lockedSpriteKey = "achievementLocked";
 	
 	public void updateDisplay() {
 		if ( achievementID.Length < 1 ) {
@@ -22,9 +20,9 @@ public class BBAchievementButton : MonoBehaviour {
 		label.text = theAchievement.description;
 		
 		if ( BBAchievementController.instance.hasGainedAchievement( theAchievement ) ) {
-			mySprite.spriteName = gainedSpriteKey;
+			mySprite.spriteName = "achievementGained";
 		} else {
-			mySprite.spriteName = lockedSpriteKey;
+			mySprite.spriteName = "achievementLocked";
 		}
 		mySprite.MakePixelPerfect();
 	}

@@ -27,9 +27,7 @@ public class BBAnimatedSpriteController : BBSpriteController {
 			yield return new WaitForSeconds( frameTime );
 		}
 		
-		if ( notificationDelegate != null ) {
-			notificationDelegate.SendMessage( notificationMessage, SendMessageOptions.DontRequireReceiver );
-		}
+		notificationDelegate.SendMessage( notificationMessage );
 		Destroy( gameObject );
 	}
 }

@@ -41,17 +41,9 @@ public class BBBook
 		
 		title = bookData["title"] as string;
 		startSection = BBSystemHelper.intFromHashObject(bookData["startSection"]);
-		imageMeta = bookData["imageMeta"] as Hashtable;
-		if (imageMeta == null)
-			imageMeta = new Hashtable();
-		
-		objects = bookData["objects"] as ArrayList;
-		if (objects == null)
-			objects = new ArrayList();
-		
-		startingItems = bookData["startingItems"] as ArrayList;
-		if (startingItems == null)
-			startingItems = new ArrayList();
+		imageMeta = (Hashtable)bookData["imageMeta"];
+		objects = (ArrayList)bookData["objects"];
+		startingItems = (ArrayList)bookData["startingItems"];
 		
 		foreach (Hashtable sectionData in (ArrayList)bookData["sections"]) {
 			BBSection section = new BBSection(sectionData);

@@ -53,8 +53,6 @@ public class BBCharacter
 	}
 	
 	public BBInventoryItem inventoryItem(string gameID) {
-		if (gameID == null)
-			return null;
 		return inventory[gameID] as BBInventoryItem;
 	}
 	
@@ -112,9 +110,7 @@ public class BBCharacter
 	/// </summary>
 	public BBInventoryItem pickupItemWithID(string gameID, int quantity) {
 		BBInventoryItem item = addItemWithID(gameID, quantity);
-		
-		if (BBAchievementController.instance != null)
-			BBAchievementController.instance.didPickup(new BBInventoryItem(gameID, item.type, item.name, quantity, 0), this);
+		BBAchievementController.instance.didPickup(new BBInventoryItem(gameID, item.type, item.name, quantity, 0), this);
 		
 		return item;
 	}
@@ -152,22 +148,16 @@ public class BBCharacter
 	}
 	
 	/// <summary>
-	/// Takes quantity away, down to zero; the item stays held at zero.
+	/// Takes quantity away from a held item; it stays held at zero.
 	/// </summary>
 	public void dropItemWithID(string gameID, int quantity) {
 		BBInventoryItem item = inventoryItem(gameID);
-		if (item == null)
-			return;
-		
-		int left = item.quantity - quantity;
-		if (left < 0)
-			left = 0;
-		item.resetQuantity(left);
+		item.resetQuantity(item.quantity - quantity);
 	}
 	
 	/// <summary>
-	/// Spends one of the item; an item with a statID raises that stat by its statValue (a Medkit
-	/// heals Vitality).
+	/// Spends one of the item (none when it is used up) and raises its stat (statID) by its
+	/// statValue: a Medkit heals Vitality.
 	/// </summary>
 	public void useItem(BBInventoryItem item) {
 		if (item.quantity < 1)
@@ -176,8 +166,7 @@ public class BBCharacter
 		dropItemWithID(item.gameID, 1);
 		
 		BBInventoryItem stat = inventoryItem(item.statID);
-		if (stat != null)
-			stat.resetQuantity(stat.quantity + item.statValue);
+		stat.resetQuantity(stat.quantity + item.statValue);
 	}
 	
 	/// <summary>

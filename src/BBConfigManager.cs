@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Globalization;
 
 /// <summary>
 /// The game's settings: texts, IDs, links and numbers read once from Resources/config (JSON).
@@ -12,33 +11,23 @@ public class BBConfigManager : MonoBehaviour {
 	private Hashtable config = null;
 
 	/// <summary>
-	/// Found in the scene; when there is none, an object holding one is made (the reading scene
-	/// instantiates its own prefab for this, other scenes rely on the one kept from before).
+	/// Lazily found in the scene (the reading scene instantiates its own prefab when it is opened
+	/// first, other scenes rely on the one kept from before).
 	/// </summary>
 	private static BBConfigManager sharedInstance = null;
 	public static BBConfigManager instance {
 		get {
-			if (sharedInstance == null) {
+			if (sharedInstance == null)
 				sharedInstance = FindObjectOfType(typeof(BBConfigManager)) as BBConfigManager;
-				if (sharedInstance == null) {
-					GameObject holder = new GameObject("ConfigController");
-					sharedInstance = (BBConfigManager) holder.AddComponent(typeof(BBConfigManager));
-				}
-			}
 			return sharedInstance;
 		}
 	}
 
 	/// <summary>
-	/// The first manager is kept across scenes; a later copy (a scene's own or the reading
-	/// scene's prefab) removes itself so temporary entries survive scene changes.
+	/// Kept across scenes, with the notification server on the same object, so temporary entries
+	/// survive scene changes.
 	/// </summary>
 	void Awake () {
-		if (sharedInstance != null && sharedInstance != this) {
-			Destroy(this);
-			return;
-		}
-		sharedInstance = this;
 		DontDestroyOnLoad(gameObject);
 	}
 
@@ -55,48 +44,34 @@ public class BBConfigManager : MonoBehaviour {
 		}
 	}
 
-	private object valueForKey(string key) {
-		if (key == null) return null;
-		return entries[key];
-	}
-
 	public string stringForKey(string key) {
-		object value = valueForKey(key);
-		if (value == null || value is string) return value as string;
-		return System.Convert.ToString(value, CultureInfo.InvariantCulture);
+		return entries[key] as string;
 	}
 
 	public int intForKey(string key) {
-		return BBSystemHelper.intFromHashObject(valueForKey(key));
+		return BBSystemHelper.intFromHashObject(entries[key]);
 	}
 
 	public float floatForKey(string key) {
-		return System.Convert.ToSingle(valueForKey(key), CultureInfo.InvariantCulture);
+		return System.Convert.ToSingle(entries[key]);
 	}
 
 	/// <summary>
-	/// True for JSON true, a "YES" or "true" string (free choice stores "YES") or a non-zero number.
+	/// True for JSON true or the string "YES" (free choice stores "YES", the file "NO").
 	/// </summary>
 	public bool boolForKey(string key) {
-		object value = valueForKey(key);
-		if (value == null) return false;
-		if (value is bool) return (bool) value;
-		if (value is string) {
-			string text = ((string) value).ToLowerInvariant();
-			return text == "yes" || text == "true";
-		}
-		return System.Convert.ToDouble(value, CultureInfo.InvariantCulture) != 0;
+		object value = entries[key];
+		if (value is string) return (string) value == "YES";
+		return value is bool && (bool) value;
 	}
 
 	/// <summary>
 	/// The value is a JSON array [x, y, z].
 	/// </summary>
 	public Vector3 vector3ForKey(string key) {
-		ArrayList values = valueForKey(key) as ArrayList;
+		ArrayList values = entries[key] as ArrayList;
 		if (values == null) return Vector3.zero;
-		return new Vector3(System.Convert.ToSingle(values[0], CultureInfo.InvariantCulture),
-			System.Convert.ToSingle(values[1], CultureInfo.InvariantCulture),
-			System.Convert.ToSingle(values[2], CultureInfo.InvariantCulture));
+		return new Vector3(System.Convert.ToSingle(values[0]), System.Convert.ToSingle(values[1]), System.Convert.ToSingle(values[2]));
 	}
 
 	/// <summary>

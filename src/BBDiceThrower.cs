@@ -12,38 +12,32 @@ public class BBDiceThrower : MonoBehaviour
 	public string delegateMessage;
 	
 	public Camera diceCamera;
-	public Vector3 cameraSlide = new Vector3(0, -20, 0);
-	public float slideTime = 0.35f;
-	public float settleTime = 1.5f;
+	
+	const float slideTime = 0.35f;
+	const float settleTime = 1.5f;
 	
 	private Vector3 cameraRest;
 	private ArrayList faces;
 	
 	void Start() {
-		if (diceCamera != null)
-			cameraRest = diceCamera.transform.localPosition;
+		cameraRest = diceCamera.transform.localPosition;
 	}
 	
 	public void throwDice(int count) {
 		faces = BBRollLink.randomDiceValues(count);
-		
-		if (diceCamera != null)
-			diceCamera.transform.localPositionTo(slideTime, cameraRest + cameraSlide, false);
-		
+		diceCamera.transform.localPositionTo(slideTime, cameraRest + new Vector3(0, -20, 0), false);
 		Invoke("diceDidSettle", settleTime);
 	}
 	
 	void diceDidSettle() {
-		if (rollDelegate != null)
-			rollDelegate.SendMessage(delegateMessage, faces);
+		rollDelegate.SendMessage(delegateMessage, faces);
 	}
 	
 	/// <summary>
-	/// Drops a throw still in the air, forgets the delegate and brings the camera back.
+	/// Drops a throw still in the air and brings the camera back.
 	/// </summary>
 	public void reset() {
 		CancelInvoke("diceDidSettle");
-		rollDelegate = null;
 		slideCamera();
 	}
 	
@@ -51,7 +45,6 @@ public class BBDiceThrower : MonoBehaviour
 	/// Slides the camera back from the dice to where it rests.
 	/// </summary>
 	public void slideCamera() {
-		if (diceCamera != null)
-			diceCamera.transform.localPositionTo(slideTime, cameraRest, false);
+		diceCamera.transform.localPositionTo(slideTime, cameraRest, false);
 	}
 }

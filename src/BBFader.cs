@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class BBFader : MonoBehaviour {
 	
-	public float fadeTime = 0.5f;
+	const float fadeTime = 0.5f;
 	public float alpha = 0.0f;
 	
 	float fromAlpha;
@@ -39,7 +39,7 @@ public class BBFader : MonoBehaviour {
 	void Update () {
 		if ( !isFading ) return;
 		elapsed += Time.deltaTime;
-		float t = ( fadeTime > 0.0f ) ? Mathf.Clamp01( elapsed / fadeTime ) : 1.0f;
+		float t = Mathf.Clamp01( elapsed / fadeTime );
 		alpha = Mathf.Lerp( fromAlpha, toAlpha, t );
 		applyAlpha();
 		if ( t < 1.0f ) return;
@@ -48,7 +48,6 @@ public class BBFader : MonoBehaviour {
 	}
 	
 	void applyAlpha() {
-		if ( renderer == null ) return;
 		Color c = renderer.material.color;
 		c.a = alpha;
 		renderer.material.color = c;

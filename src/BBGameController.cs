@@ -23,14 +23,9 @@ public class BBGameController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The first controller is kept across scenes; one that a later scene brings along is dropped.
+	/// Kept across scenes.
 	/// </summary>
 	void Awake() {
-		if (sharedInstance != null && sharedInstance != this) {
-			Destroy(gameObject);
-			return;
-		}
-		sharedInstance = this;
 		DontDestroyOnLoad(gameObject);
 		
 		book = new BBBook(BBConfigManager.instance.stringForKey("gamebookPrefix"));
@@ -70,8 +65,8 @@ public class BBGameController : MonoBehaviour
 	/// <summary>
 	/// Turns to a section. In a game book the character moves there and the game is saved; a
 	/// non-game book (rules, lore, credits) leaves the character alone. -1 ends the book: a game
-	/// book's character starts over as a new player, unless it is dead and may go back to a
-	/// bookmark.
+	/// book's character starts over as a new player, unless it is dead (Continue then offers its
+	/// last bookmark, if any).
 	/// </summary>
 	public void changeSection(int sectionID) {
 		if (sectionID == -1) {

@@ -23,8 +23,7 @@ public class BBLayoutLinkManager : MonoBehaviour {
         action.storyLink = storyLink;
         action.linkDelegate = linkDelegate;
 
-        BBTouchable touchable = go.AddComponent<BBTouchable>();
-        touchable.movementObject = go;
+        go.AddComponent<BBTouchable>();
 
         // As in the engine, a new box collider fits the word's text.
         go.AddComponent<BoxCollider>();

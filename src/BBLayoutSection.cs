@@ -62,15 +62,12 @@ public class BBLayoutSection {
             Font font = fontFor(record["font"] as string);
 
             foreach (string text in ((string)record["value"]).Split(' ')) {
-                if (text.Length == 0) continue;
                 BBLayoutWord word = makeWord(text, font);
                 if (storyLink != null) linkManager.addLink(word, storyLink);
             }
 
-            if (line != null) {
-                line.linebreak = true;
-                closeLine();
-            }
+            line.linebreak = true;
+            closeLine();
         }
     }
 
@@ -145,17 +142,15 @@ public class BBLayoutSection {
         go.transform.localPosition = Vector3.zero;
 
         BBLayoutPage newPage = go.GetComponent<BBLayoutPage>();
-        if (newPage == null) newPage = go.AddComponent<BBLayoutPage>();
         newPage.fontSize = fontSize;
         return newPage;
     }
 
     /// <summary>
-    /// A new line starts on a new page when it would pass the page's bottom, unless the page is
-    /// still empty.
+    /// A new line starts on a new page when it would pass the page's bottom.
     /// </summary>
     void openLine() {
-        if (lineY + lineHeight > pageHeight && lineY > 0) newPage();
+        if (lineY + lineHeight > pageHeight) newPage();
 
         line = new BBLayoutLine();
         line.width = pageWidth;
@@ -174,7 +169,7 @@ public class BBLayoutSection {
         TextMesh mesh = go.AddComponent<TextMesh>();
         mesh.font = font;
         mesh.text = text;
-        go.renderer.material = font.material;
+        BBFontController.setLabelFont(mesh);
 
         BBLayoutWord word = go.AddComponent<BBLayoutWord>();
         placeWord(word);
@@ -182,8 +177,7 @@ public class BBLayoutSection {
     }
 
     /// <summary>
-    /// A word the line refuses goes to a new line; one wider than a whole line is left at that
-    /// line's start.
+    /// A word the line refuses goes to a new line.
     /// </summary>
     void placeWord(BBLayoutWord word) {
         if (line == null) openLine();
@@ -191,10 +185,7 @@ public class BBLayoutSection {
 
         closeLine();
         openLine();
-        if (fitWord(word)) return;
-
-        word.transform.position = line.drawPoint;
-        closeLine();
+        fitWord(word);
     }
 
     bool fitWord(BBLayoutWord word) {
@@ -209,7 +200,7 @@ public class BBLayoutSection {
             closeLine();
         }
 
-        if (lineY + image.finalHeight > pageHeight && lineY > 0) newPage();
+        if (lineY + image.finalHeight > pageHeight) newPage();
 
         image.transform.parent = page.transform;
         image.transform.position = page.transform.position + new Vector3(0, pageHeight / 2 - lineY - image.finalHeight / 2, 0);

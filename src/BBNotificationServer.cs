@@ -4,41 +4,21 @@ using System.Collections;
 /// <summary>
 /// Named notifications between objects: an observer registers a name, and posting that name sends
 /// the message of the same name to every observer still alive. Observers that were destroyed are
-/// dropped when a post reaches them. One server lives for the whole run.
+/// dropped when a post reaches them. The server sits on the config controller's object, which is
+/// kept across scenes, so observers that live across scenes stay registered.
 /// </summary>
 public class BBNotificationServer : MonoBehaviour {
 
 	// notification name -> ArrayList of observer GameObjects
 	private Hashtable observers = new Hashtable();
 
-	/// <summary>
-	/// Found in the scene; when there is none, an object holding one is made.
-	/// </summary>
 	private static BBNotificationServer sharedInstance = null;
 	public static BBNotificationServer instance {
 		get {
-			if (sharedInstance == null) {
+			if (sharedInstance == null)
 				sharedInstance = FindObjectOfType(typeof(BBNotificationServer)) as BBNotificationServer;
-				if (sharedInstance == null) {
-					GameObject holder = new GameObject("NotificationServer");
-					sharedInstance = (BBNotificationServer) holder.AddComponent(typeof(BBNotificationServer));
-				}
-			}
 			return sharedInstance;
 		}
-	}
-
-	/// <summary>
-	/// Kept across scenes, so observers that live across scenes stay registered; a later copy
-	/// removes itself.
-	/// </summary>
-	void Awake () {
-		if (sharedInstance != null && sharedInstance != this) {
-			Destroy(this);
-			return;
-		}
-		sharedInstance = this;
-		DontDestroyOnLoad(gameObject);
 	}
 
 	/// <summary>

@@ -31,7 +31,7 @@ public class BBPopupLink : BBStoryLink
 		Hashtable items = ((Hashtable)buttons[index])["items"] as Hashtable;
 		if (items != null) {
 			foreach (DictionaryEntry item in items) {
-				int quantity = (int)BBSystemHelper.intFromHashObject(item.Value);
+				int quantity = BBSystemHelper.intFromHashObject(item.Value);
 				if (quantity > 0)
 					BBGameController.instance.character.pickupItemWithID((string)item.Key, quantity);
 				else
@@ -51,7 +51,7 @@ public class BBPopupLink : BBStoryLink
 		if (items == null)
 			return true;
 		foreach (DictionaryEntry item in items) {
-			if (BBGameController.instance.character.inventoryItemQuantity((string)item.Key) < -(int)BBSystemHelper.intFromHashObject(item.Value))
+			if (BBGameController.instance.character.inventoryItemQuantity((string)item.Key) < -BBSystemHelper.intFromHashObject(item.Value))
 				return false;
 		}
 		return true;

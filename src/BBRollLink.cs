@@ -42,11 +42,8 @@ public class BBRollLink : BBStoryLink
 		if (type == BBLinkType.STAT)
 			total += character.inventoryItemQuantity((string)record["stat"]);
 		
-		if (type == BBLinkType.SKILL) {
-			BBInventoryItem stat = character.bestStatOfType((string)record["stat"]);
-			if (stat != null)
-				total += stat.quantity;
-		}
+		if (type == BBLinkType.SKILL)
+			total += character.bestStatOfType((string)record["stat"]).quantity;
 		
 		if (record["target"] == null)
 			keepResult(total);

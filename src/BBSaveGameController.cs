@@ -20,12 +20,12 @@ public class BBSaveGameController
 	
 	/// <summary>
 	/// Spends one "bookmark" item and marks the section as bookmarked with a "placedBookmark" item,
-	/// then keeps a copy of the character as it stands for a dead player to go back to. Without a
-	/// bookmark item nothing happens.
+	/// then keeps a copy of the character as it stands for a dead player to go back to. Once the
+	/// bookmarks are spent nothing happens.
 	/// </summary>
 	public void useNextBookmarkForCharacter(BBCharacter character, int displayID) {
 		BBInventoryItem bookmark = character.firstItemOfType("bookmark");
-		if (bookmark == null || bookmark.quantity < 1)
+		if (bookmark.quantity < 1)
 			return;
 		
 		character.dropItemWithID(bookmark.gameID, 1);

@@ -17,8 +17,6 @@ public class BBSection
 		if (sectionData["displayID"] != null)
 			displayID = BBSystemHelper.intFromHashObject(sectionData["displayID"]);
 		title = sectionData["title"] as string;
-		records = sectionData["records"] as ArrayList;
-		if (records == null)
-			records = new ArrayList();
+		records = (ArrayList)sectionData["records"];
 	}
 }

@@ -10,9 +10,7 @@ public class BBSimpleFader : BBFader {
 	public string action;
 	
 	protected override void fadeDidEnd() {
-		if ( target != null && !string.IsNullOrEmpty( action ) ) {
-			target.SendMessage( action, SendMessageOptions.DontRequireReceiver );
-		}
+		target.SendMessage( action, SendMessageOptions.DontRequireReceiver );
 	}
 	
 	public void turnOnCamera() {

@@ -23,7 +23,6 @@ public class BBSpriteController : MonoBehaviour {
 	}
 	
 	public void updateMe() {
-		if ( renderer == null ) return;
 		renderer.enabled = !isHidden;
 		renderer.material.color = spriteColor;
 	}

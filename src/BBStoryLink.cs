@@ -58,7 +58,7 @@ public class BBStoryLink
 	}
 	
 	protected static int intForKey(Hashtable table, string key) {
-		return (int)BBSystemHelper.intFromHashObject(table[key]);
+		return BBSystemHelper.intFromHashObject(table[key]);
 	}
 	
 	/// <summary>
@@ -91,7 +91,7 @@ public class BBStoryLink
 	/// <summary>
 	/// The section's result, or -1 before there is one.
 	/// </summary>
-	protected int keptResult() {
+	int keptResult() {
 		return BBGameController.instance.character.inventoryItemQuantity(resultID()) - 1;
 	}
 	

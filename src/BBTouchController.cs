@@ -20,12 +20,7 @@ public class BBTouchController : MonoBehaviour {
 	private static BBTouchController sharedInstance = null;
 	public static BBTouchController instance {
 		get {
-			if ( sharedInstance == null ) {
-				sharedInstance = FindObjectOfType( typeof( BBTouchController ) ) as BBTouchController;
-				if ( sharedInstance == null ) {
-					sharedInstance = new GameObject( "BBTouchController" ).AddComponent<BBTouchController>();
-				}
-			}
+			if ( sharedInstance == null ) sharedInstance = FindObjectOfType( typeof( BBTouchController ) ) as BBTouchController;
 			return sharedInstance;
 		}
 	}
@@ -82,9 +77,7 @@ public class BBTouchController : MonoBehaviour {
 			if ( phase == TouchPhase.Ended && objectAt( screenPosition ) != touch.touchedObject ) touch.phase = TouchPhase.Canceled;
 		}
 		
-		if ( touch.touchedObject != null ) {
-			touch.touchedObject.SendMessage( "singleTouch", touch, SendMessageOptions.DontRequireReceiver );
-		}
+		touch.touchedObject.SendMessage( "singleTouch", touch, SendMessageOptions.DontRequireReceiver );
 	}
 	
 	public void BBOpenPopupNotification() {
@@ -104,8 +97,7 @@ public class BBTouchController : MonoBehaviour {
 	/// </summary>
 	void checkPopupPanel() {
 		if ( !hasPopup ) return;
-		BBUIPopupPanel panel = FindObjectOfType( typeof( BBUIPopupPanel ) ) as BBUIPopupPanel;
-		bool panelPopped = panel != null && panel.isPopped;
+		bool panelPopped = BBUIPopupPanel.sharedPopupPanel.isPopped;
 		if ( panelWasPopped && !panelPopped ) {
 			popupDidClose();
 			return;

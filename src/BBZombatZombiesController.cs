@@ -19,8 +19,8 @@ public class BBZombatZombiesController : MonoBehaviour {
 	public GameObject zombieParent;
 	public GameObject kongZombieParent;
 	public GameObject yurrZombieParent;
-	public int zombiesPerRow = 5;
-	public float rowHeight = 60.0f;
+	const int zombiesPerRow = 5;
+	const float rowHeight = 60.0f;
 	
 	public void updateZombies() {
 		bool isHorde = !isKong && !isYurr;
@@ -49,24 +49,20 @@ public class BBZombatZombiesController : MonoBehaviour {
 	}
 	
 	IEnumerator killZombies( string soundKey, int numberToKill ) {
-		GameObject soundFX = GameObject.Find( "SoundFX" );
 		for ( int i = 0; i < numberToKill; i++ ) {
 			yield return new WaitForSeconds( killDelay );
 			killOneZombie();
-			if ( soundFX != null && soundKey.Length > 0 ) {
-				soundFX.SendMessage( "playSoundWithKey", soundKey, SendMessageOptions.DontRequireReceiver );
+			if ( soundKey.Length > 0 ) {
+				GameObject.Find( "SoundFX" ).SendMessage( "playSoundWithKey", soundKey, SendMessageOptions.DontRequireReceiver );
 			}
 		}
-		if ( notificationDelegate != null ) {
-			notificationDelegate.SendMessage( notificationMessage, SendMessageOptions.DontRequireReceiver );
-		}
+		notificationDelegate.SendMessage( notificationMessage );
 	}
 	
 	/// <summary>
 	/// The last zombie shown falls. A boss stays on the sheet until the combat controller clears it.
 	/// </summary>
 	void killOneZombie() {
-		if ( zombieCount <= 0 ) return;
 		zombieCount--;
 		if ( isKong || isYurr ) return;
 		int index = 0;

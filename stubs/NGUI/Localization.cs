@@ -24,14 +24,12 @@ public class Localization : MonoBehaviour
 		}
 	}
 
-	public string startingLanguage;
 	public TextAsset[] languages;
 
 	Dictionary<string, string> mDictionary = new Dictionary<string, string>();
 	string mLanguage;
 
-	// The chosen language is kept in PlayerPrefs ("Language"); it defaults to startingLanguage,
-	// then to the first of languages.
+	// The chosen language is kept in PlayerPrefs ("Language"); it defaults to the first of languages.
 	public string currentLanguage
 	{
 		get
@@ -39,7 +37,6 @@ public class Localization : MonoBehaviour
 			if (string.IsNullOrEmpty(mLanguage))
 			{
 				currentLanguage = PlayerPrefs.GetString("Language");
-				if (string.IsNullOrEmpty(mLanguage)) currentLanguage = startingLanguage;
 				if (string.IsNullOrEmpty(mLanguage) && languages != null && languages.Length > 0) currentLanguage = languages[0].name;
 			}
 			return mLanguage;
@@ -70,13 +67,5 @@ public class Localization : MonoBehaviour
 			if (eq < 0 || line.StartsWith("//")) continue;
 			mDictionary[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
 		}
-	}
-
-	// An unknown key is returned as it is.
-	public string Get (string key)
-	{
-		if (currentLanguage == null) return key;
-		string val;
-		return mDictionary.TryGetValue(key, out val) ? val : key;
 	}
 }

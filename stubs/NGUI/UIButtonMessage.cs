@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease }
+	public enum Trigger { OnClick, OnPress }
 
 	public GameObject target;
 	public string functionName;
@@ -11,19 +11,10 @@ public class UIButtonMessage : MonoBehaviour
 
 	void OnClick () { if (trigger == Trigger.OnClick) Send(); }
 
-	void OnHover (bool isOver)
-	{
-		if ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut)) Send();
-	}
-
-	void OnPress (bool isPressed)
-	{
-		if ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease)) Send();
-	}
+	void OnPress (bool isPressed) { if (isPressed && trigger == Trigger.OnPress) Send(); }
 
 	void Send ()
 	{
-		if (string.IsNullOrEmpty(functionName)) return;
 		GameObject receiver = (target != null) ? target : gameObject;
 		receiver.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}

@@ -4,10 +4,9 @@ using UnityEngine;
 
 public class UIFont : MonoBehaviour
 {
-	public enum SymbolStyle { None, Uncolored, Colored }
+	public enum SymbolStyle { None, Uncolored }
 
-	// Line height in pixels; sizes are given relative to it, as a label's scale is the font size.
-	public int size = 16;
+	// Sizes are relative to the line height, as a label's scale is the font size.
 	const float glyphWidth = 0.5f;
 
 	public Vector2 CalculatePrintedSize (string text, bool encoding, SymbolStyle symbolStyle)

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIImageButton: swaps its target sprite for the normal, hover and pressed states.
+// Stand-in for NGUI's UIImageButton: swaps its target sprite for the normal and pressed states (nothing sends hover here).
 using UnityEngine;
 
 public class UIImageButton : MonoBehaviour
@@ -9,7 +9,6 @@ public class UIImageButton : MonoBehaviour
 	public string pressedSprite;
 
 	void OnEnable () { show(normalSprite); }
-	void OnHover (bool isOver) { show(isOver ? hoverSprite : normalSprite); }
 	void OnPress (bool pressed) { show(pressed ? pressedSprite : normalSprite); }
 
 	void show (string spriteName)

@@ -13,20 +13,16 @@ namespace UnityEngine
 			Console.WriteLine("OpenURL: " + url);
 		}
 
-		public static int loadedLevel { get { return Simulation.loadedLevel; } }
 		public static string loadedLevelName { get { return Simulation.loadedLevelName; } }
-		public static void LoadLevel(int index) { Simulation.LoadLevel(index); }
 		public static void LoadLevel(string name) { Simulation.LoadLevel(Simulation.SceneIndex(name)); }
 		public static AsyncOperation LoadLevelAsync(int index) { return Simulation.asyncLoad = new AsyncOperation { level = index }; }
 		public static AsyncOperation LoadLevelAsync(string name) { return LoadLevelAsync(Simulation.SceneIndex(name)); }
 	}
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal int level;
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1 : 0; } }
-		public bool allowSceneActivation = true;
 	}
 
 	public static class Time
@@ -34,7 +30,6 @@ namespace UnityEngine
 		public static float time { get { return (float)Simulation.time; } }
 		public static float deltaTime { get { return Simulation.deltaTime; } }
 		public static float timeSinceLevelLoad { get { return (float)(Simulation.time - Simulation.levelLoadTime); } }
-		public static float realtimeSinceStartup { get { return (float)Simulation.time; } }
 	}
 
 	public static class Screen
@@ -52,8 +47,6 @@ namespace UnityEngine
 			if (Simulation.EchoLog) Console.WriteLine(line);
 		}
 		public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Write("Warning: " + message); }
 		public static void LogError(object message) { Simulation.Errors.Add("" + message); Write("Error: " + message); }
-		public static void LogException(Exception exception) { LogError(exception); }
 	}
 }

@@ -7,21 +7,18 @@ namespace UnityEngine
 	{
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public float depth;
 		public int cullingMask = -1;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public int renderCount;   // stand-in: how often Render() was called
 
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, pixelWidth, pixelHeight); } }
 		public float pixelWidth { get { return rect.width * Screen.width; } }
 		public float pixelHeight { get { return rect.height * Screen.height; } }
 		public float aspect { get { return pixelWidth / pixelHeight; } }
-		public void Render() { renderCount++; }
+		public void Render() { }
 
 		static Camera[] Enabled() { return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).ToArray(); }
-		public static Camera main { get { Camera[] all = Enabled(); return all.FirstOrDefault(c => c.CompareTag("MainCamera")) ?? all.FirstOrDefault(); } }
+		public static Camera main { get { Camera[] all = Enabled(); return all.FirstOrDefault(c => c.gameObject.tag == "MainCamera") ?? all.FirstOrDefault(); } }
 		public static Camera mainCamera { get { return main; } }
-		public static Camera[] allCameras { get { return Enabled(); } }
 
 		float UnitsPerPixel { get { return 2 * orthographicSize / pixelHeight; } }
 		public Vector3 ScreenToWorldPoint(Vector3 p)

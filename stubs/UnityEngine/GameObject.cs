@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal bool keepOnLoad;
 		Transform ownTransform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -33,7 +32,6 @@ namespace UnityEngine
 		// Unity 3: the object's own flag; children keep theirs.
 		public bool active { get { return activeFlag; } set { SetActive(value); } }
 		public bool activeSelf { get { return activeFlag; } }
-		public bool activeInHierarchy { get { return activeFlag && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value)
 		{
 			if (activeFlag == value) return;
@@ -45,15 +43,12 @@ namespace UnityEngine
 			foreach (GameObject go in transform.Subtree()) go.activeFlag = state;
 			Simulation.SyncTree(this);
 		}
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public Component AddComponent(Type type)
 		{
 			if (type == typeof(Transform)) return transform;
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (need != null && GetComponent(need) is null)
-						AddComponent(need == typeof(Collider) ? typeof(BoxCollider) : need == typeof(Renderer) ? typeof(MeshRenderer) : need);
+				if (GetComponent(req.m_Type0) is null) AddComponent(req.m_Type0);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			components.Add(c);
@@ -69,43 +64,22 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
-		public T[] GetComponents<T>() where T : Component { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type).FirstOrDefault(); }
-		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+		public T GetComponentInChildren<T>() where T : Component { return GetComponentsInChildren<T>().FirstOrDefault(); }
+		public T[] GetComponentsInChildren<T>() where T : Component
 		{
-			return transform.Subtree().Where(g => includeInactive || g.activeFlag).SelectMany(g => g.GetComponents(type)).ToArray();
+			return transform.Subtree().Where(g => g.activeFlag).SelectMany(g => g.components.OfType<T>().Where(c => !c.destroyed)).ToArray();
 		}
-		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Simulation.Send(new[] { this }, methodName, value, options); }
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { Simulation.Send(transform.Subtree(), methodName, parameter, options); }
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			var chain = new List<GameObject>();
-			for (Transform t = transform; !(t is null); t = t.parent) chain.Add(t.gameObject);
-			Simulation.Send(chain, methodName, value, options);
-		}
+		public void BroadcastMessage(string methodName, SendMessageOptions options) { Simulation.Send(transform.Subtree(), methodName, null, options); }
 
 		public static GameObject Find(string name)
 		{
@@ -121,7 +95,6 @@ namespace UnityEngine
 			}
 			return Live().FirstOrDefault(g => g.name == name);
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Live().FirstOrDefault(g => g.tag == tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Live().Where(g => g.tag == tag).ToArray(); }
 		static IEnumerable<GameObject> Live() { return Simulation.objects.ToArray().Where(g => !g.destroyed && g.activeFlag && g.inSceneTree); }

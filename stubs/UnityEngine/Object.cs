@@ -4,71 +4,34 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
 	public class Object
 	{
-		static int nextID;
-		int id = ++nextID;
 		internal bool destroyed;
 		string objectName;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() { return id; }
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object other) { return ReferenceEquals(this, other); }
-		public override int GetHashCode() { return id; }
+		public override int GetHashCode() { return base.GetHashCode(); }
 
 		static bool Dead(Object o) { return o is null || o.destroyed; }
 		public static bool operator ==(Object a, Object b) { return Dead(a) ? Dead(b) : !Dead(b) && ReferenceEquals(a, b); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !Dead(o); }
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { if (!Dead(obj)) Simulation.pendingDestroy.Add(new KeyValuePair<Object, double>(obj, Simulation.time + t)); }
-		public static void DestroyImmediate(Object obj) { Simulation.DestroyNow(obj); }
+		public static void Destroy(Object obj) { if (!Dead(obj)) Simulation.pendingDestroy.Add(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
 			if (!(go is null)) go.keepOnLoad = true;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			if (original is GameObject g) return Clone(g, null);
-			if (original is Component c)
-			{
-				var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-				Clone(c.gameObject, map);
-				return (Object)map[c];
-			}
-			Object copy = (Object)original.MemberwiseClone();
-			copy.id = ++nextID;
-			copy.name = original.name + "(Clone)";
-			return copy;
-		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Instantiate(original);
-			Transform t = (o as GameObject)?.transform ?? (o as Component)?.transform;
-			if (!(t is null)) { t.position = position; t.rotation = rotation; }
-			return o;
-		}
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			Object o = Instantiate(original);
-			Transform t = (o as GameObject)?.transform ?? (o as Component)?.transform;
-			if (!(t is null)) t.SetParent(parent, false);
-			return o;
-		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-
 		// Copies the tree, then points fields that referred inside the original tree at the copy's own parts.
-		static GameObject Clone(GameObject original, Dictionary<object, object> map)
+		public static GameObject Instantiate(GameObject original)
 		{
-			map = map ?? new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = Shell(original, map);
 			copy.name = original.name + "(Clone)";
 			copy.inScene = true;
@@ -134,8 +97,6 @@ namespace UnityEngine
 		}
 
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			var found = new List<Object>();

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine's Renderer, MeshRenderer, Material and Shader: state and bounds only, nothing is drawn.
-using System.Linq;
-
 namespace UnityEngine
 {
 	public class Shader : Object
@@ -12,34 +10,27 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public Shader shader;
-		public Material(Shader shader) { this.shader = shader; name = ""; }
-		public Material(Material source)
-		{
-			name = source.name; color = source.color; mainTexture = source.mainTexture; shader = source.shader;
-		}
-		public Material() { name = ""; }
+		public Material(Shader shader) { }
+		public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
+		public Material() { }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		Material[] shared = new Material[0];
+		Material shared;
 		bool ownMaterial;
 
-		public Material sharedMaterial { get { return shared.FirstOrDefault(); } set { shared = new[] { value }; ownMaterial = false; } }
-		public Material[] sharedMaterials { get { return shared; } set { shared = value; ownMaterial = false; } }
 		// As in the engine, reading material gives this renderer its own copy of the shared one.
 		public Material material
 		{
 			get
 			{
-				if (!ownMaterial) { shared = shared.Length == 0 ? new[] { new Material() } : shared.Select(m => m is null ? null : new Material(m)).ToArray(); ownMaterial = true; }
-				return shared[0];
+				if (!ownMaterial) { shared = shared is null ? new Material() : new Material(shared); ownMaterial = true; }
+				return shared;
 			}
-			set { shared = new[] { value }; ownMaterial = true; }
+			set { shared = value; ownMaterial = true; }
 		}
-		public Material[] materials { get { Material m = material; return shared; } set { shared = value; ownMaterial = true; } }
 		internal override void CopiedFrom(Component original) { ownMaterial = false; }
 
 		/// <summary>World bounds: a TextMesh's text on the same object, else a unit square scaled by the transform.</summary>

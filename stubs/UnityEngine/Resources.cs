@@ -10,26 +10,19 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		byte[] data;
-		public TextAsset() { data = new byte[0]; }
 		internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
 		public string text { get { return Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); } }
-		public byte[] bytes { get { return data; } }
-		public override string ToString() { return text; }
 	}
 
 	public static class Resources
 	{
-		static readonly string[] textTypes = { ".txt", ".json", ".bytes", ".xml", ".csv", ".html", ".htm" };
-		static readonly string[] imageTypes = { ".png", ".jpg", ".jpeg" };
+		static readonly string[] textTypes = { ".txt", ".json" };
+		static readonly string[] imageTypes = { ".png", ".jpg" };
 		internal static Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-		public static Object Load(string path, Type systemTypeInstance)
+		public static Object Load(string path)
 		{
-			bool text = systemTypeInstance.IsAssignableFrom(typeof(TextAsset)), image = systemTypeInstance.IsAssignableFrom(typeof(Texture2D));
-			string file = (text ? textTypes : new string[0]).Concat(image ? imageTypes : new string[0])
-				.Select(ext => Path.Combine(Simulation.ResourcesPath, path + ext)).FirstOrDefault(File.Exists);
+			string file = textTypes.Concat(imageTypes).Select(ext => Path.Combine(Simulation.ResourcesPath, path + ext)).FirstOrDefault(File.Exists);
 			return file == null ? null : FromFile(file);
 		}
 

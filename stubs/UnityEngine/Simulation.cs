@@ -20,26 +20,26 @@ namespace UnityEngine
 		public static bool EchoLog = true;
 
 		internal static List<GameObject> objects = new List<GameObject>();
-		internal static List<KeyValuePair<Object, double>> pendingDestroy = new List<KeyValuePair<Object, double>>();
+		internal static List<Object> pendingDestroy = new List<Object>();
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		internal static double time, levelLoadTime;
 		internal static float deltaTime;
-		internal static int frameCount, loadedLevel = -1, pendingLevel = -1;
+		internal static int frameCount, pendingLevel = -1;
 		internal static string loadedLevelName = "";
 		internal static bool loading, inFrame;
 		internal static AsyncOperation asyncLoad;
 		static Dictionary<(Type, string, bool, Type), MethodInfo> methods = new Dictionary<(Type, string, bool, Type), MethodInfo>();
 
-		internal class Invocation { public MonoBehaviour owner; public string method; public double due; public float repeat; }
+		internal class Invocation { public MonoBehaviour owner; public string method; public double due; }
 
 		public static void Reset()
 		{
 			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); pendingDestroy.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear();
 			time = levelLoadTime = 0; deltaTime = 0; frameCount = 0;
-			loadedLevel = pendingLevel = -1; loadedLevelName = ""; loading = inFrame = false; asyncLoad = null;
+			pendingLevel = -1; loadedLevelName = ""; loading = inFrame = false; asyncLoad = null;
 			Input.Clear(); PlayerPrefs.Reload(); Resources.cache.Clear();
 			OpenedURLs.Clear(); Log.Clear(); Errors.Clear();
 			Screen.SetResolution(1024, 768, false);
@@ -81,9 +81,9 @@ namespace UnityEngine
 				}
 				foreach (MonoBehaviour b in Scripts()) if (b.live && b.started) Call(b, "LateUpdate");
 				if (pendingLevel >= 0) { int level = pendingLevel; pendingLevel = -1; DoLoad(level); }
-				var due = pendingDestroy.Where(p => p.Value <= time + 1e-6).ToList();
-				pendingDestroy.RemoveAll(p => due.Contains(p));
-				foreach (var p in due) DestroyNow(p.Key);
+				Object[] due = pendingDestroy.ToArray();
+				pendingDestroy.Clear();
+				foreach (Object o in due) DestroyNow(o);
 			}
 			finally { inFrame = false; }
 		}
@@ -138,7 +138,7 @@ namespace UnityEngine
 			if (m == null || m.GetParameters().Length != 0) return;
 			try
 			{
-				if (Invoke(m, b, null) is IEnumerator routine) StartCoroutine(mb, routine, name);
+				if (Invoke(m, b, null) is IEnumerator routine) StartCoroutine(mb, routine);
 			}
 			catch (Exception e) { Debug.LogError(e.ToString()); }
 		}
@@ -158,7 +158,7 @@ namespace UnityEngine
 					object result;
 					try { result = Invoke(m, b, m.GetParameters().Length == 1 ? new[] { value } : null); }
 					catch (ArgumentException) { Debug.LogError("Failed to call function " + name + " of class " + c.GetType().Name); continue; }
-					if (result is IEnumerator routine) StartCoroutine(b, routine, name);
+					if (result is IEnumerator routine) StartCoroutine(b, routine);
 				}
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
@@ -169,7 +169,7 @@ namespace UnityEngine
 			foreach (Invocation inv in invokes.OrderBy(i => i.due).ToArray())
 			{
 				if (inv.due > time + 1e-6 || !invokes.Contains(inv)) continue;
-				if (inv.repeat > 0) inv.due += inv.repeat; else invokes.Remove(inv);
+				invokes.Remove(inv);
 				if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
 				MethodInfo m = FindMethod(inv.owner.GetType(), inv.method, false);
 				if (m == null) Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
@@ -177,9 +177,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = owner, routine = routine, method = method };
+			var co = new Coroutine { owner = owner, routine = routine };
 			if (!owner.gameObject.activeFlag)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
@@ -200,7 +200,7 @@ namespace UnityEngine
 			catch (Exception e) { Debug.LogError(e.ToString()); more = false; }
 			if (!more || co.done) { co.done = true; coroutines.Remove(co); return; }
 			object y = co.routine.Current;
-			if (y is IEnumerator nested) y = StartCoroutine(co.owner, nested, null);
+			if (y is IEnumerator nested) y = StartCoroutine(co.owner, nested);
 			if (y is WaitForSeconds w) co.resumeAt = time + w.seconds;
 			co.waitFor = y;
 		}
@@ -267,7 +267,6 @@ namespace UnityEngine
 			if (index < 0 || index >= scenes.Count) { Debug.LogError("Level '" + index + "' couldn't be loaded."); return; }
 			foreach (GameObject root in objects.ToArray())
 				if (!root.destroyed && root.inScene && root.transform.parent is null && !root.keepOnLoad) DestroyNow(root);
-			loadedLevel = index;
 			loadedLevelName = scenes[index].Key;
 			levelLoadTime = time;
 			loading = true;

@@ -4,14 +4,10 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum TextAnchor { UpperLeft = 0, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
-
 	public class Font : Object
 	{
 		public Material material = new Material();
 		public Font() { name = ""; }
-		public Font(string name) { this.name = name; }
 	}
 
 	[RequireComponent(typeof(MeshRenderer))]
@@ -19,28 +15,19 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Font font;
-		public int fontSize;
-		public float characterSize = 1f;
-		public float lineSpacing = 1f;
-		public float offsetZ;
-		public TextAnchor anchor = TextAnchor.UpperLeft;
-		public TextAlignment alignment = TextAlignment.Left;
-		public Color color = Color.white;
 
 		/// <summary>
-		/// Each character is 0.5 wide and each line 1 high, times characterSize; lines after the first add lineSpacing.
-		/// The anchor says which point of that box sits at the transform's position. Empty text has no size.
+		/// Each character is 0.5 wide and each line 1 high, times the transform's scale.
+		/// The box's upper left corner sits at the transform's position (the upper left anchor). Empty text has no size.
 		/// </summary>
 		internal Bounds WorldBounds()
 		{
 			string[] lines = (text ?? "").Split('\n');
-			float width = lines.Max(l => l.Length) * 0.5f * characterSize;
-			float height = text == null || text.Length == 0 ? 0 : characterSize * (1 + (lines.Length - 1) * lineSpacing);
-			int column = (int)anchor % 3, row = (int)anchor / 3;
-			float left = -width * column / 2f, top = height * row / 2f;
+			float width = lines.Max(l => l.Length) * 0.5f;
+			float height = string.IsNullOrEmpty(text) ? 0 : lines.Length;
 			Vector3 s = transform.lossyScale;
 			Vector3 p = transform.position;
-			Vector3 center = new Vector3(p.x + (left + width / 2) * s.x, p.y + (top - height / 2) * s.y, p.z + offsetZ * s.z);
+			Vector3 center = new Vector3(p.x + width / 2 * s.x, p.y - height / 2 * s.y, p.z);
 			return new Bounds(center, new Vector3(Math.Abs(width * s.x), Math.Abs(height * s.y), 0));
 		}
 	}

@@ -5,36 +5,28 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
+	public enum TextureFormat { ARGB32 = 5 }
+	public enum FilterMode { Point = 0 }
+	public enum TextureWrapMode { Clamp = 1 }
 
 	public class Texture : Object
 	{
 		internal int w, h;
-		public virtual int width { get { return w; } set { w = value; } }
-		public virtual int height { get { return h; } set { h = value; } }
-		public FilterMode filterMode = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode = TextureWrapMode.Repeat;
+		public int width { get { return w; } }
+		public FilterMode filterMode;
+		public TextureWrapMode wrapMode;
 	}
 
 	public class Texture2D : Texture
 	{
 		Color[] pixels;
-		public TextureFormat format = TextureFormat.ARGB32;
-		public Texture2D(int width, int height) { w = width; h = height; name = ""; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { this.format = format; }
+		public Texture2D(int width, int height) { w = width; h = height; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 
 		Color[] Pixels { get { return pixels = pixels ?? new Color[w * h]; } }
 		public Color GetPixel(int x, int y) { return Pixels[Mathf.Clamp(y, 0, h - 1) * w + Mathf.Clamp(x, 0, w - 1)]; }
 		public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < w && y < h) Pixels[y * w + x] = color; }
-		public Color[] GetPixels() { return (Color[])Pixels.Clone(); }
-		public void SetPixels(Color[] colors) { Array.Copy(colors, Pixels, Math.Min(colors.Length, w * h)); }
-		// There is no picture on screen to read: the area is left as it is.
-		public void ReadPixels(Rect source, int destX, int destY) { }
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
 		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
 		public bool Resize(int width, int height) { w = width; h = height; pixels = null; return true; }
 
 		/// <summary>Takes the size from a PNG or JPEG header; the pixels are left blank.</summary>

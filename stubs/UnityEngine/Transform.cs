@@ -13,7 +13,6 @@ namespace UnityEngine
 		public Vector3 localEulerAngles;
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
-		public void SetParent(Transform parent) { SetParent(parent, true); }
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
 			Vector3 pos = position, scale = lossyScale;
@@ -28,10 +27,7 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { Transform t = this; while (!(t.parentTransform is null)) t = t.parentTransform; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 		public Transform Find(string name)
 		{
 			Transform t = this;
@@ -61,22 +57,8 @@ namespace UnityEngine
 			Vector3 d = p - position, s = lossyScale;
 			return new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
 		}
-		public Vector3 eulerAngles
-		{
-			get { return parentTransform is null ? localEulerAngles : parentTransform.eulerAngles + localEulerAngles; }
-			set { localEulerAngles = parentTransform is null ? value : value - parentTransform.eulerAngles; }
-		}
-		public Quaternion localRotation { get { return Quaternion.Euler(localEulerAngles); } set { localEulerAngles = value.eulerAngles; } }
-		public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
 
-		public void Translate(Vector3 translation) { position += translation; }
 		public void Rotate(Vector3 eulerAngles) { localEulerAngles += eulerAngles; }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			position = point + Quaternion.AngleAxis(angle, axis) * (position - point);
-			RotateAround(axis, angle);
-		}
 		public void RotateAround(Vector3 axis, float angle) { localEulerAngles += axis.normalized * angle; }
 	}
 }

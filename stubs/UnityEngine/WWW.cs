@@ -5,17 +5,15 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		bool done;
 		byte[] data;
 		string failure;
-		public string url { get; private set; }
 
 		public WWW(string url)
 		{
-			this.url = url;
 			try
 			{
 				if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
@@ -43,7 +41,6 @@ namespace UnityEngine
 				return tex;
 			}
 		}
-		public void Dispose() { }
 		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
 	}
 }

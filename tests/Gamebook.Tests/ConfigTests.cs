@@ -6,7 +6,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Settings, free choice, scene changes, metrics and the cross-promo tab through the host's scenes;
+// The sound setting, scene changes, metrics and the cross-promo tab through the host's scenes;
 // then the config, JSON and notification rules.
 public class ConfigTests {
 
@@ -14,7 +14,6 @@ public class ConfigTests {
 	public class Recorder : MonoBehaviour {
 		public List<string> got = new List<string>();
 		void BBToggleMute() { got.Add("BBToggleMute"); }
-		void BBQuickdiceToggled() { got.Add("BBQuickdiceToggled"); }
 		void BBConfigDidUpdate() { got.Add("BBConfigDidUpdate"); }
 	}
 
@@ -30,52 +29,13 @@ public class ConfigTests {
 	}
 
 	[Fact]
-	public void fontBiggerButtonStoresTheSizeAndReflowsThePage() {
-		gamePage();
-		TestWorld.run("tap Settings");
-		TestWorld.run("tap FontBigger");
-		BBMasterLayout master = (BBMasterLayout) Object.FindObjectOfType(typeof(BBMasterLayout));
-		Assert.Equal(11f, PlayerPrefs.GetFloat("BBFontSize"));
-		Assert.Equal(11f, master.referenceWordMesh.transform.localScale.y);
-		Assert.Equal(11f, master.layoutSection.pageAtIndex(0).fontSize);
-		Assert.Contains("FontSizeValue: 11", TestWorld.run("look"));
-	}
-
-	[Theory]
-	[InlineData("Sound", "BBSoundOn", "BBToggleMute")]
-	[InlineData("QuickDice", "BBQuickdiceOn", "BBQuickdiceToggled")]
-	public void settingsCheckboxStoresItsPreferenceAndPostsItsNotification(string box, string pref, string notification) {
+	public void soundCheckboxStoresItsPreferenceAndPostsMute() {
 		TestWorld.start("mainMenu");
-		Recorder r = recorder(notification);
+		Recorder r = recorder("BBToggleMute");
 		TestWorld.run("tap Settings");
-		TestWorld.run("tap " + box);
-		Assert.Equal(1, PlayerPrefs.GetInt(pref, 0));
-		Assert.Equal(new[] { notification }, r.got);
-	}
-
-	[Fact]
-	public void freeChoiceEntryOpensTheLinksReachesConfigTextMeshAndLastsForTheRun() {
-		gamePage();
-		((BBMasterLayout) Object.FindObjectOfType(typeof(BBMasterLayout))).jumpToSection(2);
-		GameObject mark = new GameObject("FreeMark", typeof(MeshRenderer), typeof(TextMesh), typeof(BBConfigTextMesh));
-		mark.GetComponent<TextMesh>().font = new Font();
-		mark.GetComponent<TextMesh>().font.material = new Material(Shader.Find("Diffuse"));
-		mark.GetComponent<BBConfigTextMesh>().configKey = "freeReadModeActive";
-		mark.GetComponent<BBConfigTextMesh>().maxWidth = 100000;
-		Simulation.Frame();
-		Assert.Equal("NO", mark.GetComponent<TextMesh>().text);
-
-		BBGameController.instance.character.pickupItemWithID("FreeChoice", 1);
-		BBNotificationServer.instance.postNotification("BBTogglePageButtons");
-		Assert.DoesNotContain("<2>", TestWorld.run("look"));
-		Assert.Contains("Popup: Free choice", TestWorld.run("tap FreeChoice"));
-		TestWorld.run("button 1");
-		Assert.Contains("<3>", TestWorld.run("look"));
-		Assert.Equal("YES", mark.GetComponent<TextMesh>().text);
-
-		TestWorld.run("tap MainMenu");
-		Assert.Equal("mainMenu", Application.loadedLevelName);
-		Assert.True(BBConfigManager.instance.boolForKey("freeReadModeActive"));
+		TestWorld.run("tap Sound");
+		Assert.Equal(1, PlayerPrefs.GetInt("BBSoundOn", 0));
+		Assert.Equal(new[] { "BBToggleMute" }, r.got);
 	}
 
 	[Theory]
@@ -86,14 +46,6 @@ public class ConfigTests {
 		GameObject.Find("MainMenu").GetComponent<BBSimpleSceneLoadAction>().sceneToLoadNumber = index;
 		TestWorld.run("tap MainMenu");
 		Assert.Equal(scene, Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void endOfBookGoesBackToTheMainMenu() {
-		gamePage();
-		((BBMasterLayout) Object.FindObjectOfType(typeof(BBMasterLayout))).turnto(-1);
-		Simulation.Run(1f);
-		Assert.Equal("mainMenu", Application.loadedLevelName);
 	}
 
 	[Fact]

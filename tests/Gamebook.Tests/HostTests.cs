@@ -23,6 +23,7 @@ public class HostTests {
 		Assert.StartsWith("== " + scene, TestWorld.run("button " + button));
 		if (book == null) return;
 		Assert.True(BBGameController.instance.nonGameBook);
+		Assert.Equal(1, BBGameController.instance.section.sectionID);
 		Assert.Equal("GAML/" + book + "/", BBGameController.instance.book.resourceDirectory());
 	}
 
@@ -32,21 +33,6 @@ public class HostTests {
 		BBDebugConsole.addMessage("roll completed");
 		Assert.True(BBDebugConsole.instance.messages.Contains("roll completed"));
 		Assert.Contains("roll completed", File.ReadAllText(BBSystemHelper.documentsDirectory() + "console.txt"));
-	}
-
-	[Fact]
-	public void pictureShownInTheBookUnlocksItsGalleryImage() {
-		TestWorld.start("GamePage");
-		Assert.True(BBAchievementController.instance.hasGainedAchievement("ImgGate"));
-		Assert.False(BBAchievementController.instance.hasGainedAchievement("ImgTower"));
-	}
-
-	[Fact]
-	public void readerStartsANewGameAndFollowsALink() {
-		TestWorld.start("mainMenu");
-		TestWorld.run("tap NewGame");
-		Assert.Contains("The Gate", TestWorld.run("tap Begin"));
-		Assert.Contains("The Wall", TestWorld.run("link 2"));
 	}
 
 	[Fact]
@@ -78,25 +64,12 @@ public class HostTests {
 
 	[Fact]
 	public void desktopOnlyPartDropsItsSpriteAndGoes() {
-		Simulation.Reset();
-		Scenes.register();
+		TestWorld.start("mainMenu");
 		Application.LoadLevel("mainMenu");
 		BBSpriteController hint = GameObject.Find("DesktopHint").GetComponent<BBSpriteController>();
 		Simulation.Frame();
 		Assert.True(hint.isHidden);
 		Assert.Null(GameObject.Find("DesktopOnly"));
-	}
-
-	[Fact]
-	public void galleryOpensAGainedPictureInBlackAndWhiteAndIgnoresALockedFrame() {
-		TestWorld.start("GamePage");   // the gate picture on the first page unlocks ImgGate
-		Application.LoadLevel("Gallery");
-		Simulation.Run(1f);
-		GameObject canvas = GameObject.Find("bigImage").GetComponent<BBBigImage>().imageCanvas;
-		TestWorld.run("tap Color2");
-		Assert.Null(canvas.renderer.material.mainTexture);
-		TestWorld.run("tap BW1");
-		Assert.Equal("gate", canvas.renderer.material.mainTexture.name);
 	}
 
 	[Fact]

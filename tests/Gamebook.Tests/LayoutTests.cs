@@ -53,22 +53,15 @@ public class LayoutTests {
 	}
 
 	[Fact]
-	public void portraitShowsOnePageAtATime() {
+	public void portraitShowsOnePageAtATimeAndTheMarkerSectionNumberAndHeaderFollowTheFlips() {
 		BBMasterLayout master = open(768, 1024, 2000);
+		BBPortraitHeader header = (BBPortraitHeader) Object.FindObjectOfType(typeof(BBPortraitHeader));
 		Assert.Equal(2, master.pageCount);
 		Assert.True(onScreen(master.layoutSection.pageAtIndex(0)));
 		Assert.False(onScreen(master.layoutSection.pageAtIndex(1)));
-		TestWorld.run("next");
-		Assert.True(onScreen(master.layoutSection.pageAtIndex(1)));
-		Assert.Equal("2 of 2", marker(master));
-	}
-
-	[Fact]
-	public void markerSectionNumberAndHeaderFollowTheFlips() {
-		BBMasterLayout master = open(768, 1024, 2000);
-		BBPortraitHeader header = (BBPortraitHeader) Object.FindObjectOfType(typeof(BBPortraitHeader));
 		Assert.Equal("1 of 2", marker(master));
 		string screen = TestWorld.run("next");
+		Assert.True(onScreen(master.layoutSection.pageAtIndex(1)));
 		Assert.Equal("2 of 2", marker(master));
 		Assert.Contains("SectionNumber: 1", screen);
 		Assert.True(header.titleHeader.gameObject.active);
@@ -78,16 +71,19 @@ public class LayoutTests {
 	}
 
 	[Fact]
-	public void flipsStopAtTheEndsAndHonourTheRepeatDelay() {
+	public void swipesOnTheCentreStripAndTapsOnTheQuartersTurnPagesAndStopAtTheEnds() {
 		BBMasterLayout master = open(1024, 768, 2000);
-		TestWorld.run("back");
-		Assert.Equal(0, master.pageFlipper.pageIndex);
-		BBNotificationServer.instance.postNotification("BBFlipForward");
-		BBNotificationServer.instance.postNotification("BBFlipForward");
+		GameObject.Find("SwipeNavigation").collider.enabled = false;
+		swipe(500, 300);
 		Assert.Equal(1, master.pageFlipper.pageIndex);
+		Simulation.Run(1f);
 		TestWorld.run("next");
 		Assert.Equal(1, master.pageFlipper.pageIndex);
 		Assert.True(onScreen(master.layoutSection.pageAtIndex(2)));
+		TestWorld.run("back");
+		Assert.Equal(0, master.pageFlipper.pageIndex);
+		TestWorld.run("back");
+		Assert.Equal(0, master.pageFlipper.pageIndex);
 	}
 
 	static void swipe(float fromX, float toX) {
@@ -115,16 +111,19 @@ public class LayoutTests {
 	}
 
 	[Fact]
-	public void biggerFontMakesMorePagesAndSmallerPullsTheIndexBack() {
+	public void biggerFontIsStoredAndMakesMorePagesAndSmallerPullsTheIndexBack() {
 		BBMasterLayout master = open(1024, 768, 1500);
 		Assert.Equal(1, master.pageCount);
-		GameObject.Find("FontBigger").SendMessage("doTouchUp");
-		Simulation.Run(1f);
+		TestWorld.run("tap Settings");
+		Assert.Contains("FontSizeValue: 11", TestWorld.run("tap FontBigger"));
+		Assert.Equal(11f, PlayerPrefs.GetFloat("BBFontSize"));
+		Assert.Equal(11f, master.layoutSection.pageAtIndex(0).fontSize);
 		Assert.Equal(2, master.pageCount);
+		TestWorld.run("tap CloseSettingsPanel");
 		TestWorld.run("next");
 		Assert.Equal(1, master.pageFlipper.pageIndex);
-		GameObject.Find("FontSmaller").SendMessage("doTouchUp");
-		Simulation.Run(1f);
+		TestWorld.run("tap Settings");
+		TestWorld.run("tap FontSmaller");
 		Assert.Equal(0, master.pageFlipper.pageIndex);
 		Assert.Equal("1 of 1", marker(master));
 	}
@@ -139,6 +138,20 @@ public class LayoutTests {
 		TestWorld.run("tap " + image.name);
 		BBBigImage big = (BBBigImage) Object.FindObjectOfType(typeof(BBBigImage));
 		Assert.True(big.imageCanvas.activeSelf);
+	}
+
+	// The gate picture (300x200) of section 1 under a configured max of 150x100, in skin mode 1.
+	[Fact]
+	public void inlineImageKeepsToTheConfiguredMaxSizeAndSkinModeShowsItsBlackAndWhitePicture() {
+		open(1024, 768, 0);
+		BBConfigManager.instance.addTempConfigEntries(new Hashtable { { "unityInlineImageMaxWidth", 150 }, { "unityInlineImageMaxHeight", 100 } });
+		PlayerPrefs.SetInt("BBSkinMode", 1);
+		Application.LoadLevel("GamePage");
+		Simulation.Run(1f);
+		BBMasterLayout master = (BBMasterLayout) Object.FindObjectOfType(typeof(BBMasterLayout));
+		BBInlineImage image = master.layoutSection.pageAtIndex(1).GetComponentInChildren<BBInlineImage>();
+		Assert.Equal(new Vector3(150, 100, 1), image.imageRenderer.transform.localScale);
+		Assert.Equal("gate", image.imageRenderer.material.mainTexture.name);
 	}
 
 	[Fact]

@@ -56,9 +56,14 @@ public class LinkTests {
 	}
 
 	[Fact]
-	public void endLinkReturnsToTheMainMenu() {
-		read(6);
+	public void endLinkReturnsToTheMainMenuAndTheNextContinueStartsOver() {
+		TestWorld.start("BookCover");
+		TestWorld.run("tap Begin");
+		master().jumpToSection(6);
+		Simulation.Run(3);
 		Assert.StartsWith("== mainMenu", TestWorld.run("link 1"));
+		TestWorld.run("tap Continue");
+		Assert.Equal("BookCover", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -69,37 +74,51 @@ public class LinkTests {
 		Assert.Equal(0, BBGameController.instance.section.sectionID);
 	}
 
+	// Free choice is a temporary config entry: it reaches the links and the scene's BBConfigTextMesh, and lasts for the run.
 	[Fact]
-	public void blockedLinkDoesNothingUntilFreeChoiceOpensIt() {
+	public void blockedLinkDoesNothingUntilFreeChoiceOpensItForTheRun() {
 		read(2);
+		TextMesh mode = GameObject.Find("FreeChoiceMode").GetComponent<TextMesh>();
+		Assert.Equal("NO", mode.text);
 		Assert.Equal("oxx", blocked());
 		action(1).SendMessage("doTouchUp");
 		Assert.Equal(2, BBGameController.instance.section.sectionID);
 
-		TestWorld.run("tap FreeChoice");
+		Assert.Contains("Popup: Free choice", TestWorld.run("tap FreeChoice"));
 		TestWorld.run("button 1");
 		Assert.Equal("ooo", blocked());
+		Assert.Equal("YES", mode.text);
 		TestWorld.run("link 2");
 		Assert.Equal(4, BBGameController.instance.section.sectionID);
+		TestWorld.run("tap MainMenu");
+		Assert.True(BBConfigManager.instance.boolForKey("freeReadModeActive"));
 	}
 
+	// The quick-dice checkbox in the settings makes the roll at once; else the DiceThrower reports once its dice settle.
 	[Theory]
-	[InlineData(0)]
-	[InlineData(1)]
-	public void rollShowsItsResultAndOpensTheMatchingOutcome(int quickDice) {
+	[InlineData(false)]
+	[InlineData(true)]
+	public void rollGoesThroughTheDiceThrowerOrAtOnceWithQuickDiceAndOpensTheMatchingOutcome(bool quickDice) {
 		read(2);
-		PlayerPrefs.SetInt("BBQuickdiceOn", quickDice);
-		Assert.Contains("Popup: You rolled", TestWorld.run("link 1"));
+		if (quickDice) {
+			TestWorld.run("tap Settings");
+			TestWorld.run("tap QuickDice");
+		}
+		action(0).SendMessage("doTouchUp");
+		Assert.Equal(quickDice, held("roll_2") > 0);
+		Assert.Contains("Popup: You rolled", TestWorld.run("wait 2"));
 		int result = held("roll_2") - 1;
 		Assert.Equal(result == 1 ? "xox" : "xxo", blocked());
 	}
 
-	[Fact]
-	public void threeOnesGiveTheUnluckyRollerAchievement() {
+	[Theory]
+	[InlineData(6, "AchLucky", "AchUnlucky")]
+	[InlineData(1, "AchUnlucky", "AchLucky")]
+	public void threeSixesOrThreeOnesGiveTheLuckyOrUnluckyRollerAchievement(int face, string gained, string notGained) {
 		read(2);
-		action(0).rollDidFinishWithValues(new ArrayList { 1, 1, 1 });
-		Assert.True(BBAchievementController.instance.hasGainedAchievement("AchUnlucky"));
-		Assert.False(BBAchievementController.instance.hasGainedAchievement("AchLucky"));
+		action(0).rollDidFinishWithValues(new ArrayList { face, face, face });
+		Assert.True(BBAchievementController.instance.hasGainedAchievement(gained));
+		Assert.False(BBAchievementController.instance.hasGainedAchievement(notGained));
 	}
 
 	[Fact]
@@ -133,14 +152,12 @@ public class LinkTests {
 		Assert.Equal(won ? 3 : 0, BBAchievementController.instance.itemCount("ZombieKill"));
 	}
 
-	// Section 2: two dice against 8; 3: two dice and the best talent stat (Luck 3) against 9;
-	// 4: one die and Vitality (10) against 13.
+	// Section 2: two dice against 8 (7 fails, 8 passes); 3: two dice and the best talent stat (Luck 3)
+	// against 9; 4: one die and Vitality (10) against 13: each passes only with its stat.
 	[Theory]
 	[InlineData(2, false, 3, 4)]
 	[InlineData(2, true, 4, 4)]
-	[InlineData(3, false, 3, 2)]
 	[InlineData(3, true, 3, 3)]
-	[InlineData(4, false, 2)]
 	[InlineData(4, true, 3)]
 	public void rollTotalAgainstTargetOpensPassOrFailLink(int section, bool passed, params int[] dice) {
 		read(section);

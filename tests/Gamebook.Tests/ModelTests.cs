@@ -29,7 +29,7 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void ContinueTakesANewPlayerToTheCoverAndASavedOneToItsSection() {
+	public void continueTakesANewPlayerToTheCoverAndASavedOneToItsSection() {
 		TestWorld.start("mainMenu");
 		TestWorld.run("tap Continue");
 		Assert.Equal("BookCover", Application.loadedLevelName);
@@ -42,17 +42,21 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void BeginOnTheCoverStartsAFreshCharacterAtTheStart() {
-		newGame();
+	public void beginOnTheCoverStartsAFreshCharacterAtTheStart() {
+		TestWorld.start("mainMenu");
+		BBGameController.instance.character.pickupItemWithID("Sword", 1);
+		TestWorld.run("tap NewGame");
+		Assert.Contains("The Gate", TestWorld.run("tap Begin"));
 		Assert.Equal("GamePage", Application.loadedLevelName);
 		Assert.Equal(1, gc.section.sectionID);
 		Assert.False(ch.isNewPlayer());
 		Assert.Equal(10, ch.inventoryItemQuantity("Vitality"));
-		Assert.Contains("Gate", TestWorld.run("look"));
+		Assert.Equal(0, ch.inventoryItemQuantity("Sword"));
+		Assert.Contains("The Wall", TestWorld.run("link 2"));
 	}
 
 	[Fact]
-	public void CreditsOpenAtSectionZeroAsANonGameBook() {
+	public void creditsOpenAtSectionZeroAsANonGameBook() {
 		TestWorld.start("mainMenu");
 		TestWorld.run("tap Credits");
 		Assert.True(gc.nonGameBook);
@@ -60,7 +64,7 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void SaveKeepsTheCharacterAsItStandsOverARestart() {
+	public void saveKeepsTheCharacterAsItStandsOverARestart() {
 		newGame();
 		ch.pickupItemWithID("Sword", 1);
 		TestWorld.run("tap Save");
@@ -70,7 +74,7 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void ARollIsSavedAndSurvivesARestart() {
+	public void aRollIsSavedAndSurvivesARestart() {
 		newGame();
 		PlayerPrefs.SetInt("BBQuickdiceOn", 1);
 		turnTo(2);
@@ -83,14 +87,8 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void GoBackHealBookmarkAndRestartWorkFromTheirButtons() {
+	public void healBookmarkAndRestartWorkFromTheirButtons() {
 		newGame();
-		turnTo(2);
-		turnTo(3);
-		TestWorld.run("tap GoBack");
-		TestWorld.run("button 1");
-		Assert.Equal(2, gc.section.sectionID);
-
 		ch.inventoryItem("Vitality").resetQuantity(5);
 		TestWorld.run("tap HealMe");
 		TestWorld.run("button 1");
@@ -108,7 +106,7 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void InventoryListsTheItemsAndUsingAMedkitHeals() {
+	public void inventoryListsTheItemsAndUsingAMedkitHeals() {
 		newGame();
 		TestWorld.run("tap Inventory");
 		string screen = TestWorld.run("wait 1");
@@ -124,28 +122,47 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void PickupsAndPicturesGainAchievementsInTheConfiguredOrder() {
+	public void pickupsGainAchievementsWhosePopupsQueue() {
 		newGame();
 		BBAchievementController ac = BBAchievementController.instance;
 		ch.pickupItemWithID("ZombieKill", 5);
 		Assert.True(ac.hasGainedAchievement("AchZombieSlayer"));
 		Assert.Equal(5, ac.itemCount("ZombieKill"));
-		Assert.Contains("Zombie Slayer", TestWorld.run("wait 1"));
-
-		ac.gainAchievementWithImage("gate_col");
-		ac.gainAchievementWithImage("tower_col");
-		Assert.True(ac.hasGainedAchievement("ImgTower"));
-		restartProgram();
-		ac = BBAchievementController.instance;
-		Assert.True(ac.hasGainedAchievement("AchArtLover"));
-
-		Assert.Equal(new[] { "AchClassicWin", "AchLucky", "AchUnlucky", "AchArtLover", "AchZombieSlayer" },
-			ac.itemAchievementList().ConvertAll(a => a.gameID).ToArray());
-		Assert.Equal("ImgGate", ac.imageAchievementList()[0].gameID);
+		ac.gainAchievementWithID("AchLucky", true);
+		string screen = TestWorld.run("wait 1");
+		Assert.Contains("Zombie Slayer", screen);
+		Assert.DoesNotContain("Lucky", screen);
+		Assert.Contains("Lucky", TestWorld.run("wait 4"));
 	}
 
 	[Fact]
-	public void TheBodyCountShowsAsTallyMarksOfFive() {
+	public void picturesShownInTheBookUnlockTheGalleryAndAllOfThemArtLover() {
+		newGame();   // the gate picture on the first page
+		BBAchievementController ac = BBAchievementController.instance;
+		Assert.True(ac.hasGainedAchievement("ImgGate"));
+		Assert.False(ac.hasGainedAchievement("ImgTower"));
+		turnTo(6);
+		Assert.True(ac.hasGainedAchievement("ImgTower"));
+		restartProgram();
+		Assert.True(BBAchievementController.instance.hasGainedAchievement("AchArtLover"));
+	}
+
+	[Theory]
+	[InlineData(false, "AchZombieSlayer,AchLucky", "AchZombieSlayer,AchLucky")]
+	[InlineData(true, "AchZombieSlayer,AchLucky", "AchClassicWin,AchLucky,AchUnlucky,AchArtLover,AchZombieSlayer")]
+	public void achievementsScreenFollowsTheConfiguredOrderOrSortsByID(bool autoSort, string order, string shown) {
+		TestWorld.start("mainMenu");
+		BBConfigManager.instance.addTempConfigEntries(new Hashtable { { "autoSortAchievements", autoSort ? "YES" : "NO" }, { "achievementOrder", order } });
+		Application.LoadLevel("Achievements");
+		Simulation.Run(1f);
+		System.Collections.Generic.List<string> ids = new System.Collections.Generic.List<string>();
+		foreach (BBAchievementButton b in Object.FindObjectsOfType(typeof(BBAchievementButton)))
+			if (b.gameObject.active) ids.Add(b.achievementID);
+		Assert.Equal(shown, string.Join(",", ids));
+	}
+
+	[Fact]
+	public void theBodyCountShowsAsTallyMarksOfFive() {
 		newGame();
 		ch.pickupItemWithID("ZombieKill", 7);
 		Application.LoadLevel("GamePage");
@@ -156,11 +173,16 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void ClassicWinNeedsTheClassicDifficulty() {
+	public void classicWinNeedsTheClassicDifficulty() {
 		newGame();
 		turnTo(6);
 		Assert.False(BBAchievementController.instance.hasGainedAchievement("AchClassicWin"));
-		PlayerPrefs.SetString("BBCharacterCreateDifficulty", "DifficultyLevelClassic");
+		TestWorld.run("tap MainMenu");
+		TestWorld.run("tap Extras");
+		TestWorld.run("button 1");   // the rules book, its Difficulty section: Classic
+		turnTo(3);
+		TestWorld.run("link 1");
+		Assert.Equal("DifficultyLevelClassic", PlayerPrefs.GetString("BBCharacterCreateDifficulty"));
 		TestWorld.run("tap MainMenu");
 		TestWorld.run("tap NewGame");
 		TestWorld.run("tap Begin");
@@ -169,7 +191,7 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void BestDamageTakesMostDiceThenHighestBase() {
+	public void bestDamageTakesMostDiceThenHighestBase() {
 		newGame();
 		Assert.Equal("Fists", ch.bestDamage().gameID);
 		ch.pickupItemWithID("Sword", 1);
@@ -183,7 +205,7 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void BookmarksAreSpentAndStopWhenNoneAreLeft() {
+	public void bookmarksAreSpentAndStopWhenNoneAreLeft() {
 		newGame();
 		for (int i = 0; i < 3; i++) gc.saveGameController.useNextBookmarkForCharacter(ch, 1 + i);
 		Assert.Equal(0, ch.inventoryItemQuantity("Bookmark"));
@@ -192,7 +214,7 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void ADeadPlayerGoesBackToTheLastBookmarkOrElseToTheCover() {
+	public void aDeadPlayerGoesBackToTheLastBookmarkOrElseToTheCover() {
 		newGame();
 		turnTo(4);
 		TestWorld.run("tap Bookmark");
@@ -218,7 +240,7 @@ public class ModelTests {
 	}
 
 	[Fact]
-	public void EndingALivingGameStartsOverAndTheArchiveKeepsEverything() {
+	public void theArchiveKeepsEverything() {
 		newGame();
 		turnTo(2);
 		ch.pickupItemWithID("Sword", 1);
@@ -229,10 +251,5 @@ public class ModelTests {
 		Assert.Equal(ch.inventory.Count, copy.inventory.Count);
 		Assert.Equal(2, copy.inventoryItem("Sword").diceValue);
 		Assert.Equal(ch.inventoryItem("Sword").pickupOrder, copy.inventoryItem("Sword").pickupOrder);
-
-		turnTo(-1);
-		Assert.Equal("mainMenu", Application.loadedLevelName);
-		TestWorld.run("tap Continue");
-		Assert.Equal("BookCover", Application.loadedLevelName);
 	}
 }

@@ -198,7 +198,7 @@ public class ViewTests {
 	}
 
 	[Fact]
-	public void galleryShowsGainedPicturesAndLeavesLockedFramesEmpty() {
+	public void galleryShowsGainedPicturesOpensThemAndLeavesLockedFramesEmpty() {
 		TestWorld.start("GamePage");   // the gate picture on the first page unlocks ImgGate
 		Application.LoadLevel("Gallery");
 		Simulation.Run(1f);
@@ -207,5 +207,10 @@ public class ViewTests {
 			if (b.mySprite.gameObject.active && !string.IsNullOrEmpty(b.mySprite.spriteName)) shown.Add(b.mySprite.spriteName);
 		shown.Sort();
 		Assert.Equal(new List<string> { "gate", "gate_col" }, shown);
+		GameObject canvas = GameObject.Find("bigImage").GetComponent<BBBigImage>().imageCanvas;
+		TestWorld.run("tap Color2");
+		Assert.Null(canvas.renderer.material.mainTexture);
+		TestWorld.run("tap BW1");
+		Assert.Equal("gate", canvas.renderer.material.mainTexture.name);
 	}
 }
