@@ -97,9 +97,11 @@ public static partial class Scenes {
 		return c;
 	}
 
+	// A book font, imported at size 16.
 	static Font font() {
 		Font f = new Font();
 		f.material = new Material(Shader.Find("Diffuse"));
+		f.fontSize = 16;
 		return f;
 	}
 

@@ -7,6 +7,7 @@ namespace UnityEngine
 	public class Font : Object
 	{
 		public Material material = new Material();
+		public int fontSize = 10;   // the size it was imported at: a line is fontSize / 10 high at scale 1
 		public Font() { name = ""; }
 	}
 
@@ -17,14 +18,15 @@ namespace UnityEngine
 		public Font font;
 
 		/// <summary>
-		/// Each character is 0.5 wide and each line 1 high, times the transform's scale.
+		/// Each character is 0.5 wide and each line 1 high, times the font's size / 10 and the transform's scale.
 		/// The box's upper left corner sits at the transform's position (the upper left anchor). Empty text has no size.
 		/// </summary>
 		internal Bounds WorldBounds()
 		{
 			string[] lines = (text ?? "").Split('\n');
-			float width = lines.Max(l => l.Length) * 0.5f;
-			float height = string.IsNullOrEmpty(text) ? 0 : lines.Length;
+			float size = font != null ? font.fontSize / 10f : 1;
+			float width = lines.Max(l => l.Length) * 0.5f * size;
+			float height = string.IsNullOrEmpty(text) ? 0 : lines.Length * size;
 			Vector3 s = transform.lossyScale;
 			Vector3 p = transform.position;
 			Vector3 center = new Vector3(p.x + width / 2 * s.x, p.y - height / 2 * s.y, p.z);

@@ -7,7 +7,7 @@ using Xunit;
 public class LayoutTests {
 
 	// The reading scene at that screen size; with words > 0 the current section becomes that many
-	// words ("lorem", 25 wide at font 10) in left-aligned paragraphs of 100.
+	// words ("lorem", 40 wide at font 10 in the book fonts of size 16) in left-aligned paragraphs of 100.
 	static BBMasterLayout open(int width, int height, int words) {
 		TestWorld.start("mainMenu");
 		Screen.SetResolution(width, height, false);
@@ -42,7 +42,7 @@ public class LayoutTests {
 
 	[Fact]
 	public void landscapeShowsSpreadsWithABlankToEvenThemOut() {
-		BBMasterLayout master = open(1024, 768, 2000);
+		BBMasterLayout master = open(1024, 768, 700);
 		BBLayoutSection s = master.layoutSection;
 		Assert.Equal(4, s.pageCount());
 		Assert.Equal(2, master.pageCount);
@@ -54,7 +54,7 @@ public class LayoutTests {
 
 	[Fact]
 	public void portraitShowsOnePageAtATimeAndTheMarkerSectionNumberAndHeaderFollowTheFlips() {
-		BBMasterLayout master = open(768, 1024, 2000);
+		BBMasterLayout master = open(768, 1024, 700);
 		BBPortraitHeader header = (BBPortraitHeader) Object.FindObjectOfType(typeof(BBPortraitHeader));
 		Assert.Equal(2, master.pageCount);
 		Assert.True(onScreen(master.layoutSection.pageAtIndex(0)));
@@ -72,7 +72,7 @@ public class LayoutTests {
 
 	[Fact]
 	public void swipesOnTheCentreStripAndTapsOnTheQuartersTurnPagesAndStopAtTheEnds() {
-		BBMasterLayout master = open(1024, 768, 2000);
+		BBMasterLayout master = open(1024, 768, 700);
 		GameObject.Find("SwipeNavigation").collider.enabled = false;
 		swipe(500, 300);
 		Assert.Equal(1, master.pageFlipper.pageIndex);
@@ -97,7 +97,7 @@ public class LayoutTests {
 
 	[Fact]
 	public void swipesAndTapsOfTheSwipeNavigationTurnPagesOnceADelay() {
-		BBMasterLayout master = open(768, 1024, 3000);
+		BBMasterLayout master = open(768, 1024, 1200);
 		GameObject.Find("PageNav").collider.enabled = false;
 		swipe(500, 300);
 		swipe(500, 300);
@@ -112,7 +112,7 @@ public class LayoutTests {
 
 	[Fact]
 	public void biggerFontIsStoredAndMakesMorePagesAndSmallerPullsTheIndexBack() {
-		BBMasterLayout master = open(1024, 768, 1500);
+		BBMasterLayout master = open(1024, 768, 500);
 		Assert.Equal(1, master.pageCount);
 		TestWorld.run("tap Settings");
 		Assert.Contains("FontSizeValue: 11", TestWorld.run("tap FontBigger"));
@@ -156,17 +156,17 @@ public class LayoutTests {
 
 	[Fact]
 	public void linesBreakAtThePageWidth() {
-		BBLayoutSection s = open(1024, 768, 2000).layoutSection;
-		int perLine = (int) ((s.pageWidth + 2) / 27);
+		BBLayoutSection s = open(1024, 768, 700).layoutSection;
+		int perLine = (int) ((s.pageWidth + 2) / 42);
 		Assert.Equal(new[] { perLine, perLine }, lines(s.pageAtIndex(0)).Take(2));
 		Assert.Equal(100 % perLine, lines(s.pageAtIndex(0))[100 / perLine]);
 	}
 
 	[Fact]
 	public void pagesEndAtThePageHeight() {
-		BBLayoutSection s = open(1024, 768, 2000).layoutSection;
+		BBLayoutSection s = open(1024, 768, 700).layoutSection;
 		Assert.Equal((int) (s.pageHeight / s.lineHeight), lines(s.pageAtIndex(0)).Count);
-		Assert.Equal(2000, Enumerable.Range(0, 3).Sum(i => lines(s.pageAtIndex(i)).Sum()));
+		Assert.Equal(700, Enumerable.Range(0, 3).Sum(i => lines(s.pageAtIndex(i)).Sum()));
 	}
 
 	[Fact]
