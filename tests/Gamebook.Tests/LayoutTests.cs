@@ -155,6 +155,15 @@ public class LayoutTests {
 	}
 
 	[Fact]
+	public void aMissingPictureShowsThePlaceholder() {
+		BBMasterLayout master = open(1024, 768, 0);
+		BBSection section = new BBSection(new Hashtable { { "sectionID", 1 }, { "records", new ArrayList { new Hashtable { { "type", "image" }, { "value", "nosuch" } } } } });
+		master.reflowWithSection(section);
+		BBInlineImage image = master.layoutSection.pageAtIndex(1).GetComponentInChildren<BBInlineImage>();
+		Assert.Equal("placeholder", image.imageRenderer.material.mainTexture.name);
+	}
+
+	[Fact]
 	public void linesBreakAtThePageWidth() {
 		BBLayoutSection s = open(1024, 768, 700).layoutSection;
 		int perLine = (int) ((s.pageWidth + 2) / 42);
