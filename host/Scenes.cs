@@ -18,6 +18,7 @@ public static partial class Scenes {
 		Simulation.RegisterScene("GamePage", gamePage);
 		Simulation.RegisterScene("Achievements", achievements);
 		Simulation.RegisterScene("Gallery", gallery);
+		Simulation.RegisterScene("Lore", lore);
 	}
 
 	/// <summary>
@@ -202,11 +203,17 @@ public static partial class Scenes {
 	static void extras(GameObject b) {
 		b.GetComponent<UIButtonMessage>().functionName = "didPressButton";
 		make("Rules", b, typeof(BBLoadNonGameBookAction));
-		BBSceneLoadAction lore = add<BBSceneLoadAction>("Lore", b);
-		lore.sceneToLoad = "GamePage";
-		lore.bookPrefixKey = "lore";
+		add<BBSimpleSceneLoadAction>("Lore", b).sceneToLoad = "Lore";
 		add<BBSimpleSceneLoadAction>("Gallery", b).sceneToLoad = "Gallery";
 		add<BBSimpleSceneLoadAction>("Achievements", b).sceneToLoad = "Achievements";
+	}
+
+	// A loading scene: it opens the lore book on its own after a moment.
+	public static void lore() {
+		common(true);
+		BBSceneLoadAction load = make("LoreLoader", null, typeof(BBSceneLoadAction), typeof(BBAutoLoadBook)).GetComponent<BBSceneLoadAction>();
+		load.sceneToLoad = "GamePage";
+		load.bookPrefixKey = "lore";
 	}
 
 	// The languages shipped in Resources, chosen with a popup list in the settings.
