@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Keeps the link words of the current layout. Each gets a BBStoryLinkAction, a touch receiver and a
-/// collider; notifyLinks opens the ones whose link is not blocked and closes the rest.
+/// Keeps the link words of the current layout. Each gets a BBStoryLinkAction, a touch receiver, its link
+/// sound and a collider; notifyLinks opens the ones whose link is not blocked and closes the rest.
 /// </summary>
 public class BBLayoutLinkManager : MonoBehaviour {
 
@@ -24,6 +24,7 @@ public class BBLayoutLinkManager : MonoBehaviour {
         action.linkDelegate = linkDelegate;
 
         go.AddComponent<BBTouchable>();
+        go.AddComponent<BBLinkButtonSoundAction>();
 
         // As in the engine, a new box collider fits the word's text.
         go.AddComponent<BoxCollider>();
