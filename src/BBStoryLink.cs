@@ -17,7 +17,8 @@ using System.Collections;
 ///   same "resultID"), quantity = result + 1 (so no item / 0 means no result yet). The link that made
 ///   the result is blocked once there is one (one roll, fight or choice a section).
 ///   roll/skill/stat with "target": 1 = total >= target (passed), 0 = failed; without "target": the total.
-///   combat: 1 = won, 0 = lost (a win also picks up config "BBBotzBodyCountGameID" x zombies, the body count).   popup/trade: the index of the chosen button (0 = first).
+///   combat: 1 = won, 0 = lost (a win also picks up config "BBBotzBodyCountGameID" x zombies, the body count).
+///   popup/trade: the index of the chosen button (0 = first).
 /// "roll"   {"dice": 2, "target": 8}                  roll that many six-sided dice
 /// "skill"  {"dice": 2, "target": 8, "stat": "talentStat"}  adds the character's best stat of that type
 /// "stat"   {"dice": 2, "target": 8, "stat": "Luck"}  adds the quantity of that item (gameID)
