@@ -113,6 +113,9 @@ public class Commands {
 		foreach (TextMesh mesh in Object.FindObjectsOfType(typeof(TextMesh)))
 			if (mesh.text.Length > 0 && mesh.GetComponent<BBLayoutWord>() == null && (master == null || mesh != master.referenceWordMesh) && !hidden(mesh.transform, closed))
 				s.Append(mesh.name + ": " + mesh.text.Replace("\n", "; ") + "\n");
+		foreach (UISprite sprite in Object.FindObjectsOfType(typeof(UISprite)))
+			if (!string.IsNullOrEmpty(sprite.spriteName) && !hidden(sprite.transform, closed))
+				s.Append(sprite.name + " shows " + sprite.spriteName + "\n");
 		s.Append("Buttons:");
 		foreach (Collider button in Object.FindObjectsOfType(typeof(Collider)))
 			if ((button.GetComponent<UIButtonMessage>() != null || button.GetComponent<UICheckbox>() != null) && !hidden(button.transform, closed)) {
