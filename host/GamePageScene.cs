@@ -102,10 +102,11 @@ public static partial class Scenes {
 		make("Weapon", p, typeof(UILabel), typeof(BBInventoryItemDamage));
 		make("WeaponDice", p, typeof(UILabel), typeof(BBInventoryItemDamageDice));
 		make("VitalityValue", p, typeof(UILabel), typeof(BBInventoryItemQuantity)).GetComponent<BBInventoryItemQuantity>().itemID = "Vitality";
-		GameObject use = button("UseItem", p, null, typeof(BBUseItemAction), typeof(BBInventoryUpdateAction), typeof(BBUIRemoteColliderParasite), typeof(UseItemButton));
+		GameObject use = button("UseItem", p, null, typeof(BBUseItemAction), typeof(BBInventoryUpdateAction), typeof(BBUIRemoteColliderParasite));
 		use.GetComponent<BBUseItemAction>().valueLabel = label("UseItemLabel", use, null);
 		use.GetComponent<BBInventoryUpdateAction>().inventoryContainer = p;
 		use.GetComponent<BBInventoryUpdateAction>().inventoryTable = p;
+		p.AddComponent<UseItemButton>().button = use.GetComponent<BBUseItemAction>();
 		BBTallyMarkController tally = add<BBTallyMarkController>("BodyCount", p);
 		for (int i = 1; i <= 12; i++) add<UISprite>("Mark" + i, tally.gameObject);
 		p.AddComponent<BBUIDragReset>();
@@ -218,11 +219,12 @@ public class AutoplayButton : MonoBehaviour {
 	void Update() { button.active = GetComponent<BBUIPopupPanel>().isPopped; }
 }
 
-/// <summary>Plays the inventory list's part: hands the use button the character's first healing item.</summary>
+/// <summary>Plays the inventory list's part: at each update hands the use button the character's healing item, shown only while one is held.</summary>
 public class UseItemButton : MonoBehaviour {
-	void Start() { Invoke("setItem", 0.2f); }
-	void setItem() {
+	public BBUseItemAction button;
+	void updateDisplay() {
 		BBInventoryItem item = BBGameController.instance.character.firstItemOfType("healing");
-		if (item != null) GetComponent<BBUseItemAction>().setInventoryItem(item);
+		button.gameObject.SetActiveRecursively(item != null && item.quantity > 0);
+		if (item != null) button.setInventoryItem(item);
 	}
 }

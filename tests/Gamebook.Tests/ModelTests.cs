@@ -119,6 +119,16 @@ public class ModelTests {
 		Assert.Equal(0, ch.inventoryItemQuantity("Medkit"));
 		Assert.Contains("VitalityValue: 14", screen);
 		Assert.DoesNotContain("UseItem", screen);
+
+		// A medkit bought at the market after the first is used up can be used in its turn.
+		TestWorld.run("tap CloseInventoryPanel");
+		TestWorld.run("link 1");
+		TestWorld.run("button 2");
+		TestWorld.run("link 1");
+		TestWorld.run("button 1");
+		Assert.Contains("UseItem \"Medkit\"", TestWorld.run("tap Inventory"));
+		TestWorld.run("tap UseItem");
+		Assert.Equal(18, ch.inventoryItemQuantity("Vitality"));
 	}
 
 	[Fact]
