@@ -54,8 +54,10 @@ public class BBLoadBookAction : MonoBehaviour
 		//create character
 		if (resetCharacter) {
 			BBGameController.instance.resetCharacter();
-			// A fresh character is marked fully created so it is not treated as still in setup.
+			// A fresh character is marked fully created so it is not treated as still in setup, and
+			// saved, so Continue brings back the new game rather than the abandoned one.
 			BBGameController.instance.character.pickupItemWithID("CharacterFullyCreated", 1);
+			BBGameController.instance.autoSave();
 		} else {
 			BBGameController.instance.loadCharacter();
 		}

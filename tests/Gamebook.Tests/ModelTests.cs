@@ -99,10 +99,18 @@ public class ModelTests {
 		Assert.Equal(1, ch.inventoryItemQuantity("Bookmark"));
 		Assert.True(gc.hasPlacedBookmarks());
 
+		turnTo(3);
 		TestWorld.run("tap Restart");
 		TestWorld.run("button 1");
 		Assert.Equal("BookCover", Application.loadedLevelName);
 		Assert.True(ch.isNewPlayer());
+
+		// Begin saves the new game, so Continue after a new start does not bring back the old one.
+		TestWorld.run("tap Begin");
+		restartProgram();
+		TestWorld.run("tap Continue");
+		Assert.Equal(1, gc.section.sectionID);
+		Assert.Equal(2, ch.inventoryItemQuantity("Bookmark"));
 	}
 
 	[Fact]
