@@ -95,6 +95,7 @@ public class BBLayoutImageManager : MonoBehaviour {
 
         image.loadTexture();
         BBAchievementController.instance.gainAchievementWithImage(image.imageName);
+        BBAchievementController.instance.checkAllImageAchievements();
         imageMap[imageName] = image;
 
         if (BBGameController.instance.nonGameBook) 

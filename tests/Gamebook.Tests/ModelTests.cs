@@ -161,8 +161,9 @@ public class ModelTests {
 		Assert.False(ac.hasGainedAchievement("ImgTower"));
 		turnTo(6);
 		Assert.True(ac.hasGainedAchievement("ImgTower"));
-		restartProgram();
-		Assert.True(BBAchievementController.instance.hasGainedAchievement("AchArtLover"));
+		Assert.Contains("Art Lover", TestWorld.run("wait 1"));
+		turnTo(1);
+		Assert.Equal(1, ac.itemCount("AchArtLover"));
 	}
 
 	[Theory]
