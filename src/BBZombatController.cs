@@ -384,6 +384,7 @@ public class BBZombatController : MonoBehaviour
 			{
 				int value = num2 - num;
 				arrayList.Add(value);
+				num = 0;
 			}
 			else
 			{

@@ -129,6 +129,17 @@ public class ViewTests {
 	}
 
 	[Fact]
+	public void aLeftoverWoundsOnlyTheNextZombie() {
+		BBZombatController combat = fight(3, "BBZombieCombatController");
+		roll(combat, 2);   // 3 on [2, 2, 2] leaves [1, 2]
+		Simulation.Run(2f);
+		roll(combat, 1);   // 2 on [1, 2] leaves [1]
+		Simulation.Run(2f);
+		Assert.Equal(1, combat.zombiesController.zombieCount);
+		Assert.False(combat.didWin);
+	}
+
+	[Fact]
 	public void kongDiesOnlyToOneRollOfHisFullLife() {
 		BBZombatController combat = fight(1, "BBZombieKongCombatController");
 		roll(combat, 0);   // 1 damage, twice: Kong keeps no wound
