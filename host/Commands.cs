@@ -70,6 +70,11 @@ public class Commands {
 			target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		}
 		Simulation.Run(settleTime);
+		// A fight round (dice, kills, the zombies' blows) can outlast settleTime: frames go on, for
+		// up to another settleTime, while the combat sheet is out and its popup not yet up.
+		GameObject sheet = GameObject.FindGameObjectWithTag("combatController");
+		for (float t = 0; t < settleTime && sheet != null && sheet.transform.localScale.x > 0.01f && popupButtons().Count == 0; t += Time.deltaTime)
+			Simulation.Frame();
 	}
 
 	// A tap near the screen's left or right edge, through the touch input.

@@ -152,6 +152,15 @@ public class LinkTests {
 		Assert.Equal(won ? 3 : 0, BBAchievementController.instance.itemCount("ZombieKill"));
 	}
 
+	[Fact]
+	public void attackAnswersWithTheRoundsPopupHoweverLongTheRound() {
+		read(10);
+		BBGameController.instance.character.pickupItemWithID("Sword", 1);
+		BBGameController.instance.character.inventoryItem("Sword").baseValue = 20;   // all ten fall at once
+		TestWorld.run("link 1");
+		Assert.Contains("Popup: The zombies are down.", TestWorld.run("button 1"));
+	}
+
 	// Section 2: two dice against 8 (7 fails, 8 passes); 3: two dice and the best talent stat (Luck 3)
 	// against 9; 4: one die and Vitality (10) against 13: each passes only with its stat.
 	[Theory]
