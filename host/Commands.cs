@@ -145,7 +145,7 @@ public class Commands {
 		foreach (Transform child in page.transform) {
 			BBInlineImage image = child.GetComponent<BBInlineImage>();
 			TextMesh word = child.GetComponent<TextMesh>();
-			if (image != null) s.Append("\n[picture " + image.imageName + "]");
+			if (image != null) s.Append("\n[picture " + image.imageRenderer.material.mainTexture.name + "]");
 			if (word == null) continue;
 			s.Append(child.position.y == y ? " " : "\n");
 			y = child.position.y;

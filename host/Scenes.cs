@@ -163,7 +163,7 @@ public static partial class Scenes {
 		smaller.fontSizeLabel = size;
 		smaller.fontAdjustmentStep = -1;
 		checkbox("QuickDice", p, "settings quick dice", "BBQuickdiceOn", "BBQuickdiceToggled");
-		checkbox("Sound", p, "settings sound", "BBSoundOn", "BBToggleMute");
+		checkbox("SkinMode", p, "settings skin mode", "BBSkinMode", "BBSkinModeToggled");
 		return p;
 	}
 

@@ -6,7 +6,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// The sound setting, scene changes, metrics and the cross-promo tab through the host's scenes;
+// The skin mode setting, scene changes, metrics and the cross-promo tab through the host's scenes;
 // then the config, JSON and notification rules.
 public class ConfigTests {
 
@@ -29,13 +29,15 @@ public class ConfigTests {
 	}
 
 	[Fact]
-	public void soundCheckboxStoresItsPreferenceAndPostsMute() {
+	public void skinModeCheckboxShowsTheBlackAndWhitePicturesAndIsKept() {
 		TestWorld.start("mainMenu");
-		Recorder r = recorder("BBToggleMute");
 		TestWorld.run("tap Settings");
-		TestWorld.run("tap Sound");
-		Assert.Equal(1, PlayerPrefs.GetInt("BBSoundOn", 0));
-		Assert.Equal(new[] { "BBToggleMute" }, r.got);
+		TestWorld.run("tap SkinMode");
+		TestWorld.run("tap NewGame");
+		Assert.Contains("[picture gate]", TestWorld.run("tap Begin"));
+		Application.LoadLevel("mainMenu");
+		Simulation.Run(1f);
+		Assert.Contains("SkinMode \"Black-and-white pictures\" [x]", TestWorld.run("tap Settings"));
 	}
 
 	[Theory]

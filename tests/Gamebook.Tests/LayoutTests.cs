@@ -140,18 +140,16 @@ public class LayoutTests {
 		Assert.True(big.imageCanvas.activeSelf);
 	}
 
-	// The gate picture (300x200) of section 1 under a configured max of 150x100, in skin mode 1.
+	// The gate picture (300x200) of section 1 under a configured max of 150x100.
 	[Fact]
-	public void inlineImageKeepsToTheConfiguredMaxSizeAndSkinModeShowsItsBlackAndWhitePicture() {
+	public void inlineImageKeepsToTheConfiguredMaxSize() {
 		open(1024, 768, 0);
 		BBConfigManager.instance.addTempConfigEntries(new Hashtable { { "unityInlineImageMaxWidth", 150 }, { "unityInlineImageMaxHeight", 100 } });
-		PlayerPrefs.SetInt("BBSkinMode", 1);
 		Application.LoadLevel("GamePage");
 		Simulation.Run(1f);
 		BBMasterLayout master = (BBMasterLayout) Object.FindObjectOfType(typeof(BBMasterLayout));
 		BBInlineImage image = master.layoutSection.pageAtIndex(1).GetComponentInChildren<BBInlineImage>();
 		Assert.Equal(new Vector3(150, 100, 1), image.imageRenderer.transform.localScale);
-		Assert.Equal("gate", image.imageRenderer.material.mainTexture.name);
 	}
 
 	[Fact]
