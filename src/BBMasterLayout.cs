@@ -277,6 +277,7 @@ public class BBMasterLayout : MonoBehaviour {
         referenceWordMesh.transform.localScale = new Vector3(fSize, fSize, fSize);
         
         if (gameController != null && gameController.section != null) {
+            forceUpdate();
             reflowWithSection(gameController.section);
             pageFlipper.updatePageMarker();
         }
@@ -316,7 +317,7 @@ public class BBMasterLayout : MonoBehaviour {
         
 	/// <summary>
 	/// Rebuilds the page layout for a section. It runs on start, on a font change, after a roll and
-	/// on every section turn.
+	/// on every section turn; after a roll only the link states are refreshed.
 	/// </summary>
 	public void reflowWithSection(BBSection section) {
         
@@ -362,7 +363,9 @@ public class BBMasterLayout : MonoBehaviour {
             isForceUpdate = true;
         
         sectionID = section.sectionID;
-        layoutSection.layoutSection(section);
+        // A reflow of the section on show keeps its words, so a popup's target link stays alive.
+        if (isForceUpdate)
+            layoutSection.layoutSection(section);
         
         if (!portrait) {
             // Landscape counts spreads, rounding up: 5 pages give (int)(2.5 + 0.5) = 3.

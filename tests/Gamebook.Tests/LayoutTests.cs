@@ -20,6 +20,7 @@ public class LayoutTests {
 				records.Add(new Hashtable { { "type", "text" }, { "align", "left" }, { "value", string.Join(" ", Enumerable.Repeat("lorem", 100)) } });
 			BBSection section = new BBSection(new Hashtable { { "sectionID", 1 }, { "records", records } });
 			BBGameController.instance.section = section;
+			master.forceUpdate();
 			master.reflowWithSection(section);
 			master.pageFlipper.updatePageMarker();
 		}
@@ -158,6 +159,7 @@ public class LayoutTests {
 	public void aMissingPictureShowsThePlaceholder() {
 		BBMasterLayout master = open(1024, 768, 0);
 		BBSection section = new BBSection(new Hashtable { { "sectionID", 1 }, { "records", new ArrayList { new Hashtable { { "type", "image" }, { "value", "nosuch" } } } } });
+		master.forceUpdate();
 		master.reflowWithSection(section);
 		BBInlineImage image = master.layoutSection.pageAtIndex(1).GetComponentInChildren<BBInlineImage>();
 		Assert.Equal("placeholder", image.imageRenderer.material.mainTexture.name);

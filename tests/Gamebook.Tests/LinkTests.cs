@@ -109,6 +109,8 @@ public class LinkTests {
 		Assert.Contains("Popup: You rolled", TestWorld.run("wait 2"));
 		int result = held("roll_2") - 1;
 		Assert.Equal(result == 1 ? "xox" : "xxo", blocked());
+		Assert.DoesNotContain("Popup:", TestWorld.run("button 1"));
+		Assert.True(BBDebugConsole.instance.messages.Contains("roll completed"));
 	}
 
 	[Theory]
