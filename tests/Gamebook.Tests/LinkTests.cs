@@ -154,11 +154,11 @@ public class LinkTests {
 		Assert.Equal(won ? 3 : 0, BBAchievementController.instance.itemCount("ZombieKill"));
 	}
 
-	// Section 2: two dice against 8 (7 fails, 8 passes); 3: two dice and the best talent stat (Luck 3)
+	// Section 2: three dice against 8 (7 fails, 8 passes); 3: two dice and the best talent stat (Luck 3)
 	// against 9; 4: one die and Vitality (10) against 13: each passes only with its stat.
 	[Theory]
-	[InlineData(2, false, 3, 4)]
-	[InlineData(2, true, 4, 4)]
+	[InlineData(2, false, 2, 2, 3)]
+	[InlineData(2, true, 2, 3, 3)]
 	[InlineData(3, true, 3, 3)]
 	[InlineData(4, true, 3)]
 	public void rollTotalAgainstTargetOpensPassOrFailLink(int section, bool passed, params int[] dice) {
