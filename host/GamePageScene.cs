@@ -182,6 +182,8 @@ public static partial class Scenes {
 	}
 
 	// NGUI gestures over the whole screen, seen by the UI camera only (the main camera's touches go to PageNav and the links).
+	// Its taps count only where no page text or picture can lie (the side margins, the band above the page), so a tap on a
+	// link or picture reaches it alone.
 	static void swipeNavigation(Camera main) {
 		GameObject swipe = make("SwipeNavigation", null, typeof(BoxCollider), typeof(BBSwipeNavigation));
 		swipe.layer = 8;
@@ -193,15 +195,15 @@ public static partial class Scenes {
 			r.detectionDirection = d;
 			r.message = "s" + d.ToString().Substring(1);
 		}
-		tap(swipe, "tapLeft", 0, 0.25f);
-		tap(swipe, "tapCenter", 0.25f, 0.75f);
-		tap(swipe, "tapRight", 0.75f, 1);
+		tap(swipe, "tapLeft", 0, 0.05f, 0);
+		tap(swipe, "tapCenter", 0.25f, 0.75f, 0.9f);
+		tap(swipe, "tapRight", 0.95f, 1, 0);
 	}
 
-	static void tap(GameObject go, string message, float from, float to) {
+	static void tap(GameObject go, string message, float from, float to, float bottom) {
 		BBTapRecognizer r = go.AddComponent<BBTapRecognizer>();
 		r.message = message;
-		r.normalizedMinimum = new Vector2(from, 0);
+		r.normalizedMinimum = new Vector2(from, bottom);
 		r.normalizedMaximum = new Vector2(to, 1);
 	}
 

@@ -86,13 +86,43 @@ public class LayoutTests {
 		Assert.Equal(0, master.pageFlipper.pageIndex);
 	}
 
-	static void swipe(float fromX, float toX) {
-		Simulation.Touch(new Vector2(fromX, 300), TouchPhase.Began);
+	static void swipe(float fromX, float toX, float y = 300) {
+		Simulation.Touch(new Vector2(fromX, y), TouchPhase.Began);
 		Simulation.Frame();
-		Simulation.Touch(new Vector2(toX, 300), TouchPhase.Moved);
+		Simulation.Touch(new Vector2(toX, y), TouchPhase.Moved);
 		Simulation.Frame();
-		Simulation.Touch(new Vector2(toX, 300), TouchPhase.Ended);
+		Simulation.Touch(new Vector2(toX, y), TouchPhase.Ended);
 		Simulation.Frame();
+	}
+
+	[Fact]
+	public void aFingerOnALinkNearTheEdgeFollowsItAndDoesNothingElse() {
+		TestWorld.start("mainMenu");
+		TestWorld.run("tap Extras");
+		TestWorld.run("button 1");
+		TestWorld.run("next");
+		List<GameObject> links = new List<GameObject>();
+		TestWorld.commands.look(links);
+		Vector3 at = Camera.main.WorldToScreenPoint(links[0].collider.bounds.center);
+		Assert.True(at.x < Screen.width / 4);
+		float buttons = GameObject.Find("TopButtons").transform.position.y;
+		swipe(at.x, at.x, at.y);
+		Simulation.Run(4);
+		Assert.Equal("Dice and Tests", BBGameController.instance.section.title);
+		Assert.Equal(buttons, GameObject.Find("TopButtons").transform.position.y);
+	}
+
+	[Fact]
+	public void aCentreTapAwayFromLinksShowsThePageButtonsAndTheNextHidesThem() {
+		open(1024, 768, 700);
+		Transform top = GameObject.Find("TopButtons").transform;
+		float parked = top.position.y;
+		swipe(512, 512);
+		Simulation.Run(1);
+		Assert.True(top.position.y < parked);
+		swipe(512, 512);
+		Simulation.Run(1);
+		Assert.Equal(parked, top.position.y);
 	}
 
 	[Fact]
@@ -106,7 +136,7 @@ public class LayoutTests {
 		swipe(500, 300);
 		Assert.Equal(2, master.pageFlipper.pageIndex);
 		Simulation.Run(1f);
-		swipe(50, 50);
+		TestWorld.run("back");
 		Assert.Equal(1, master.pageFlipper.pageIndex);
 	}
 
