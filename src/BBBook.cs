@@ -3,11 +3,11 @@ using System.Collections;
 
 /// <summary>
 /// A book read from Resources/GAML/&lt;prefix&gt;/book.json through BBJSONParser:
-/// { "title": "...", "startSection": 1,
+/// { "startSection": 1,
 ///   "objects": [ {"gameID": "Sword", "type": "melee", "name": "Sword", "diceValue": 2, "baseValue": 1}, ... ],
 ///   "startingItems": [ {"gameID": "Vitality", "quantity": 10}, ... ],
 ///   "imageMeta": { "gate_col": {"width": 300, "height": 200, "imageName": "gate_col"} },
-///   "sections": [ {"sectionID": 1, "displayID": 1, "title": "...", "records": [ RECORD, ... ]} ] }
+///   "sections": [ {"sectionID": 1, "displayID": 1, "records": [ RECORD, ... ]} ] }
 /// RECORD is {"type": "text", "value", "font": regular|bold|italic, "align": left|center|justify},
 /// {"type": "image", "value": imageName} or {"type": "link", "value", "link": LINK} (see BBStoryLink).
 /// Extensions of the team format, read by the model classes:
@@ -18,14 +18,13 @@ using System.Collections;
 ///   "imageAchievement" objects: "achievementID", "description", "imageRequired" (the image whose
 ///   showing unlocks it), "wallImage" (gallery sprite). A black-and-white copy of each "_col" image
 ///   sits beside it without "_col".
-/// - a section's "displayID" may be left out (it is then the sectionID); "title" may be null.
+/// - a section's "displayID" may be left out (it is then the sectionID).
 /// - the difficulty chosen with the special links -100..-102 (PlayerPrefs BBCharacterCreateDifficulty)
 ///   is given to every new character as a hidden item of that name, e.g. "DifficultyLevelClassic".
 /// </summary>
 public class BBBook
 {
 	public string prefix;
-	public string title;
 	public int startSection;
 	public Hashtable imageMeta;
 	public ArrayList startingItems;
@@ -39,7 +38,6 @@ public class BBBook
 		TextAsset bookText = Resources.Load(resourceDirectory() + "book") as TextAsset;
 		Hashtable bookData = (Hashtable)BBJSONParser.JsonDecode(bookText.text);
 		
-		title = bookData["title"] as string;
 		startSection = BBSystemHelper.intFromHashObject(bookData["startSection"]);
 		imageMeta = (Hashtable)bookData["imageMeta"];
 		objects = (ArrayList)bookData["objects"];

@@ -8,16 +8,9 @@ using System.Text.Json;
 /// </summary>
 public class BBJSONParser {
 
-	/// <summary>
-	/// Null when the text is not JSON.
-	/// </summary>
 	public static object JsonDecode(string json) {
-		try {
-			using (JsonDocument document = JsonDocument.Parse(json)) {
-				return valueWithElement(document.RootElement);
-			}
-		} catch (JsonException) {
-			return null;
+		using (JsonDocument document = JsonDocument.Parse(json)) {
+			return valueWithElement(document.RootElement);
 		}
 	}
 

@@ -21,16 +21,13 @@ public class BBNotificationServer : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// Adding the same observer for the same name again changes nothing.
-	/// </summary>
 	public void addObserver(GameObject observer, string notificationName) {
 		ArrayList list = observers[notificationName] as ArrayList;
 		if (list == null) {
 			list = new ArrayList();
 			observers[notificationName] = list;
 		}
-		if (!list.Contains(observer)) list.Add(observer);
+		list.Add(observer);
 	}
 
 	/// <summary>

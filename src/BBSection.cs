@@ -8,7 +8,6 @@ public class BBSection
 {
 	public int sectionID;
 	public int displayID;
-	public string title;
 	public ArrayList records;
 	
 	public BBSection(Hashtable sectionData) {
@@ -16,7 +15,6 @@ public class BBSection
 		displayID = sectionID;
 		if (sectionData["displayID"] != null)
 			displayID = BBSystemHelper.intFromHashObject(sectionData["displayID"]);
-		title = sectionData["title"] as string;
 		records = (ArrayList)sectionData["records"];
 	}
 }

@@ -1,5 +1,4 @@
-// Stand-in for NGUI's Localization: loads a language's "key = value" lines and looks keys up.
-using System.Collections.Generic;
+// Stand-in for NGUI's Localization: lists the language files and keeps the chosen language.
 using UnityEngine;
 
 public class Localization : MonoBehaviour
@@ -10,23 +9,13 @@ public class Localization : MonoBehaviour
 	{
 		get
 		{
-			if (mInst == null)
-			{
-				mInst = Object.FindObjectOfType(typeof(Localization)) as Localization;
-				if (mInst == null)
-				{
-					GameObject go = new GameObject("_Localization");
-					DontDestroyOnLoad(go);
-					mInst = go.AddComponent<Localization>();
-				}
-			}
+			if (mInst == null) mInst = Object.FindObjectOfType(typeof(Localization)) as Localization;
 			return mInst;
 		}
 	}
 
 	public TextAsset[] languages;
 
-	Dictionary<string, string> mDictionary = new Dictionary<string, string>();
 	string mLanguage;
 
 	// The chosen language is kept in PlayerPrefs ("Language"); it defaults to the first of languages.
@@ -60,12 +49,5 @@ public class Localization : MonoBehaviour
 	{
 		mLanguage = asset.name;
 		PlayerPrefs.SetString("Language", mLanguage);
-		mDictionary.Clear();
-		foreach (string line in asset.text.Split('\n'))
-		{
-			int eq = line.IndexOf('=');
-			if (eq < 0 || line.StartsWith("//")) continue;
-			mDictionary[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
-		}
 	}
 }

@@ -1,10 +1,9 @@
-// Stand-in for NGUI's UIButtonColor: tints tweenTarget on hover and press, back to defaultColor after.
+// Stand-in for NGUI's UIButtonColor: tints tweenTarget on press, back to defaultColor after; nothing hovers here.
 using UnityEngine;
 
 public class UIButtonColor : MonoBehaviour
 {
 	public GameObject tweenTarget;
-	public Color hover = new Color(0.6f, 1f, 0.2f, 1f);
 	public Color pressed = Color.grey;
 	public float duration = 0.2f;
 
@@ -35,11 +34,7 @@ public class UIButtonColor : MonoBehaviour
 		if (mStarted) TweenColor.Begin(tweenTarget, 0f, mColor);
 	}
 
-	protected virtual void OnHover (bool isOver)
-	{
-		Init();
-		TweenColor.Begin(tweenTarget, duration, isOver ? hover : mColor);
-	}
+	protected virtual void OnHover (bool isOver) { }
 
 	protected virtual void OnPress (bool isPressed)
 	{

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Application, AsyncOperation, Time, Screen and Debug.
+// Stand-in for the Unity engine's Application, Time, Screen and Debug.
 using System;
 using System.IO;
 
@@ -15,14 +15,8 @@ namespace UnityEngine
 
 		public static string loadedLevelName { get { return Simulation.loadedLevelName; } }
 		public static void LoadLevel(string name) { Simulation.LoadLevel(Simulation.SceneIndex(name)); }
-		public static AsyncOperation LoadLevelAsync(int index) { return Simulation.asyncLoad = new AsyncOperation { level = index }; }
-		public static AsyncOperation LoadLevelAsync(string name) { return LoadLevelAsync(Simulation.SceneIndex(name)); }
-	}
-
-	public class AsyncOperation
-	{
-		internal int level;
-		public bool isDone { get; internal set; }
+		public static void LoadLevelAsync(int index) { Simulation.asyncLevel = index; }
+		public static void LoadLevelAsync(string name) { LoadLevelAsync(Simulation.SceneIndex(name)); }
 	}
 
 	public static class Time

@@ -31,7 +31,6 @@ namespace UnityEngine
 
 		// Unity 3: the object's own flag; children keep theirs.
 		public bool active { get { return activeFlag; } set { SetActive(value); } }
-		public bool activeSelf { get { return activeFlag; } }
 		public void SetActive(bool value)
 		{
 			if (activeFlag == value) return;
@@ -81,20 +80,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Simulation.Send(new[] { this }, methodName, value, options); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { Simulation.Send(transform.Subtree(), methodName, null, options); }
 
-		public static GameObject Find(string name)
-		{
-			if (name.Contains("/"))
-			{
-				string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-				foreach (GameObject root in Live()) if (root.transform.parent is null && root.name == parts[0])
-				{
-					Transform t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
-					if (!(t is null) && t.gameObject.activeFlag) return t.gameObject;
-				}
-				return null;
-			}
-			return Live().FirstOrDefault(g => g.name == name);
-		}
+		public static GameObject Find(string name) { return Live().FirstOrDefault(g => g.name == name); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Live().FirstOrDefault(g => g.tag == tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Live().Where(g => g.tag == tag).ToArray(); }
 		static IEnumerable<GameObject> Live() { return Simulation.objects.ToArray().Where(g => !g.destroyed && g.activeFlag && g.inSceneTree); }

@@ -26,10 +26,9 @@ namespace UnityEngine
 		internal static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		internal static double time, levelLoadTime;
 		internal static float deltaTime;
-		internal static int frameCount, pendingLevel = -1;
+		internal static int frameCount, pendingLevel = -1, asyncLevel = -1;
 		internal static string loadedLevelName = "";
 		internal static bool loading, inFrame;
-		internal static AsyncOperation asyncLoad;
 		static Dictionary<(Type, string, bool, Type), MethodInfo> methods = new Dictionary<(Type, string, bool, Type), MethodInfo>();
 
 		internal class Invocation { public MonoBehaviour owner; public string method; public double due; }
@@ -39,17 +38,16 @@ namespace UnityEngine
 			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); pendingDestroy.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear();
 			time = levelLoadTime = 0; deltaTime = 0; frameCount = 0;
-			pendingLevel = -1; loadedLevelName = ""; loading = inFrame = false; asyncLoad = null;
+			pendingLevel = asyncLevel = -1; loadedLevelName = ""; loading = inFrame = false;
 			Input.Clear(); PlayerPrefs.Reload(); Resources.cache.Clear();
 			OpenedURLs.Clear(); Log.Clear(); Errors.Clear();
 			Screen.SetResolution(1024, 768, false);
 		}
 
-		public static GameObject Prefab(string name, Transform parent = null)
+		public static GameObject Prefab(string name)
 		{
 			GameObject go = new GameObject(name);
 			go.inScene = false;
-			if (!(parent is null)) go.transform.SetParent(parent, false);
 			return go;
 		}
 
@@ -69,7 +67,7 @@ namespace UnityEngine
 				Input.NextFrame();
 				deltaTime = dt;
 				time += dt;
-				if (asyncLoad != null) { AsyncOperation op = asyncLoad; asyncLoad = null; DoLoad(op.level); op.isDone = true; }
+				if (asyncLevel >= 0) { int level = asyncLevel; asyncLevel = -1; DoLoad(level); }
 				foreach (MonoBehaviour b in Scripts()) if (b.live && !b.started) { b.started = true; Call(b, "Start"); }
 				foreach (MonoBehaviour b in Scripts()) if (b.live && b.started) Call(b, "Update");
 				RunInvokes();
@@ -79,7 +77,6 @@ namespace UnityEngine
 					if (co.owner.destroyed) { co.done = true; coroutines.Remove(co); }
 					else if (Ready(co)) Step(co);
 				}
-				foreach (MonoBehaviour b in Scripts()) if (b.live && b.started) Call(b, "LateUpdate");
 				if (pendingLevel >= 0) { int level = pendingLevel; pendingLevel = -1; DoLoad(level); }
 				Object[] due = pendingDestroy.ToArray();
 				pendingDestroy.Clear();
@@ -95,7 +92,7 @@ namespace UnityEngine
 			return all;
 		}
 
-		// Awake on first activation in the scene, then OnEnable/OnDisable as enabled and active change.
+		// Awake on first activation in the scene, then OnEnable as enabled and active change.
 		internal static void Sync(Behaviour b)
 		{
 			if (b.destroyed || loading) return;
@@ -103,7 +100,7 @@ namespace UnityEngine
 			if (go.activeFlag && go.inSceneTree && !b.awoken) { b.awoken = true; Call(b, "Awake"); }
 			if (!go.activeFlag) StopCoroutines(c => ReferenceEquals(c.owner, b));
 			bool live = b.awoken && go.activeFlag && go.inSceneTree && b.enabledFlag && !b.destroyed;
-			if (live != b.live) { b.live = live; Call(b, live ? "OnEnable" : "OnDisable"); }
+			if (live != b.live) { b.live = live; if (live) Call(b, "OnEnable"); }
 		}
 		internal static void Sync(GameObject go) { foreach (Component c in go.components.ToArray()) if (c is Behaviour b) Sync(b); }
 		internal static void SyncTree(GameObject go) { foreach (GameObject g in go.transform.Subtree()) Sync(g); }
@@ -200,22 +197,13 @@ namespace UnityEngine
 			catch (Exception e) { Debug.LogError(e.ToString()); more = false; }
 			if (!more || co.done) { co.done = true; coroutines.Remove(co); return; }
 			object y = co.routine.Current;
-			if (y is IEnumerator nested) y = StartCoroutine(co.owner, nested);
 			if (y is WaitForSeconds w) co.resumeAt = time + w.seconds;
 			co.waitFor = y;
 		}
 
 		static bool Ready(Coroutine co)
 		{
-			if (co.steppedFrame == frameCount) return false;
-			switch (co.waitFor)
-			{
-				case WaitForSeconds _: return time + 1e-5 >= co.resumeAt;
-				case WWW www: return www.isDone;
-				case Coroutine c: return c.done;
-				case AsyncOperation op: return op.isDone;
-				default: return true;
-			}
+			return co.steppedFrame != frameCount && (!(co.waitFor is WaitForSeconds) || time + 1e-5 >= co.resumeAt);
 		}
 
 		internal static void StopCoroutines(Predicate<Coroutine> match)
@@ -230,7 +218,6 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				List<GameObject> tree = go.transform.Subtree();
-				foreach (GameObject g in tree) foreach (Component c in g.components.ToArray()) Ending(c);
 				foreach (GameObject g in tree) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 				go.transform.parentTransform?.children.Remove(go.transform);
 				objects.RemoveAll(g => g.destroyed);
@@ -238,19 +225,11 @@ namespace UnityEngine
 			else if (obj is Component c)
 			{
 				if (c is Transform) { Debug.LogError("Can't destroy Transform component of '" + c.name + "'."); return; }
-				Ending(c);
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 			}
 			else obj.destroyed = true;
 			invokes.RemoveAll(i => i.owner.destroyed);
-		}
-
-		static void Ending(Component c)
-		{
-			if (!(c is Behaviour b)) return;
-			if (b.live) { b.live = false; Call(b, "OnDisable"); }
-			if (b.awoken) Call(b, "OnDestroy");
 		}
 
 		internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.Key == name); }
@@ -273,7 +252,6 @@ namespace UnityEngine
 			try { scenes[index].Value(); }
 			finally { loading = false; }
 			foreach (GameObject go in objects.ToArray()) if (!go.destroyed) Sync(go);
-			Send(objects.Where(g => g.inSceneTree), "OnLevelWasLoaded", index, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

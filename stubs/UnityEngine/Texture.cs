@@ -12,7 +12,6 @@ namespace UnityEngine
 	public class Texture : Object
 	{
 		internal int w, h;
-		public int width { get { return w; } }
 		public FilterMode filterMode;
 		public TextureWrapMode wrapMode;
 	}

@@ -27,9 +27,14 @@ public class LayoutTests {
 		return master;
 	}
 
+	// A page's words, as the page holds them.
+	static List<BBLayoutWord> words(BBLayoutPage page) {
+		return page.transform.Cast<Transform>().Select(t => t.GetComponent<BBLayoutWord>()).Where(w => w != null).ToList();
+	}
+
 	// Words a line, line by line, of a page.
 	static List<int> lines(BBLayoutPage page) {
-		return page.GetComponentsInChildren<BBLayoutWord>().GroupBy(w => w.transform.position.y).Select(g => g.Count()).ToList();
+		return words(page).GroupBy(w => w.transform.position.y).Select(g => g.Count()).ToList();
 	}
 
 	static bool onScreen(Component c) {
@@ -41,10 +46,16 @@ public class LayoutTests {
 		return master.pageFlipper.markerController.GetComponent<UILabel>().text;
 	}
 
+	// Lines break at the page width, pages end at the page height, and landscape shows spreads with a blank to even them out.
 	[Fact]
-	public void landscapeShowsSpreadsWithABlankToEvenThemOut() {
+	public void wordsFillLinesAndPagesShownInSpreads() {
 		BBMasterLayout master = open(1024, 768, 700);
 		BBLayoutSection s = master.layoutSection;
+		int perLine = (int) ((s.pageWidth + 2) / 42);
+		Assert.Equal(new[] { perLine, perLine }, lines(s.pageAtIndex(0)).Take(2));
+		Assert.Equal(100 % perLine, lines(s.pageAtIndex(0))[100 / perLine]);
+		Assert.Equal((int) (s.pageHeight / s.lineHeight), lines(s.pageAtIndex(0)).Count);
+		Assert.Equal(700, Enumerable.Range(0, 3).Sum(i => lines(s.pageAtIndex(i)).Sum()));
 		Assert.Equal(4, s.pageCount());
 		Assert.Equal(2, master.pageCount);
 		Assert.Empty(lines(s.pageAtIndex(3)));
@@ -109,7 +120,7 @@ public class LayoutTests {
 		float buttons = GameObject.Find("TopButtons").transform.position.y;
 		swipe(at.x, at.x, at.y);
 		Simulation.Run(4);
-		Assert.Equal("Dice and Tests", BBGameController.instance.section.title);
+		Assert.Equal(2, BBGameController.instance.section.sectionID);
 		Assert.Equal(buttons, GameObject.Find("TopButtons").transform.position.y);
 	}
 
@@ -147,7 +158,7 @@ public class LayoutTests {
 		Assert.Equal(1, master.pageCount);
 		TestWorld.run("tap Settings");
 		Assert.Contains("FontSizeValue: 11", TestWorld.run("tap FontBigger"));
-		Assert.Equal(11f, PlayerPrefs.GetFloat("BBFontSize"));
+		Assert.Equal(11f, PlayerPrefs.GetFloat("BBFontSize", 10));
 		Assert.Equal(11f, master.layoutSection.pageAtIndex(0).fontSize);
 		Assert.Equal(2, master.pageCount);
 		TestWorld.run("tap CloseSettingsPanel");
@@ -164,11 +175,11 @@ public class LayoutTests {
 		BBMasterLayout master = open(1024, 768, 0);
 		BBInlineImage image = master.layoutSection.pageAtIndex(1).GetComponentInChildren<BBInlineImage>();
 		Assert.Equal(new Vector3(300, 200, 1), image.imageRenderer.transform.localScale);
-		BBLayoutWord above = master.layoutSection.pageAtIndex(1).GetComponentsInChildren<BBLayoutWord>()[3];
+		BBLayoutWord above = words(master.layoutSection.pageAtIndex(1))[3];
 		Assert.True(image.transform.position.y + 100 <= above.transform.position.y);
 		TestWorld.run("tap " + image.name);
 		BBBigImage big = (BBBigImage) Object.FindObjectOfType(typeof(BBBigImage));
-		Assert.True(big.imageCanvas.activeSelf);
+		Assert.True(big.imageCanvas.active);
 	}
 
 	// The gate picture (300x200) of section 1 under a configured max of 150x100.
@@ -194,21 +205,6 @@ public class LayoutTests {
 	}
 
 	[Fact]
-	public void linesBreakAtThePageWidth() {
-		BBLayoutSection s = open(1024, 768, 700).layoutSection;
-		int perLine = (int) ((s.pageWidth + 2) / 42);
-		Assert.Equal(new[] { perLine, perLine }, lines(s.pageAtIndex(0)).Take(2));
-		Assert.Equal(100 % perLine, lines(s.pageAtIndex(0))[100 / perLine]);
-	}
-
-	[Fact]
-	public void pagesEndAtThePageHeight() {
-		BBLayoutSection s = open(1024, 768, 700).layoutSection;
-		Assert.Equal((int) (s.pageHeight / s.lineHeight), lines(s.pageAtIndex(0)).Count);
-		Assert.Equal(700, Enumerable.Range(0, 3).Sum(i => lines(s.pageAtIndex(i)).Sum()));
-	}
-
-	[Fact]
 	public void aSinglePageGetsItsBlankInFront() {
 		BBLayoutSection s = open(1024, 768, 0).layoutSection;
 		Assert.Equal(2, s.pageCount());
@@ -223,7 +219,7 @@ public class LayoutTests {
 		Simulation.Run(1f);
 		string[] before = master.linkManager.links.Cast<BBStoryLinkAction>().Select(a => a.name).Distinct().ToArray();
 		Assert.Equal(new[] { "Autoplay_activeLink", "Autoplay_blockedLink" }, before);
-		Assert.Equal(master.layoutSection.pageAtIndex(1).GetComponentsInChildren<BBLayoutWord>().Length, Object.FindObjectsOfType(typeof(BBLayoutWord)).Length);
+		Assert.Equal(words(master.layoutSection.pageAtIndex(1)).Count, Object.FindObjectsOfType(typeof(BBLayoutWord)).Length);
 		TestWorld.run("link 1");
 		List<BBStoryLinkAction> opened = master.linkManager.links.Cast<BBStoryLinkAction>().Where(a => a.collider.enabled).ToList();
 		Assert.Single(opened.Select(a => a.storyLink).Distinct());
