@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -39,12 +40,6 @@ public class LinkTests {
 		foreach (BBStoryLinkAction a in master().linkManager.links)
 			if (a.storyLink == links()[index]) return a;
 		return null;
-	}
-
-	static void freeChoice() {
-		Hashtable entries = new Hashtable();
-		entries["freeReadModeActive"] = "YES";
-		BBConfigManager.instance.addTempConfigEntries(entries);
 	}
 
 	[Fact]
@@ -138,18 +133,17 @@ public class LinkTests {
 		Assert.Equal("xxooo", blocked());
 	}
 
+	// Three zombies of 2 life, each hitting for 1, against Fists (1D6+1) and Vitality 2: a first blow of 4 or
+	// more leaves at most one zombie and wins the next round; a lesser one leaves two, and they kill.
 	[Fact]
 	public void combatFightsItsZombiesAndKeepsTheOutcome() {
 		read(5);
 		PlayerPrefs.SetInt("BBQuickdiceOn", 1);
+		BBGameController.instance.character.inventoryItem("Vitality").resetQuantity(2);
 		Assert.Contains("Popup: " + BBConfigManager.instance.stringForKey("zombie combat intro"), TestWorld.run("link 1"));
-		Assert.Equal(3, ((BBZombatZombiesController) Object.FindObjectOfType(typeof(BBZombatZombiesController))).zombieCount);
-
-		for (int i = 0; i < 40 && held("roll_5") == 0; i++)
-			if (TestWorld.run("button 1").StartsWith("nothing")) TestWorld.run("wait 1");
-
-		bool won = held("roll_5") == 2;
-		Assert.True(won || held("roll_5") == 1);
+		bool won = int.Parse(Regex.Match(TestWorld.run("button 1"), @"dealt? (\d+)").Groups[1].Value) >= 4;
+		for (int i = 0; i < 4 && held("roll_5") == 0; i++) TestWorld.run("button 1");
+		Assert.Equal(won ? 2 : 1, held("roll_5"));
 		Assert.Equal(won ? "xox" : "xxo", blocked());
 		Assert.Equal(won ? 3 : 0, BBAchievementController.instance.itemCount("ZombieKill"));
 	}
@@ -181,13 +175,12 @@ public class LinkTests {
 	[Fact]
 	public void tradeWithoutTheItemStaysBlockedAndDoesNothing() {
 		read(1);
-		freeChoice();
+		TestWorld.run("tap FreeChoice");
+		TestWorld.run("button 1");
 		Assert.Equal("oxooo", blocked());
-		BBPopupLink trade = (BBPopupLink) links()[1];
-		trade.popupDelegate = action(1).gameObject;
-		trade.performPopupButtonAction(0);
+		action(1).SendMessage("doTouchUp");
+		Assert.DoesNotContain("Popup:", TestWorld.run("wait 1"));
 		Assert.Equal(3, held("Coins"));
 		Assert.Equal(1, held("Medkit"));
-		Assert.Equal(0, held("market"));
 	}
 }

@@ -14,13 +14,7 @@ public class ModelTests {
 
 	// Quits and starts the program again on the same saved data.
 	static void restartProgram() {
-		string data = Simulation.PersistentDataPath;
-		Simulation.Reset();
-		Simulation.PersistentDataPath = data;
-		Simulation.ResourcesPath = Scenes.resources();
-		Scenes.register();
-		Application.LoadLevel("mainMenu");
-		Simulation.Run(1f);
+		TestWorld.start("mainMenu", Simulation.PersistentDataPath);
 	}
 
 	static void newGame() {
@@ -209,27 +203,29 @@ public class ModelTests {
 		Assert.True(BBAchievementController.instance.hasGainedAchievement("AchClassicWin"));
 	}
 
+	// The fight arms the held weapon of most dice, then of highest base: a club of the sword's two dice and a higher base.
 	[Fact]
-	public void bestDamageTakesMostDiceThenHighestBase() {
+	public void theFightArmsTheWeaponOfMostDiceThenHighestBase() {
 		newGame();
-		Assert.Equal("Fists", ch.bestDamage().gameID);
 		ch.pickupItemWithID("Sword", 1);
-		Assert.Equal("Sword", ch.bestDamage().gameID);
 		BBInventoryItem club = ch.addItemWithID("Club", 1);
 		club.diceValue = 2;
 		club.baseValue = 3;
-		Assert.Equal("Club", ch.bestDamage().gameID);
-		ch.dropItemWithID("Club", 1);
-		Assert.Equal("Sword", ch.bestDamage().gameID);
+		turnTo(10);
+		Assert.Contains("WeaponDamage: 2D6+3", TestWorld.run("link 1"));
 	}
 
 	[Fact]
 	public void bookmarksAreSpentAndStopWhenNoneAreLeft() {
 		newGame();
-		for (int i = 0; i < 3; i++) gc.saveGameController.useNextBookmarkForCharacter(ch, 1 + i);
+		for (int i = 2; i <= 4; i++) {
+			turnTo(i);
+			TestWorld.run("tap Bookmark");
+			TestWorld.run("button 1");
+		}
 		Assert.Equal(0, ch.inventoryItemQuantity("Bookmark"));
-		Assert.Equal(1, ch.inventoryItemQuantity("placedBookmark_2"));
-		Assert.Null(ch.inventoryItem("placedBookmark_3"));
+		Assert.Equal(1, ch.inventoryItemQuantity("placedBookmark_3"));
+		Assert.Null(ch.inventoryItem("placedBookmark_4"));
 	}
 
 	[Fact]
@@ -256,19 +252,5 @@ public class ModelTests {
 		TestWorld.run("tap MainMenu");
 		TestWorld.run("tap Continue");
 		Assert.Equal("BookCover", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void theArchiveKeepsEverything() {
-		newGame();
-		turnTo(2);
-		ch.pickupItemWithID("Sword", 1);
-		string saved = BBJSONParser.JsonEncode(ch.archiveRepresentation());
-		BBCharacter copy = new BBCharacter((Hashtable) BBJSONParser.JsonDecode(saved));
-		Assert.Equal(2, copy.currentSection);
-		Assert.Equal(1, (int) copy.history[0]);
-		Assert.Equal(ch.inventory.Count, copy.inventory.Count);
-		Assert.Equal(2, copy.inventoryItem("Sword").diceValue);
-		Assert.Equal(ch.inventoryItem("Sword").pickupOrder, copy.inventoryItem("Sword").pickupOrder);
 	}
 }

@@ -4,13 +4,14 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts a world as the host does: fresh engine state, a temp data folder, the repo's Resources and the host's scenes.
+// Starts a world as the host does: fresh engine state, a temp data folder (or the given one, as a new start on the
+// same saved data), the repo's Resources and the host's scenes.
 public static class TestWorld {
 	public static Commands commands;
 
-	public static void start(string scene) {
+	public static void start(string scene, string data = null) {
 		Simulation.Reset();
-		string data = Path.Combine(Path.GetTempPath(), "gamebook-test-" + Path.GetRandomFileName());
+		data = data ?? Path.Combine(Path.GetTempPath(), "gamebook-test-" + Path.GetRandomFileName());
 		Directory.CreateDirectory(data);
 		Simulation.PersistentDataPath = data;
 		Simulation.ResourcesPath = Scenes.resources();
