@@ -56,6 +56,13 @@ public class BBAutoPlayer : MonoBehaviour {
 			}
 		}
 		
+		// Nothing to press yet (a scene still loading): look again after the delay.
+		if ( linkGOs.Count == 0 )
+		{
+			Invoke( "playLoop", loopDelay );
+			return;
+		}
+		
 		int randIndex = Random.Range( 0, linkGOs.Count );
 		GameObject link = linkGOs[ randIndex ] as GameObject;
 		BBStoryLinkAction storyAction = (BBStoryLinkAction)link.GetComponent( typeof( BBStoryLinkAction) );

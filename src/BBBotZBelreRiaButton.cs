@@ -65,7 +65,7 @@ public class BBBotZBelreRiaButton : MonoBehaviour {
         GameObject bigImageGameObject = GameObject.Find("bigImage");
         BBBigImage bigImage = bigImageGameObject.GetComponent<BBBigImage>();
 
-        bigImage.showTexture(forceBigTexture, forceWidth, forceHeight);
+        bigImage.showImage(imageName);
     }
 
 }

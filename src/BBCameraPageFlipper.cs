@@ -49,7 +49,7 @@ public class BBCameraPageFlipper : MonoBehaviour {
 	public void reset()
 	{
 		pageFlipCam.rect = resetRect;
-		pageFlipCam.transform.position = resetPosition;
+		pageFlipCam.transform.localPosition = resetPosition;
 	}
 	
 	public void doFlipForward()

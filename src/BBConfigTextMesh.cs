@@ -17,9 +17,9 @@ public class BBConfigTextMesh : MonoBehaviour {
 
         Vector3 originalScale = transform.localScale;
 
-        // Shrinks all axes by 0.5 until the text fits; if it never fits, the scale goes negative
-        // and the loop does not end.
-        while (renderer.bounds.size.x > maxWidth) {
+        // Shrinks all axes by 0.5 until the text fits, but not to nothing; a maxWidth of zero
+        // sets no limit.
+        while (maxWidth > 0 && renderer.bounds.size.x > maxWidth && originalScale.x > 0.5f) {
             originalScale.x -= 0.5f;
             originalScale.y -= 0.5f;
             originalScale.z -= 0.5f;

@@ -37,7 +37,7 @@ public class BBCrossPromoTab : MonoBehaviour {
 		yield return new WaitForSeconds(0.01f);
 		WWW www = new WWW(url);
 		yield return www;
-		
+		if (www.error != null) yield break;
 		
 		string rawJSON = www.text;
 			Hashtable newConfigTable =  (Hashtable) BBJSONParser.JsonDecode(rawJSON);

@@ -4,6 +4,7 @@ public class BBDynamicTexture : MonoBehaviour {
 
 	public Color color1 = Color.blue;
 	public Color color2 = Color.red;
+	Texture2D bandTex;
 	
 	
 	// Use this for initialization
@@ -13,7 +14,7 @@ public class BBDynamicTexture : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Rebuilt every frame, so colour changes made in the inspector show at once. It spins 25
+		// Repainted every frame, so colour changes made in the inspector show at once. It spins 25
 		// degrees per second on each axis.
 		changeDiceColor( color1, color2 );
 		transform.Rotate( Vector3.one * 25.0f * Time.deltaTime );
@@ -21,8 +22,8 @@ public class BBDynamicTexture : MonoBehaviour {
 	
 	void changeDiceColor( Color a, Color b )
 	{
-		// A 2x2 texture: the left column is color1 and the right column color2.
-		Texture2D bandTex = new Texture2D( 2, 2, TextureFormat.ARGB32, false );
+		// A 2x2 texture, made once: the left column is color1 and the right column color2.
+		if ( bandTex == null ) bandTex = new Texture2D( 2, 2, TextureFormat.ARGB32, false );
 		bandTex.SetPixel( 0, 0, color1 );
 		bandTex.SetPixel( 0, 1, color1 );
 		bandTex.SetPixel( 1, 0, color2 );

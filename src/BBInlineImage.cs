@@ -67,7 +67,7 @@ public class BBInlineImage : MonoBehaviour {
 		// Shows a placeholder at once and then tries to load the file from disk in the background.
 		if (t == null) {
 			t = Resources.Load(placeholderName) as Texture;
-			StartCoroutine("loadAlternateImage");
+			StartCoroutine(loadAlternateImage(useImageName));
 		}
 		
 		imageRenderer.gameObject.transform.localScale = new Vector3(finalWidth,finalHeight,1.0f);
@@ -83,7 +83,7 @@ public class BBInlineImage : MonoBehaviour {
 	/// with empty parts skipped, e.g. "GAML/book/" gives "/GAML/book.png"'s parent "/" + name.
 	/// Nothing happens if the file is missing.
 	/// </summary>
-	IEnumerator loadAlternateImage() {
+	IEnumerator loadAlternateImage(string useImageName) {
 		string[] tokens = resourceDirectory.Split("/" [0]);
 		
 		string localPath = string.Empty;
@@ -93,7 +93,7 @@ public class BBInlineImage : MonoBehaviour {
 			localPath = localPath + "/" + tokens[i];
 		}
 		
-		localPath = localPath + "/" + imageName + ".png";
+		localPath = localPath + "/" + useImageName + ".png";
 		
 		if (File.Exists(localPath) == false) yield break;
 		
@@ -106,9 +106,9 @@ public class BBInlineImage : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Images smaller than the max on both axes keep their size. Otherwise the height bound is
-    /// used, or the width bound when the image is wider than tall, and then the result is clamped
-    /// to the screen width. E.g. 600x400 with max 300 becomes 300x200.
+    /// Images smaller than the max on both axes keep their size. Otherwise the tighter of the
+    /// height and width bounds is used, and then the result is clamped to the screen width. E.g.
+    /// 600x400 with max 300 becomes 300x200.
     /// </summary>
     void setSize() {
         finalWidth = imageWidth;
@@ -117,7 +117,7 @@ public class BBInlineImage : MonoBehaviour {
 
         float scaleAmount = maxHeight / imageHeight;
 
-        if (imageWidth > imageHeight) scaleAmount = maxWidth / imageWidth;
+        if (imageWidth * scaleAmount > maxWidth) scaleAmount = maxWidth / imageWidth;
 
         finalWidth *= scaleAmount;
         finalHeight *= scaleAmount;

@@ -207,10 +207,10 @@ public class BBLayoutLine {
     }
 
     public void layoutCenterAlign() {
-        // insertionPoint includes a trailing space after the last word, which is taken out before
-        // halving the gap.
+        // insertionPoint includes a trailing space after the last word, which goes back into the
+        // gap before halving it.
         float widthRemaining = maxX - insertionPoint.x;
-        widthRemaining -= spaceWidth;
+        widthRemaining += spaceWidth;
 
         widthRemaining /= 2.0f;
 

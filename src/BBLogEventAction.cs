@@ -6,7 +6,7 @@ public class BBLogEventAction : MonoBehaviour {
 	
 	void doTouchUp () {
 		// Without a param, only the event key is logged.
-		if (param == null) {
+		if (string.IsNullOrEmpty(param)) {
 			BBMetricsController.logEvent(eventKey);
 		
 		} else {

@@ -181,12 +181,12 @@ public class BBInventoryItem
         if (statValue == 0) 
             return inventoryDescription();
         
-        // For example, statValue 2 with damageModifier 1 gives "Sword 2d61". A negative modifier
+        // For example, statValue 2 with damageModifier 1 gives "Sword 2d6+1". A negative modifier
         // keeps its minus sign, so -1 gives "2d6-1".
         string descString = name + " " + statValue + "d6";
         
         if (damageModifier != 0) {
-            descString += damageModifier;
+            descString += (damageModifier > 0 ? "+" : "") + damageModifier;
         }
         return descString;
     }

@@ -40,11 +40,11 @@ public class BBPageFlipper : MonoBehaviour {
         flipAnimator.pageWidth = fullPageWidth;  
 
         // This scaling happens only in landscape. For a full width of 16, scaleRatio is 64, so the
-        // overlay size is 384 × 64 and the render size is 512 / 64.
+        // overlay size is 384 / 64 and the render size is 512 / 64.
         float scaleRatio = 1024 / fullPageWidth;
         
         if (BBGameScreen.Height() < BBGameScreen.Width()) {
-            overlayCamera.orthographicSize = 384 * scaleRatio;
+            overlayCamera.orthographicSize = 384 / scaleRatio;
             renderCamera.orthographicSize = 512 / scaleRatio;            
         }
         

@@ -19,9 +19,8 @@ public class BBStandaloneButton : MonoBehaviour {
 			}
 		}
 		
-		// Mouse input is handled separately; on a device where touch also raises mouse events,
-		// doTouchUp could be sent twice.
-		if (Input.GetMouseButtonUp(0)) {
+		// A frame with one touch skips the mouse, since the touch also raises emulated mouse events.
+		else if (Input.GetMouseButtonUp(0)) {
 			if (Physics.Raycast(raycastCamera.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, cullingMask.value)) {
 				didHit(hit.transform.gameObject);
 			}

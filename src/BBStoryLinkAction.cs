@@ -12,8 +12,8 @@ public class BBStoryLinkAction : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-		// GameObject.Find returning null would throw here before the null check below runs.
-		diceThrower = GameObject.Find("DiceThrower").GetComponent<BBDiceThrower>();
+		GameObject diceThrowerObject = GameObject.Find("DiceThrower");
+		if (diceThrowerObject != null) diceThrower = diceThrowerObject.GetComponent<BBDiceThrower>();
 		
 		masterLayout = GameObject.FindGameObjectWithTag("masterLayout").GetComponent<BBMasterLayout>();
 		

@@ -24,7 +24,7 @@ public class BBWebTexture : MonoBehaviour {
     textureName = nameURLs[nameURLs.Length - 2]+"_"+nameURLs[nameURLs.Length - 1];
     textureName = WWW.UnEscapeURL(textureName);
     
-    StartCoroutine(doWebload(defaultURL));
+    StartCoroutine(doWebload(url));
   }
     
     IEnumerator doWebload(string url) {
@@ -44,7 +44,7 @@ public class BBWebTexture : MonoBehaviour {
       } else{
         //lets assume the cached image is busted
         //cachedImage (may be corrupt and could not auto-delete) 
-        File.Delete(Application.persistentDataPath+"/promoCache/"+textureName+".png");
+        if(File.Exists(Application.persistentDataPath+"/promoCache/"+textureName+".png")) File.Delete(Application.persistentDataPath+"/promoCache/"+textureName+".png");
       }
         Destroy(spinner);
         spinner = null;

@@ -26,8 +26,9 @@ public class BBWidgetStatus : MonoBehaviour
 		}
 		
 		int lifeCount = lifeItem.quantity;
-		// Unlike lifeStat, a missing talentStat item is not guarded here.
-		int skillCount = BBGameController.instance.character.firstItemOfType("talentStat").quantity;
+		// A missing talentStat item counts as none held.
+		BBInventoryItem skillItem = BBGameController.instance.character.firstItemOfType("talentStat");
+		int skillCount = skillItem == null ? 0 : skillItem.quantity;
 
 		// Mesh and labels are fetched once and cached on first successful update.
 		if (theMesh == null) {

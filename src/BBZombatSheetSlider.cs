@@ -26,6 +26,7 @@ public class BBZombatSheetSlider : MonoBehaviour
 
 	private void showCombatSheet()
 	{
+		base.CancelInvoke("smash");
 		base.transform.localScale = Vector3.one;
 		Vector3 localEulerAngles = base.transform.localEulerAngles;
 		localEulerAngles.z = this.skewAngle;

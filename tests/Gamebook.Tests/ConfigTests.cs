@@ -40,10 +40,13 @@ public class ConfigTests {
 		Assert.Contains("Metric event: button_metric action=NewGame", Simulation.Log);
 	}
 
-	[Fact]
-	public void crossPromoTabReadsItsWebConfigFromTheConfiguredAddressAndOpensItsLink() {
+	// A picture that fails to download leaves the tab without it and still takes the spinner away.
+	[Theory]
+	[InlineData("tab")]
+	[InlineData("missing")]
+	public void crossPromoTabReadsItsWebConfigFromTheConfiguredAddressAndOpensItsLink(string picture) {
 		byte[] png = new Texture2D(2, 2).EncodeToPNG();
-		string json = "{\"default\":{\"doShow\":\"YES\",\"tabImageURL\":\"http://127.0.0.1:8787/img/tab.png\",\"tabLinkURL\":\"https://example.invalid/promo\"}}";
+		string json = "{\"default\":{\"doShow\":\"YES\",\"tabImageURL\":\"http://127.0.0.1:8787/img/" + picture + ".png\",\"tabLinkURL\":\"https://example.invalid/promo\"}}";
 		HttpListener server = new HttpListener();
 		server.Prefixes.Add("http://127.0.0.1:8787/");
 		server.Start();
@@ -52,6 +55,7 @@ public class ConfigTests {
 				while (true) {
 					HttpListenerContext c = server.GetContext();
 					byte[] body = c.Request.Url.AbsolutePath.EndsWith(".json") ? Encoding.UTF8.GetBytes(json) : png;
+					if (c.Request.Url.AbsolutePath.Contains("missing")) c.Response.StatusCode = 404;
 					c.Response.OutputStream.Write(body, 0, body.Length);
 					c.Response.Close();
 				}
@@ -63,12 +67,14 @@ public class ConfigTests {
 			Application.LoadLevel("mainMenu");
 			Simulation.Run(1f);
 			GameObject tab = GameObject.Find("CrossPromoTab");
-			for (int i = 0; i < 100 && !(tab.renderer.material.mainTexture is Texture2D); i++) {
+			for (int i = 0; i < 100 && GameObject.Find("Spinner") != null; i++) {
 				Simulation.Run(0.1f);
 				Thread.Sleep(20);
 			}
-			Assert.Equal("img_tab.png", tab.GetComponent<BBWebTexture>().textureName);
 			Assert.Null(GameObject.Find("Spinner"));
+			if (picture == "missing") return;
+			Assert.Equal("img_tab.png", tab.GetComponent<BBWebTexture>().textureName);
+			Assert.True(tab.renderer.material.mainTexture is Texture2D);
 			TestWorld.run("tap CrossPromoTab");
 			Assert.Contains("https://example.invalid/promo", Simulation.OpenedURLs);
 		} finally {

@@ -2,6 +2,12 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
+// Counts the doTouchUp messages its object gets.
+public class TouchUps : MonoBehaviour {
+	public int count;
+	void doTouchUp() { count++; }
+}
+
 public class HostTests {
 
 	[Fact]
@@ -10,6 +16,11 @@ public class HostTests {
 		string screen = TestWorld.run("look");
 		Assert.StartsWith("== mainMenu", screen);
 		Assert.Contains("Continue \"Continue\"", screen);
+		// The settings' dice icon repaints one texture, not a new one each frame.
+		Renderer dice = GameObject.Find("DiceIcon").renderer;
+		Texture painted = dice.material.mainTexture;
+		Simulation.Frame();
+		Assert.Same(painted, dice.material.mainTexture);
 	}
 
 	// Gallery (2) and Achievements (3) load their scenes as Lore (4) loads its loading scene.
@@ -42,6 +53,14 @@ public class HostTests {
 		TestWorld.run("tap FullScreenImage");
 		Assert.Equal(0f, picture.alpha);
 		Assert.Null(GameObject.Find("FullScreenImage"));
+
+		// On a device a touch's release also raises the emulated mouse release in the same frame.
+		TestWorld.start("BookCover");
+		TouchUps touchUps = GameObject.Find("FullScreenImage").AddComponent<TouchUps>();
+		Simulation.Touch(new Vector2(512, 384), TouchPhase.Ended);
+		Simulation.MouseButton(0, false, new Vector2(512, 384));
+		Simulation.Frame();
+		Assert.Equal(1, touchUps.count);
 	}
 
 	[Fact]
@@ -83,6 +102,12 @@ public class HostTests {
 		Assert.True(masterpiece.mySprite.gameObject.active);
 		Assert.Equal("tower_col", masterpiece.mySprite.spriteName);
 		TestWorld.run("tap Masterpiece");
-		Assert.Same(masterpiece.forceBigTexture, GameObject.Find("bigImage").GetComponent<BBBigImage>().imageCanvas.renderer.material.mainTexture);
+		BBBigImage big = GameObject.Find("bigImage").GetComponent<BBBigImage>();
+		Assert.Same(masterpiece.forceBigTexture, big.imageCanvas.renderer.material.mainTexture);
+		// Without a big texture the picture of imageName is shown.
+		TestWorld.run("tap CloseImage");
+		masterpiece.forceBigTexture = null;
+		TestWorld.run("tap Masterpiece");
+		Assert.Equal("tower_col", big.imageCanvas.renderer.material.mainTexture.name);
 	}
 }

@@ -182,16 +182,20 @@ public class LayoutTests {
 		Assert.True(big.imageCanvas.active);
 	}
 
-	// The gate picture (300x200) of section 1 under a configured max of 150x100.
-	[Fact]
-	public void inlineImageKeepsToTheConfiguredMaxSize() {
+	// The tower picture (200x300) of section 6 under a configured max size: the height or else the width bounds it.
+	[Theory]
+	[InlineData(100, 150, 100, 150)]
+	[InlineData(150, 400, 150, 225)]
+	public void inlineImageKeepsToTheConfiguredMaxSize(int maxWidth, int maxHeight, float width, float height) {
 		open(1024, 768, 0);
-		BBConfigManager.instance.addTempConfigEntries(new Hashtable { { "unityInlineImageMaxWidth", 150 }, { "unityInlineImageMaxHeight", 100 } });
+		BBConfigManager.instance.addTempConfigEntries(new Hashtable { { "unityInlineImageMaxWidth", maxWidth }, { "unityInlineImageMaxHeight", maxHeight } });
 		Application.LoadLevel("GamePage");
 		Simulation.Run(1f);
 		BBMasterLayout master = (BBMasterLayout) Object.FindObjectOfType(typeof(BBMasterLayout));
+		master.jumpToSection(6);
+		Simulation.Run(1f);
 		BBInlineImage image = master.layoutSection.pageAtIndex(1).GetComponentInChildren<BBInlineImage>();
-		Assert.Equal(new Vector3(150, 100, 1), image.imageRenderer.transform.localScale);
+		Assert.Equal(new Vector3(width, height, 1), image.imageRenderer.transform.localScale);
 	}
 
 	[Fact]

@@ -44,8 +44,11 @@ public class LinkTests {
 
 	[Fact]
 	public void autoPlayerPlaysTheBookOnToAnotherSection() {
-		read(1);
-		TestWorld.run("autoplay");
+		TestWorld.start("Achievements");
+		TestWorld.run("autoplay");   // nothing to press here: the player waits for the next scene
+		Application.LoadLevel("GamePage");
+		Simulation.Run(1);
+		master().jumpToSection(1);
 		for (int i = 0; i < 30 && BBGameController.instance.section.sectionID == 1; i++) TestWorld.run("wait 2");
 		Assert.NotEqual(1, BBGameController.instance.section.sectionID);
 	}

@@ -83,6 +83,8 @@ public class ModelTests {
 	[Fact]
 	public void healBookmarkAndRestartWorkFromTheirButtons() {
 		newGame();
+		ch.inventory.Remove("Luck");   // as in a book without a talent stat
+		Assert.Contains("Status: Vitality: 10; Luck: 0", TestWorld.run("tap PageMarker"));
 		ch.inventoryItem("Vitality").resetQuantity(5);
 		TestWorld.run("tap HealMe");
 		TestWorld.run("button 1");

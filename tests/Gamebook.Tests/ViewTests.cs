@@ -129,6 +129,15 @@ public class ViewTests {
 	}
 
 	[Fact]
+	public void theSheetShownAgainWhileItSlidesOutStaysShown() {
+		BBZombatController combat = fight(1, "BBZombieCombatController");
+		combat.SendMessage("hideCombatSheet");
+		combat.SendMessage("showCombatSheet");
+		Simulation.Run(1f);
+		Assert.Equal(Vector3.one, combat.transform.localScale);
+	}
+
+	[Fact]
 	public void aLeftoverWoundsOnlyTheNextZombie() {
 		BBZombatController combat = fight(3, "BBZombieCombatController");
 		roll(combat, 2);   // 3 on [2, 2, 2] leaves [1, 2]
